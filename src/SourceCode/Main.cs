@@ -1,0 +1,561 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.IO;
+using System.Xml.Serialization;
+
+
+namespace XMLConverterWizard
+{
+    public partial class MainWindow : System.Windows.Forms.Form
+    {
+        void radioIAEmail_CheckedChanged(object sender, EventArgs e)
+        {
+            labelDatabase.Text = StringTable.Get(2736);
+
+            labelTimeEstimation.Visible = false;
+            checkBoxDocMerge.Visible = false;
+            checkBoxUnsnap.Visible = false;
+            lblMergeTemplate.Visible = false;
+            cbDocMergeTemplate.Visible = false;
+            cbMergeAttachmentFormat.Visible = false;
+            labelOutputFolder.Text = "";
+            btnOutputfolder.Enabled = true;
+
+            groupBoxEvent.Visible = false;
+
+            chkbExcelOutputTypeSingle.Text = StringTable.Get(12353);
+            chkbExcelOutputOption6.Text = StringTable.Get(12079);
+
+            chkbExcelOutputTypeSingle.Visible = false;
+            chkbExcelOutputTypeCombined.Visible = false;
+            chkbExcelOutputSheetSplitPerBO.Visible = false;
+            chkbCombinedExcelByUser.Visible = false;
+            chkbExcelOutputOption5.Visible = false;
+            chkbExcelOutputOption6.Visible = false;
+            chkbExcelOutputOption7.Visible = false;
+
+            chkbExcelOutputTypeSingle.Checked = false;
+            chkbExcelOutputTypeCombined.Checked = false;
+            chkbExcelOutputSheetSplitPerBO.Checked = false;
+            chkbCombinedExcelByUser.Checked = false;
+            chkbExcelOutputOption5.Checked = false;
+            chkbExcelOutputOption6.Checked = false;
+            chkbExcelOutputOption7.Checked = false;
+
+            cbUnsnapCopyAttachments.Checked = false;
+
+            checkBoxIncludeSubFolders.Visible = false;
+            panelEnableDocMerge.Visible = false;
+            cbDocMergeAttachmentEmbed.Visible = false;
+            cbDocMergeIncludeEmailMetadata.Visible = false;
+            cbDocMergeAttachmentEmbed.Enabled = false;
+            cbDocMergeIncludeEmailMetadata.Enabled = false;
+            checkBoxAttachmentEmbeddedInDoc.Visible = false;
+
+            labelOptionTitle.Visible = false;
+            labelOptionDescription.Visible = false;
+            labelOptionDescription.Text = StringTable.Get(6997);
+            labelOptionTitle.Text = StringTable.Get(6676);
+
+            tabControl1.TabPages.Remove(Verification);
+
+            index = tabStep.SelectedIndex;
+
+            if (index == 0)
+            {
+                panelOutputFolder.Visible = true;
+                labelOutputFolder.Visible = true;
+                btnOutputfolder.Visible = true;
+
+                labelInputfolder.Visible = false;
+                buttonInputFolder.Visible = false;
+                labelInputFilter.Visible = false;
+                cbInputFilter.Visible = false;
+
+                labelTimeEstimation.Visible = false;
+                checkBoxUnsnap.Visible = false;
+                checkBoxDocMerge.Visible = false;
+                lblMergeTemplate.Visible = false;
+
+                labelfiledb.Visible = true;
+
+                cbUnsnapCopyAttachments.Visible = false;
+
+                cbAWSUpload.Enabled = false;
+                cbAWSUpload.Visible = false;
+                gbAWSUpload.Visible = false;
+
+                labelOutputFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                saveFileDialog.InitialDirectory = labelOutputFolder.Text;
+
+                gInput = StringTable.Get(5775);
+
+                DateTime d = DateTime.Now;
+                string fileTime2 = d.ToString(StringTable.Get(3726));
+
+                string strDB = String.Empty;
+
+                if (strConversionType != StringTable.Get(3198))
+                {
+                    strDB = strConversionType;
+                }
+                else strDB = strConversionType + StringTable.Get(5673) + fileTime2;
+
+                saveFileDialog.FileName = strDB;
+
+                saveFileDialog.Filter = StringTable.Get(15473);
+
+                labelOutputFolder.Text = labelOutputFolder.Text + StringTable.Get(5670) + strDB + StringTable.Get(15912);
+                return;
+            }
+
+            labelfiledb.Visible = false;
+
+            cbDocMergeAttachmentEmbed.Visible = false;
+            cbDocMergeIncludeEmailMetadata.Visible = false;
+            cbDocMergeAttachmentEmbed.Enabled = false;
+            cbDocMergeIncludeEmailMetadata.Enabled = false;
+
+            if (index == 14 || index == 15 || (index >= 30 && index <= 37))
+            {
+                switch (index)
+                {
+                    case 14:
+                        panelEnableDocMerge.Visible = true;
+                        cbDocMergeAttachmentEmbed.Visible = true;
+                        cbDocMergeIncludeEmailMetadata.Visible = true;
+                        cbDocMergeAttachmentEmbed.Enabled = true;
+                        cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
+
+                        labelOptionTitle.Visible = true;
+                        labelOptionDescription.Visible = true;
+                        labelInputfolder.Text = StringTable.Get(15921);
+                        labelOptionDescription.Text = StringTable.Get(15970);
+                        labelOptionTitle.Text = StringTable.Get(16077);
+                        break;
+
+                    case 15:
+                        panelEnableDocMerge.Visible = true;
+                        cbDocMergeAttachmentEmbed.Visible = true;
+                        cbDocMergeIncludeEmailMetadata.Visible = true;
+                        cbDocMergeAttachmentEmbed.Enabled = true;
+                        cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
+
+                        labelOptionTitle.Visible = true;
+                        labelOptionDescription.Visible = true;
+                        labelOptionDescription.Text = StringTable.Get(16547);
+                        labelOptionTitle.Text = StringTable.Get(16077);
+                        labelInputfolder.Text = StringTable.Get(16654);
+                        break;
+
+                    case 30:
+                        labelInputfolder.Text = StringTable.Get(8953);
+                        break;
+
+                    case 31:
+                    case 32:
+                    case 33:
+                        Verification.Text = StringTable.Get(16699);
+                        fileOptionsTab.Text = StringTable.Get(16730);
+
+                        if (index == 31)
+                        {
+                            labelInputfolder.Text = StringTable.Get(16779);
+                        }
+                        else if (index == 32)
+                        {
+                            labelInputfolder.Text = StringTable.Get(16958);
+                        }
+                        else labelInputfolder.Text = StringTable.Get(16995);
+
+                        panelEnableDocMerge.Visible = true;
+                        cbDocMergeAttachmentEmbed.Visible = true;
+                        cbDocMergeIncludeEmailMetadata.Visible = true;
+                        cbDocMergeAttachmentEmbed.Enabled = true;
+                        cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
+
+                        cbMergeAttachmentFormat.Visible = true;
+                        cbDocMergeTemplate.Visible = true;
+                        cbDocMergeTemplate.Text = (index == 31) ? StringTable.Get(16824) : StringTable.Get(7396);
+
+                        if (cbMergeAttachmentFormat.Checked)
+                        {
+                            labelDatabase.Text = StringTable.Get(2797);
+                        }
+                        break;
+
+                    case 34:
+                        panelEnableDocMerge.Visible = true;
+                        cbDocMergeAttachmentEmbed.Visible = true;
+                        cbDocMergeIncludeEmailMetadata.Visible = true;
+                        cbDocMergeAttachmentEmbed.Enabled = true;
+                        cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
+
+                        labelOptionTitle.Visible = true;
+                        labelOptionDescription.Visible = true;
+                        labelInputfolder.Text = StringTable.Get(17042);
+                        labelOptionDescription.Text = StringTable.Get(17095);
+                        labelOptionTitle.Text = StringTable.Get(16077);
+                        break;
+
+                    case 35:
+                        labelInputfolder.Text = StringTable.Get(17206);
+                        break;
+
+                    case 36:
+                        labelInputfolder.Text = StringTable.Get(17251);
+                        break;
+
+                    case 37:
+                        labelInputfolder.Text = StringTable.Get(17288);
+                        break;
+                }
+
+                gInput = StringTable.Get(5685);
+
+                cbUnsnapCopyAttachments.Visible = false;
+                cbAWSUpload.Enabled = false;
+                cbAWSUpload.Visible = false;
+                gbAWSUpload.Visible = false;
+
+                checkBoxIncludeSubFolders.Visible = !(index == 30 || index == 31 || index == 32 || index == 33);
+
+                panelOutputFolder.Visible = false;
+                labelOutputFolder.Visible = false;
+                btnOutputfolder.Visible = false;
+                labelInputfolder.Visible = true;
+                buttonInputFolder.Visible = true;
+
+                labelInputFilter.Visible = (index != 31);
+                cbInputFilter.Visible = (index != 31);
+
+                DateTime dateTime = DateTime.Now;
+                labelOutputFolder.Text = dateTime.ToString(StringTable.Get(3726));
+
+                if (index == 31)
+                {
+                    cbMergeAttachmentFormat.Enabled = true;
+                }
+                else if (index == 32 || index == 33)
+                {
+                    labelTimeEstimation.Visible = true;
+                    labelTimeEstimation.Text = StringTable.Get(17331);
+                    checkBoxDocMerge.Visible = true;
+                    checkBoxUnsnap.Visible = false;
+                    lblMergeTemplate.Visible = false;
+                    cbMergeAttachmentFormat.Enabled = true;
+                }
+                else if (index == 37)
+                {
+                    panelEnableDocMerge.Visible = true;
+                    cbDocMergeAttachmentEmbed.Visible = true;
+                    cbDocMergeIncludeEmailMetadata.Visible = true;
+                    cbDocMergeAttachmentEmbed.Enabled = true;
+                    cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
+
+                    labelTimeEstimation.Visible = true;
+                    labelTimeEstimation.Text = StringTable.Get(17358);
+                    checkBoxUnsnap.Visible = true;
+                    checkBoxDocMerge.Visible = true;
+                    lblMergeTemplate.Visible = true;
+                }
+                else
+                {
+                    labelTimeEstimation.Visible = false;
+                    checkBoxUnsnap.Visible = false;
+                    checkBoxDocMerge.Visible = false;
+                    lblMergeTemplate.Visible = false;
+                }
+            }
+            else if (index == 23)
+            {
+                panelOutputFolder.Visible = true;
+                labelOutputFolder.Visible = true;
+                btnOutputfolder.Visible = true;
+
+                labelInputfolder.Visible = false;
+                buttonInputFolder.Visible = false;
+                labelInputFilter.Visible = false;
+                cbInputFilter.Visible = false;
+
+                labelTimeEstimation.Visible = false;
+                checkBoxUnsnap.Visible = false;
+                checkBoxDocMerge.Visible = false;
+                lblMergeTemplate.Visible = false;
+
+                cbUnsnapCopyAttachments.Visible = false;
+                cbAWSUpload.Enabled = false;
+                cbAWSUpload.Visible = false;
+                gbAWSUpload.Visible = false;
+
+                labelOutputFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                saveFileDialog.InitialDirectory = labelOutputFolder.Text;
+
+                gInput = StringTable.Get(5775);
+
+                DateTime d = DateTime.Now;
+                string fileTime23 = d.ToString(StringTable.Get(3726));
+
+                string strDB = String.Empty;
+
+                if (strConversionType != StringTable.Get(3198))
+                {
+                    strDB = strConversionType;
+                }
+                else strDB = strConversionType + StringTable.Get(5673) + fileTime23;
+
+                saveFileDialog.FileName = strDB;
+
+                saveFileDialog.Filter = StringTable.Get(17389);
+
+                labelOutputFolder.Text = labelOutputFolder.Text + StringTable.Get(5670) + strDB + StringTable.Get(17420);
+            }
+            else
+            {
+                cbAWSUpload.Enabled = true;
+                cbAWSUpload.Visible = true;
+                gbAWSUpload.Visible = true;
+
+                panelOutputFolder.Visible = true;
+                labelOutputFolder.Visible = true;
+                btnOutputfolder.Visible = true;
+
+                labelInputfolder.Visible = false;
+                buttonInputFolder.Visible = false;
+                labelInputFilter.Visible = false;
+                cbInputFilter.Visible = false;
+
+                labelTimeEstimation.Visible = false;
+                checkBoxUnsnap.Visible = false;
+                checkBoxDocMerge.Visible = false;
+                lblMergeTemplate.Visible = false;
+
+                if (index == 21)
+                {
+                    chkbExcelOutputTypeSingle.Visible = true;
+                    chkbExcelOutputTypeCombined.Visible = true;
+                    chkbExcelOutputSheetSplitPerBO.Visible = true;
+                    chkbCombinedExcelByUser.Visible = true;
+                    chkbExcelOutputOption5.Visible = true;
+                    chkbExcelOutputOption6.Visible = true;
+
+                    chkbExcelOutputTypeSingle.Checked = true;
+                    chkbExcelOutputTypeCombined.Checked = true;
+                    chkbExcelOutputSheetSplitPerBO.Checked = true;
+                    chkbCombinedExcelByUser.Checked = true;
+                    chkbExcelOutputOption5.Checked = true;
+                    chkbExcelOutputOption6.Checked = true;
+
+                    cbAWSUpload.Enabled = false;
+                    cbUnsnapCopyAttachments.Visible = false;
+                    gbAWSUpload.Visible = false;
+                    cbAWSUpload.Visible = false;
+
+                    DateTime dateTime21 = DateTime.Now;
+                    string fileTime21 = dateTime21.ToString(StringTable.Get(3726));
+
+                    string strOutputDatabase = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+
+                    if (strConversionType != StringTable.Get(3198))
+                    {
+                        strOutputDatabase += StringTable.Get(5670) + strConversionType;
+                    }
+                    else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime21;
+
+                    labelOutputFolder.Text = strOutputDatabase;
+
+                    gInput = StringTable.Get(5685);
+                }
+                else if (index == 26)
+                {
+                    #region Domino
+                    cbUnsnapCopyAttachments.Visible = false;
+                    bClickOutputFlag = false;
+                    cbAWSUpload.Enabled = false;
+                    cbAWSUpload.Visible = false;
+                    gbAWSUpload.Visible = false;
+
+                    string strDominoDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+
+                    strDominoDataPath += StringTable.Get(17429);
+
+                    if (!Directory.Exists(strDominoDataPath))
+                    {
+                        string message = StringTable.Get(17472);
+                        MessageBoxButtons buttons24 = MessageBoxButtons.OK;
+                        DialogResult result24 = MessageBox.Show(message, applicationName, buttons24, MessageBoxIcon.Exclamation);
+                        return;
+                    }
+
+                    string strInstallPath = String.Empty;
+
+                    try
+                    {
+                        string strNotesIniFilePath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+
+                        strNotesIniFilePath += StringTable.Get(17612);
+
+                        using (StreamReader notesIni = new StreamReader(strNotesIniFilePath))
+                        {
+                            string strNotesIni = notesIni.ReadLine();
+                            strInstallPath = notesIni.ReadLine();
+                            strInstallPath = strInstallPath.Replace(StringTable.Get(17663), "");
+                        }
+                    }
+                    catch
+                    {
+                    }
+
+                    gInput = StringTable.Get(5685);
+
+                    DirectoryInfo dirInfo = new DirectoryInfo(strDominoDataPath);
+
+                    string strNotesEmailFile = string.Empty;
+
+                    if (!string.IsNullOrEmpty(strInstallPath) && Directory.Exists(strDominoDataPath + StringTable.Get(5670) + strInstallPath))
+                    {
+                        strNotesEmailFile = strDominoDataPath + StringTable.Get(5670) + strInstallPath;
+                    }
+                    else
+                    {
+                        foreach (DirectoryInfo dir in dirInfo.EnumerateDirectories())
+                        {
+                            if (dir.Name.EndsWith(StringTable.Get(17698)))
+                            {
+                                strNotesEmailFile = dir.FullName;
+                                break;
+                            }
+                        }
+                    }
+
+                    if (strNotesEmailFile.Length > 0)
+                    {
+                        bClickOutputFlag = true;
+
+                        strNotesEmailFile += StringTable.Get(17715);
+
+                        sNotesDBPath = strNotesEmailFile;
+
+                        labelOutputFolder.Text = sNotesDBPath;
+                    }
+                    else
+                    {
+                        string message = StringTable.Get(17754);
+                        MessageBoxButtons buttons24 = MessageBoxButtons.OK;
+                        DialogResult result24 = MessageBox.Show(message, applicationName, buttons24, MessageBoxIcon.Exclamation);
+                    }
+                    #endregion
+                }
+                else if (index == 27)
+                {
+                    cbUnsnapCopyAttachments.Visible = false;
+                    bClickOutputFlag = false;
+                    cbAWSUpload.Enabled = false;
+                    cbAWSUpload.Visible = false;
+                    gbAWSUpload.Visible = false;
+
+                    string strExecutionTimeWithDominoData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+
+                    strExecutionTimeWithDominoData += StringTable.Get(17922);
+
+                    if (Directory.Exists(strExecutionTimeWithDominoData))
+                    {
+                        gInput = StringTable.Get(5685);
+                        strExecutionTimeWithDominoData += StringTable.Get(17715);
+
+                        if (Directory.Exists(strExecutionTimeWithDominoData))
+                        {
+                            bClickOutputFlag = true;
+                            sNotesDBPath = strExecutionTimeWithDominoData;
+                            labelOutputFolder.Text = sNotesDBPath;
+                        }
+                    }
+                }
+                else
+                {
+                    if ((index == 5) || (index == 12) || (index == 13) || (index == 24))
+                    {
+                        cbAWSUpload.Enabled = false;
+                        cbAWSUpload.Visible = false;
+                        cbUnsnapCopyAttachments.Visible = false;
+                        gbAWSUpload.Visible = false;
+
+                        if (index == 13)
+                        {
+                            checkBoxAttachmentEmbeddedInDoc.Visible = true;
+                        }
+                    }
+                    else
+                    {
+                        cbAWSUpload.Enabled = true;
+                        cbAWSUpload.Visible = true;
+                        cbUnsnapCopyAttachments.Visible = true;
+                        gbAWSUpload.Visible = true;
+                    }
+
+                    if (index == 25)
+                    {
+                        cbUnsnapCopyAttachments.Visible = false;
+                    }
+
+                    if (index == 22)
+                    {
+                        chkbExcelOutputTypeSingle.Text = StringTable.Get(17931);
+                        chkbExcelOutputTypeSingle.Visible = true;
+                        chkbExcelOutputTypeCombined.Visible = true;
+                        chkbExcelOutputSheetSplitPerBO.Visible = true;
+                        chkbCombinedExcelByUser.Visible = true;
+                        chkbExcelOutputOption5.Visible = true;
+                        chkbExcelOutputOption6.Visible = true;
+                        chkbExcelOutputOption6.Text = StringTable.Get(13851);
+                        chkbExcelOutputOption7.Visible = true;
+                        groupBoxEvent.Visible = true;
+                    }
+
+                    if (cbUnsnapCopyAttachments.Checked)
+                    {
+                        int lastSlash = strSourceDirectory.LastIndexOf('\\');
+
+                        if (lastSlash != -1)
+                        {
+                            labelOutputFolder.Text = strSourceDirectory.Substring(0, lastSlash);
+                        }
+                        else labelOutputFolder.Text = strSourceDirectory;
+
+                        gInput = StringTable.Get(5685);
+                        btnOutputfolder.Enabled = false;
+                    }
+                    else
+                    {
+                        DateTime dateTime25 = DateTime.Now;
+                        string fileTime25 = dateTime25.ToString(StringTable.Get(3726));
+
+                        string strOutputDatabase = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+
+                        if (index == 28)
+                        {
+                            if (strConversionType != StringTable.Get(3198))
+                            {
+                                strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(17972);
+                            }
+                            else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(17981) + fileTime25 + StringTable.Get(17972);
+                        }
+                        else
+                        {
+                            if (strConversionType != StringTable.Get(3198))
+                            {
+                                strOutputDatabase += StringTable.Get(5670) + strConversionType;
+                            }
+                            else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime25;
+                        }
+
+                        labelOutputFolder.Text = strOutputDatabase;
+
+                        gInput = StringTable.Get(5685);
+                    }
+                }
+            }
+        }
+    }
+}

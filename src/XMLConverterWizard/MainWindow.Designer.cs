@@ -1,0 +1,596 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+using System.Security.Cryptography.X509Certificates;
+
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Clients;
+
+using Aspose.Words;
+using Aspose.Pdf;
+
+using System.IO;
+using System.Net;
+using static XMLConverterWizard.MainWindow;
+
+using System.Linq;
+using Microsoft.Identity.Client;
+
+
+namespace XMLConverterWizard
+{
+    public partial class MainWindow : Form
+    {
+
+        
+
+
+        private void saveSettingsButton_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                String timeStamp = DateTime.Now.ToString(EncryptedStrings.Decrypt(3726));
+                timeStamp = timeStamp + EncryptedStrings.Decrypt(42265);
+
+                string suggestedFileName = timeStamp;
+
+                /////////////////////////////////////////
+                this.saveFileDialog1.FileName = suggestedFileName;
+                if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    string fileName = saveFileDialog1.FileName;
+
+                    string dataToWrite = EncryptedStrings.Decrypt(42079);
+                    dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                    try
+                    {
+                        if (radioButton1.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            
+                            DateTime dateTime1 = dateTimePicker1.Value;
+                            DateTime dateTime2 = dateTimePicker2.Value;
+                            dataToWrite += dateTime1.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += dateTime2.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                           
+                        }
+                    
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        if (fromCheck.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                            string fromContent = from.Text.ToString();
+                            dataToWrite += fromContent.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        if (toCheck.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                            string toContent = to.Text.ToString();
+                            dataToWrite += toContent.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        if (ccCheck.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                            string ccContent = cc.Text.ToString();
+                            dataToWrite += ccContent.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        if (bccCheck.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                            string bccContent = bcc.Text.ToString();
+                            dataToWrite += bccContent.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        if (subCheckbox.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                            string subcontent = subTextbox.Text.ToString();
+                            dataToWrite += subcontent.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        if (bodyCheckbox.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                            string bodycontent = bodyTextbox.Text.ToString();
+                            dataToWrite += bodycontent.ToString();
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        if (attachmentCheck.Checked == true)
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42163);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+                        else
+                        {
+                            dataToWrite += EncryptedStrings.Decrypt(42294);
+                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                        }
+
+                    }
+                    catch
+                    {
+
+                    }
+
+                    try
+                    {
+                        byte[] toEncodeAsBytes = System.Text.Encoding.UTF8.GetBytes(dataToWrite);
+                        dataToWrite = System.Convert.ToBase64String(toEncodeAsBytes);
+                        File.WriteAllBytes(fileName, System.Text.Encoding.UTF8.GetBytes(dataToWrite));
+                    }
+                    catch
+                    {
+
+                    }
+
+
+
+
+                    String msgContent = EncryptedStrings.Decrypt(42305);
+                    DialogResult result1 = MessageBox.Show(msgContent, messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                }
+            }
+            catch
+            {
+
+            }
+
+
+
+
+        }
+
+        private void emlCheck_CheckedChanged(object sender, EventArgs e)
+        {
+            if (emlCheck.Checked == true)
+            {
+                emlTextbox.Text = string.Empty;
+                emlFolderBrowser.SelectedPath = string.Empty;
+
+
+                // Getting the current date and time
+                DateTime date = DateTime.Now;
+                // Converting into human readable time format
+                string item = date.ToString(EncryptedStrings.Decrypt(25072));
+
+                string suggestedName = dineroMasUnoElementsCount + EncryptedStrings.Decrypt(5673) + item;
+
+                this.emlSaveBrowser.FileName = suggestedName;
+
+                ////////////////////////////////////
+                string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+
+                folderPath += EncryptedStrings.Decrypt(5670) + dineroMasUnoElementsCount + EncryptedStrings.Decrypt(5673) + item;
+
+                emlTextbox.Text = folderPath;
+                this.folderMode = EncryptedStrings.Decrypt(5775);
+            }
+            else
+            {
+                this.folderMode = EncryptedStrings.Decrypt(5775);
+                // Getting the current date and time
+                DateTime date = DateTime.Now;
+                // Converting into human readable time format
+                string item1 = date.ToString(EncryptedStrings.Decrypt(25072));
+
+                string suggestedName = dineroMasUnoElementsCount + EncryptedStrings.Decrypt(5673) + item1;
+
+                this.emlSaveBrowser.FileName = suggestedName;
+                ////////////////////////////////////
+
+                emlTextbox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+
+                emlTextbox.Text = emlTextbox.Text + EncryptedStrings.Decrypt(5670) + suggestedName + EncryptedStrings.Decrypt(15912);
+
+
+            }
+
+        }
+
+        private void loginButton_Click(object sender, EventArgs e)
+        {
+
+            bool b1 = isLoginOk();
+
+        }
+
+        private void helpLink_Click(object sender, EventArgs e)
+        {
+
+            if (selected_choice == 15)
+            {
+                Process.Start(new ProcessStartInfo(EncryptedStrings.Decrypt(24466)));
+
+            }
+            else if (selected_choice == 14||selected_choice==34)
+            {
+                // Start the child process.
+                Process p = Process.Start(new ProcessStartInfo(EncryptedStrings.Decrypt(23861)));
+
+            }
+            else
+            {
+                // Start the child process.
+                Process p = Process.Start(new ProcessStartInfo(EncryptedStrings.Decrypt(42398)));
+
+            }
+
+        }
+
+        private void allCheckbox_CheckedChanged(object sender, EventArgs e)
+        {
+            if (allCheckbox.Checked == true)
+            {
+                exportFromCheck.Checked = true;
+                exportToCheck.Checked = true;
+                exportCcCheck.Checked = true;
+                exportBccCheck.Checked = true;
+
+                exportSubjectCheck.Checked = true;
+                exportBodyCheck.Checked = true;
+
+            }
+            else
+            {
+                exportFromCheck.Checked = false;
+                exportToCheck.Checked = false;
+                exportCcCheck.Checked = false;
+                exportBccCheck.Checked = false;
+
+                exportSubjectCheck.Checked = false;
+                exportBodyCheck.Checked = false;
+            }
+
+        }
+
+        private void addMailboxNode()
+        {
+            int mailboxNode =getmailboxparentNode.Nodes.Add(SelectedMailbox);
+            getmailboxparentNode.Nodes[0].Expand();
+            getmailboxparentNode.Nodes[0].Nodes[0].Expand();
+        }
+
+        private static bool YesECert(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
+        {
+            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
+        }
+
+        public static class TopMostMessageBox
+        {
+            public static DialogResult Show(string message)
+            {
+                return Show(message, string.Empty, MessageBoxButtons.OK);
+            }
+
+            public static DialogResult Show(string message, string title)
+            {
+                return Show(message, title, MessageBoxButtons.OK);
+            }
+
+            public static DialogResult Show(string message, string title, MessageBoxButtons buttons)
+            {
+                Form topmostForm = new Form();
+                // We do not want anyone to see our Invisible Form even by any mistake
+                topmostForm.Size = new System.Drawing.Size(1, 1);
+                topmostForm.StartPosition = FormStartPosition.Manual;
+                System.Drawing.Rectangle rect = SystemInformation.VirtualScreen;
+                topmostForm.Location = new System.Drawing.Point(rect.Bottom + 10, rect.Right + 10);
+                topmostForm.Show();
+                // Make it topmost
+                topmostForm.Focus();
+                topmostForm.BringToFront();
+                topmostForm.TopMost = true;
+
+                DialogResult result = MessageBox.Show(topmostForm, message, title, buttons);
+
+                topmostForm.Dispose(); // clean it up all the way
+
+                return result;
+            }
+        }
+
+        private async void getMailsButton_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (selected_choice == 31 && exchangeusernamebox.Text.Trim() == String.Empty)
+                {
+                    String msgContent_credentials = EncryptedStrings.Decrypt(47442);
+                    MessageBoxButtons buttons_credentials = MessageBoxButtons.OK;
+                    DialogResult result_credentials = MessageBox.Show(msgContent_credentials, messageTitle, buttons_credentials, MessageBoxIcon.Exclamation);
+                    //close the window
+                    closeWindow();
+                    //////
+
+
+                }
+                else if ((selected_choice != 31) && (exchangePasswordBox.Text.Trim() == String.Empty || exchangeusernamebox.Text.Trim() == String.Empty))
+                {
+                    String msgContent_credentials = EncryptedStrings.Decrypt(47495);
+                    MessageBoxButtons buttons_credentials = MessageBoxButtons.OK;
+                    MessageBox.Show(msgContent_credentials, messageTitle, buttons_credentials, MessageBoxIcon.Exclamation);
+                    //close the window
+                    closeWindow();
+                    //////
+
+
+                }
+                else
+                {
+                    try
+                    {
+                        if (domainbaseCheckbox.Checked == true)
+                        {
+                            setCurrentExportedMailboxCountState(0);
+                        }
+                        else
+                        {
+                            resetExportedMailboxCountState(-1);
+                        }
+
+                        NetworkCredential cred = null;
+
+                        int stop = (int)ServicePointManager.SecurityProtocol;
+                        if (stop != 0)
+                        {
+                            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+                        }
+
+                        if (selected_choice == 31)
+                        {
+                            var clientApp = PublicClientApplicationBuilder
+                                .Create(applicationId)
+                                .WithRedirectUri(EncryptedStrings.Decrypt(47570))
+                                .WithAuthority(AzureCloudInstance.AzurePublic, EncryptedStrings.Decrypt(47609), true)
+                                .Build();
+
+                            var scopes = new[] { EncryptedStrings.Decrypt(33468) };
+
+                            var authResult = await clientApp.AcquireTokenInteractive(scopes).ExecuteAsync();
+
+                            var token = authResult.AccessToken;
+
+                            credenNew = new OAuthNetworkCredential(token);
+
+
+                            PublicClientApplication = clientApp;
+
+
+                        }
+                        else
+                        {
+                            string addressText = exchangeusernamebox.Text;
+                            string passwordText = exchangePasswordBox.Text;
+                            cred = new NetworkCredential(addressText, passwordText, "");
+                        }
+
+
+                        List<string> list = new List<string>();
+                        list.Add(EncryptedStrings.Decrypt(42483));
+                        list.Add(EncryptedStrings.Decrypt(47622));
+                        list.Add(EncryptedStrings.Decrypt(47709));
+                        list.Add(EncryptedStrings.Decrypt(47798));
+                        list.Add(EncryptedStrings.Decrypt(47899));
+                        list.Add(EncryptedStrings.Decrypt(47992));
+                        for (int i1 = 0; i1 < list.Count; i1++)
+                        {
+                            try
+                            {
+                                if (selected_choice == 31)
+                                {
+                                    Client = EWSClient.GetEWSClient(list[i1], credenNew);
+                                }
+                                else
+                                {
+                                    Client = EWSClient.GetEWSClient(list[i1], cred);
+                                }
+
+                                serverInEmailList = list[i1];
+                                break;
+                            }
+                            catch
+                            {
+
+                            }
+                        }
+                        Client.UseSlashAsFolderSeparator = true;
+                        listUnveiled = Client.GetMailboxInfo(exchangeusernamebox.Text);
+                        if (Client == null)
+                        {
+
+                            String msgContent13 = EncryptedStrings.Decrypt(48077);
+
+                            MessageBoxButtons buttons13 = MessageBoxButtons.OK;
+                            DialogResult result13 = MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                            //close the window
+                            closeWindow();
+                            //////
+                            return;
+                        }
+
+
+
+                        mList = listUnveiled;
+                        if (domainbaseCheckbox.Checked == true)
+                        {
+                            try
+                            {
+                                // tempMailboxes will just hold a value that will populate the treeview.
+                                tempMailboxes = Client.GetMailboxes();
+                                selectUser = true;
+                                setCurrentExportedMailboxCountState(1);
+                                return;
+                            }
+                            catch
+                            {
+
+                            }
+
+                        }
+                        else
+                        {
+                            selectUser = false; // as read mode is switch off so no need of selecting treeview parent node
+                        }
+                    }
+                    catch
+                    {
+                        if (Client == null)
+                        {
+                            String msgContent13 = EncryptedStrings.Decrypt(48077);
+
+                            MessageBoxButtons buttons13 = MessageBoxButtons.OK;
+                            MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                            //close the window
+                            closeWindow();
+                            //////
+                            return;
+                        }
+                    }
+
+                    pullingScopeSelect();
+
+                    //////////////////////////////////////////////////////
+                }
+            }
+            catch (Exception)
+            {
+                String msgContent13 = EncryptedStrings.Decrypt(22100);
+
+                MessageBoxButtons buttons13 = MessageBoxButtons.OK;
+                DialogResult result13 = MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                //close the window
+                closeWindow();
+                //////
+            }
+
+
+
+
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Windows.Forms;
+
+namespace XMLConverterWizard
+{
+    public partial class MainWindow : Form
+    {
+        private void SwitchUI(int platform)
+        {
+            try
+            {
+                if( this.c54b6edb5f9659a7879e6548c269b342a.InvokeRequired == false)
+                {
+                    switch( platform )
+                    {
+                        case 1:
+                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "File Options";
+                            c54b6edb5f9659a7879e6548c269b342a.TabPages.Remove( cecf29bdc7476af9f3dede9d5a894887a );
+                            c746d10cbef4b6b126b61ceedca9fb028.Visible = true;
+                            c65205119f58533a7b2208436529876bd.Visible = false;
+                            ce50da94d702252d2366f6b058ce91f9e.Visible = false;
+                            c0b1ae00787ba58c3bd7afb61ba05bc7d.Visible = false;
+                            c2674bf47040a4c8f1d5f1257b7a17e0e.Visible = false;
+                            c707a41c596f657362ca73eccc3e52fd2.Visible = false;
+                            c83c67a356b7a1372063192b2fb57b69e.Visible = false;
+                            cd4f914739538fb3babd2a8a0363ae36f.Visible = false;
+                            c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
+                            c0671080e56788eab6bc51d00ca128d7c.Visible = false;
+                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
+                            cf019d92827414d9a05a8293f35e27de4.Visible = false;
+                            break;
+                        case 2:
+                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "Lotus Notes Options";
+                            c54b6edb5f9659a7879e6548c269b342a.TabPages.Remove(cecf29bdc7476af9f3dede9d5a894887a);
+                            c65205119f58533a7b2208436529876bd.Visible = true;
+                            cd4f914739538fb3babd2a8a0363ae36f.Visible = true;
+                            c0b1ae00787ba58c3bd7afb61ba05bc7d.Visible = true;
+                            c2674bf47040a4c8f1d5f1257b7a17e0e.Visible = true;
+                            c707a41c596f657362ca73eccc3e52fd2.Visible = true;
+                            c83c67a356b7a1372063192b2fb57b69e.Visible = true;
+                            ce50da94d702252d2366f6b058ce91f9e.Visible = true;
+                            c746d10cbef4b6b126b61ceedca9fb028.Visible = false;
+                            c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
+                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
+                            c0671080e56788eab6bc51d00ca128d7c.Visible = false;
+                            cf019d92827414d9a05a8293f35e27de4.Visible = false;
+                            break;
+                        case 3:
+                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "MS Exchange";
+                            c54b6edb5f9659a7879e6548c269b342a.TabPages.Remove(cecf29bdc7476af9f3dede9d5a894887a);
+                            c531eb943a6bce4f1ed1c067e29fa5197.Visible = true;
+                            c65205119f58533a7b2208436529876bd.Visible = true;
+                            cd4f914739538fb3babd2a8a0363ae36f.Visible = true;
+                            c0b1ae00787ba58c3bd7afb61ba05bc7d.Visible = false;
+                            c2674bf47040a4c8f1d5f1257b7a17e0e.Visible = false;
+                            c707a41c596f657362ca73eccc3e52fd2.Visible = false;
+                            c83c67a356b7a1372063192b2fb57b69e.Visible = false;
+                            c746d10cbef4b6b126b61ceedca9fb028.Visible = false;
+                            ce50da94d702252d2366f6b058ce91f9e.Visible = false;
+                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
+                            cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(2736);
+                            break;
+                        case 4:
+                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "SmartForms";
+                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = true;
+                            c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
+                            cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(2780);
+                            if (c3a66f92dce0a16fe7ab404979d185b9e)
+                            {
+                                cd93a43d56f81895ddb949c801e160aea.Checked = false;
+                                cd93a43d56f81895ddb949c801e160aea.Visible = false;
+                            }
+                            else
+                            {
+                                cd93a43d56f81895ddb949c801e160aea.Visible = true;
+                            }
+                            if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 31 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 32 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 33)
+                                && cdcb5fccdfa10f8443663e79a5aefedb0.Checked)
+                            {
+                                cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(2797);
+                            }
+                            UpdateSavedCIPsView();
+                            break;
+                    }
+                }
+                else
+                {
+                    MainWindow.SharedDel objDelegate = new MainWindow.SharedDel(SwitchUI);
+                    object[] args = new object[]{platform};
+                    object objResult = this.Invoke((Delegate)objDelegate, args);
+                }
+
+            }
+
+            catch (Exception error)
+            {
+            }
+        }
+    }
+}
