@@ -45,7 +45,7 @@ namespace XMLConverterWizard
 
             string elementTagName = string.Empty;
 
-            string arun = StringDecoder.Decode(33711);
+            string arun = StringTable.Get(33711);
             GlobalPrint(arun, true);
             bool endOfMessage = false;
 
@@ -59,14 +59,14 @@ namespace XMLConverterWizard
                     }
                     try
                     {
-                        if (tr.Name == StringDecoder.Decode(28694) || tr.Name == StringDecoder.Decode(33758))
+                        if (tr.Name == StringTable.Get(28694) || tr.Name == StringTable.Get(33758))
                         {
                             if (tr.LinePosition == 2)
                             {
                                 break;
                             }
                         }
-                        if (tr.Name == StringDecoder.Decode(33783))
+                        if (tr.Name == StringTable.Get(33783))
                         {
                             legitimateHyperlinks = true;
                         }
@@ -79,7 +79,7 @@ namespace XMLConverterWizard
                         case XmlNodeType.Element:
                             if (legitimateHyperlinks)
                             {
-                                if (tr.Name == StringDecoder.Decode(33827))
+                                if (tr.Name == StringTable.Get(33827))
                                 {
                                     if (citaMapiOriginalHtmlReferenceValue.Count != citaMapiOriginalHtmlInlineHrefNames.Count)
                                     {
@@ -97,75 +97,75 @@ namespace XMLConverterWizard
                                         {
                                             break;
                                         }
-                                        int startPos = elementXml.IndexOf(StringDecoder.Decode(33836), 0);
-                                        int endPos = elementXml.IndexOf(StringDecoder.Decode(33859), 0);
+                                        int startPos = elementXml.IndexOf(StringTable.Get(33836), 0);
+                                        int endPos = elementXml.IndexOf(StringTable.Get(33859), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33836), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33859), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33836), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33859), "");
                                                 citaMapiOriginalHtmlReferenceValue.Add(temp222);
                                             }
                                             catch
                                             {
                                             }
                                         }
-                                        startPos = elementXml.IndexOf(StringDecoder.Decode(33884), 0);
-                                        endPos = elementXml.IndexOf(StringDecoder.Decode(33907), 0);
+                                        startPos = elementXml.IndexOf(StringTable.Get(33884), 0);
+                                        endPos = elementXml.IndexOf(StringTable.Get(33907), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33884), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33907), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33884), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33907), "");
                                                 citaMapiOriginalHtmlReferenceSrcAttribute.Add(temp222);
                                             }
                                             catch
                                             {
                                             }
                                         }
-                                        startPos = elementXml.IndexOf(StringDecoder.Decode(33932), 0);
-                                        endPos = elementXml.IndexOf(StringDecoder.Decode(33953), 0);
+                                        startPos = elementXml.IndexOf(StringTable.Get(33932), 0);
+                                        endPos = elementXml.IndexOf(StringTable.Get(33953), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33932), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33953), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33932), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33953), "");
                                                 citaMapiOriginalHtmlInlineHrefMimeTypes.Add(temp222);
                                             }
                                             catch
                                             {
                                             }
                                         }
-                                        startPos = elementXml.IndexOf(StringDecoder.Decode(33976), 0);
-                                        endPos = elementXml.IndexOf(StringDecoder.Decode(34003), 0);
+                                        startPos = elementXml.IndexOf(StringTable.Get(33976), 0);
+                                        endPos = elementXml.IndexOf(StringTable.Get(34003), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33976), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(34003), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33976), "");
+                                                temp222 = temp222.Replace(StringTable.Get(34003), "");
                                                 citaMapiOriginalHtmlInlineHrefGuid.Add(temp222);
                                             }
                                             catch
                                             {
                                             }
                                         }
-                                        startPos = elementXml.IndexOf(StringDecoder.Decode(34032), 0);
-                                        endPos = elementXml.IndexOf(StringDecoder.Decode(34061), 0);
+                                        startPos = elementXml.IndexOf(StringTable.Get(34032), 0);
+                                        endPos = elementXml.IndexOf(StringTable.Get(34061), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(34032), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(34061), "");
+                                                temp222 = temp222.Replace(StringTable.Get(34032), "");
+                                                temp222 = temp222.Replace(StringTable.Get(34061), "");
                                                 citaMapiOriginalHtmlAttachmentGuids.Add(temp222);
                                             }
                                             catch
@@ -180,7 +180,7 @@ namespace XMLConverterWizard
                             }
                             else
                             {
-                                if (tr.Name == StringDecoder.Decode(33808))
+                                if (tr.Name == StringTable.Get(33808))
                                 {
                                     elementTagName = string.Empty;
                                     if (dontDoIt)
@@ -195,51 +195,51 @@ namespace XMLConverterWizard
                                             break;
                                         }
                                         bool isBcc = false;
-                                        if (elementXml.IndexOf(StringDecoder.Decode(34092), 0) != -1)
+                                        if (elementXml.IndexOf(StringTable.Get(34092), 0) != -1)
                                         {
                                             isBcc = true;
                                         }
                                         if (isBcc)
                                         {
-                                            int startPos = elementXml.IndexOf(StringDecoder.Decode(33884), 0);
-                                            int endPos = elementXml.IndexOf(StringDecoder.Decode(33907), 0);
+                                            int startPos = elementXml.IndexOf(StringTable.Get(33884), 0);
+                                            int endPos = elementXml.IndexOf(StringTable.Get(33907), 0);
                                             if (startPos != -1 && endPos != -1)
                                             {
                                                 try
                                                 {
                                                     string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33884), "");
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33907), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33884), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33907), "");
                                                     bccFirstNames.Add(temp222);
                                                 }
                                                 catch
                                                 {
                                                 }
                                             }
-                                            startPos = elementXml.IndexOf(StringDecoder.Decode(33932), 0);
-                                            endPos = elementXml.IndexOf(StringDecoder.Decode(33953), 0);
+                                            startPos = elementXml.IndexOf(StringTable.Get(33932), 0);
+                                            endPos = elementXml.IndexOf(StringTable.Get(33953), 0);
                                             if (startPos != -1 && endPos != -1)
                                             {
                                                 try
                                                 {
                                                     string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33932), "");
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33953), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33932), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33953), "");
                                                     bccLastNames.Add(temp222);
                                                 }
                                                 catch
                                                 {
                                                 }
                                             }
-                                            startPos = elementXml.IndexOf(StringDecoder.Decode(34129), 0);
-                                            endPos = elementXml.IndexOf(StringDecoder.Decode(34176), 0);
+                                            startPos = elementXml.IndexOf(StringTable.Get(34129), 0);
+                                            endPos = elementXml.IndexOf(StringTable.Get(34176), 0);
                                             if (startPos != -1 && endPos != -1)
                                             {
                                                 try
                                                 {
                                                     string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(34129), "");
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(34176), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(34129), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(34176), "");
                                                     bccAddresses.Add(temp222);
                                                 }
                                                 catch
@@ -249,45 +249,45 @@ namespace XMLConverterWizard
                                         }
                                         else
                                         {
-                                            int startPos = elementXml.IndexOf(StringDecoder.Decode(33884), 0);
-                                            int endPos = elementXml.IndexOf(StringDecoder.Decode(33907), 0);
+                                            int startPos = elementXml.IndexOf(StringTable.Get(33884), 0);
+                                            int endPos = elementXml.IndexOf(StringTable.Get(33907), 0);
                                             if (startPos != -1 && endPos != -1)
                                             {
                                                 try
                                                 {
                                                     string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33884), "");
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33907), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33884), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33907), "");
                                                     toFirstNames.Add(temp222);
                                                 }
                                                 catch
                                                 {
                                                 }
                                             }
-                                            startPos = elementXml.IndexOf(StringDecoder.Decode(33932), 0);
-                                            endPos = elementXml.IndexOf(StringDecoder.Decode(33953), 0);
+                                            startPos = elementXml.IndexOf(StringTable.Get(33932), 0);
+                                            endPos = elementXml.IndexOf(StringTable.Get(33953), 0);
                                             if (startPos != -1 && endPos != -1)
                                             {
                                                 try
                                                 {
                                                     string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33932), "");
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(33953), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33932), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(33953), "");
                                                     toLastNames.Add(temp222);
                                                 }
                                                 catch
                                                 {
                                                 }
                                             }
-                                            startPos = elementXml.IndexOf(StringDecoder.Decode(34129), 0);
-                                            endPos = elementXml.IndexOf(StringDecoder.Decode(34176), 0);
+                                            startPos = elementXml.IndexOf(StringTable.Get(34129), 0);
+                                            endPos = elementXml.IndexOf(StringTable.Get(34176), 0);
                                             if (startPos != -1 && endPos != -1)
                                             {
                                                 try
                                                 {
                                                     string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(34129), "");
-                                                    temp222 = temp222.Replace(StringDecoder.Decode(34176), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(34129), "");
+                                                    temp222 = temp222.Replace(StringTable.Get(34176), "");
                                                     toAddresses.Add(temp222);
                                                 }
                                                 catch
@@ -300,7 +300,7 @@ namespace XMLConverterWizard
                                     {
                                     }
                                 }
-                                else if (elementTagName == StringDecoder.Decode(34225))
+                                else if (elementTagName == StringTable.Get(34225))
                                 {
                                     elementTagName = string.Empty;
                                     if (dontDoIt)
@@ -314,45 +314,45 @@ namespace XMLConverterWizard
                                         {
                                             break;
                                         }
-                                        int startPos = elementXml.IndexOf(StringDecoder.Decode(33884), 0);
-                                        int endPos = elementXml.IndexOf(StringDecoder.Decode(33907), 0);
+                                        int startPos = elementXml.IndexOf(StringTable.Get(33884), 0);
+                                        int endPos = elementXml.IndexOf(StringTable.Get(33907), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33884), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33907), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33884), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33907), "");
                                                 fromFirstName = temp222;
                                             }
                                             catch
                                             {
                                             }
                                         }
-                                        startPos = elementXml.IndexOf(StringDecoder.Decode(33932), 0);
-                                        endPos = elementXml.IndexOf(StringDecoder.Decode(33953), 0);
+                                        startPos = elementXml.IndexOf(StringTable.Get(33932), 0);
+                                        endPos = elementXml.IndexOf(StringTable.Get(33953), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33932), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(33953), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33932), "");
+                                                temp222 = temp222.Replace(StringTable.Get(33953), "");
                                                 fromLastName = temp222;
                                             }
                                             catch
                                             {
                                             }
                                         }
-                                        startPos = elementXml.IndexOf(StringDecoder.Decode(34129), 0);
-                                        endPos = elementXml.IndexOf(StringDecoder.Decode(34176), 0);
+                                        startPos = elementXml.IndexOf(StringTable.Get(34129), 0);
+                                        endPos = elementXml.IndexOf(StringTable.Get(34176), 0);
                                         if (startPos != -1 && endPos != -1)
                                         {
                                             try
                                             {
                                                 string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringDecoder.Decode(34129), "");
-                                                temp222 = temp222.Replace(StringDecoder.Decode(34176), "");
+                                                temp222 = temp222.Replace(StringTable.Get(34129), "");
+                                                temp222 = temp222.Replace(StringTable.Get(34176), "");
                                                 fromAddress = temp222;
                                             }
                                             catch
@@ -364,7 +364,7 @@ namespace XMLConverterWizard
                                     {
                                     }
                                 }
-                                else if (elementTagName == StringDecoder.Decode(34242))
+                                else if (elementTagName == StringTable.Get(34242))
                                 {
                                     elementTagName = string.Empty;
                                     while (true)
@@ -380,7 +380,7 @@ namespace XMLConverterWizard
                                             {
                                                 break;
                                             }
-                                            if (elementXml.IndexOf(StringDecoder.Decode(34303), 0) == 0)
+                                            if (elementXml.IndexOf(StringTable.Get(34303), 0) == 0)
                                             {
                                                 try
                                                 {
@@ -392,20 +392,20 @@ namespace XMLConverterWizard
                                                         {
                                                             break;
                                                         }
-                                                        int elementStart = elementXml22.IndexOf(StringDecoder.Decode(34303), 0);
-                                                        int elementEnd = elementXml22.IndexOf(StringDecoder.Decode(34340), 0);
+                                                        int elementStart = elementXml22.IndexOf(StringTable.Get(34303), 0);
+                                                        int elementEnd = elementXml22.IndexOf(StringTable.Get(34340), 0);
                                                         if (elementStart != -1 && elementEnd != -1)
                                                         {
                                                             string fileName3 = "";
                                                             fileName2 = elementXml22.Substring(elementStart, elementEnd - elementStart);
-                                                            int fileNameStart = fileName2.IndexOf(StringDecoder.Decode(34381), 0);
+                                                            int fileNameStart = fileName2.IndexOf(StringTable.Get(34381), 0);
                                                             if (fileNameStart != -1)
                                                             {
-                                                                int fileNameEnd = elementXml22.IndexOf(StringDecoder.Decode(34426), 0);
+                                                                int fileNameEnd = elementXml22.IndexOf(StringTable.Get(34426), 0);
                                                                 if (fileNameEnd != -1)
                                                                 {
                                                                     fileName3 = fileName2.Substring(fileNameStart, fileNameEnd - fileNameStart);
-                                                                    fileName3 = fileName3.Replace(StringDecoder.Decode(31549), "");
+                                                                    fileName3 = fileName3.Replace(StringTable.Get(31549), "");
                                                                     if (fileName3[0] == '"')
                                                                         fileName3 = fileName3.Remove(0, 1);
                                                                     if (fileName3[fileName3.Length - 1] == ' ')
@@ -416,14 +416,14 @@ namespace XMLConverterWizard
                                                                 }
                                                             }
                                                             string citaMapiAttachmentMimeType = string.Empty;
-                                                            fileNameStart = fileName2.IndexOf(StringDecoder.Decode(34475), 0);
+                                                            fileNameStart = fileName2.IndexOf(StringTable.Get(34475), 0);
                                                             if (fileNameStart != -1)
                                                             {
-                                                                int fileNameEnd = elementXml22.IndexOf(StringDecoder.Decode(34510), 0);
+                                                                int fileNameEnd = elementXml22.IndexOf(StringTable.Get(34510), 0);
                                                                 if (fileNameEnd != -1)
                                                                 {
                                                                     citaMapiAttachmentMimeType = fileName2.Substring(fileNameStart, fileNameEnd - fileNameStart);
-                                                                    citaMapiAttachmentMimeType = citaMapiAttachmentMimeType.Replace(StringDecoder.Decode(31647), "");
+                                                                    citaMapiAttachmentMimeType = citaMapiAttachmentMimeType.Replace(StringTable.Get(31647), "");
                                                                     if (citaMapiAttachmentMimeType[0] == '"')
                                                                         citaMapiAttachmentMimeType = citaMapiAttachmentMimeType.Remove(0, 1);
                                                                     if (citaMapiAttachmentMimeType[citaMapiAttachmentMimeType.Length - 1] == ' ')
@@ -437,11 +437,11 @@ namespace XMLConverterWizard
                                                                     }
                                                                 }
                                                             }
-                                                            fileNameStart = fileName2.IndexOf(StringDecoder.Decode(34510), 0);
+                                                            fileNameStart = fileName2.IndexOf(StringTable.Get(34510), 0);
                                                             if (fileNameStart != -1)
                                                             {
                                                                 fileName3 = fileName2.Substring(fileNameStart, fileName2.Length - fileNameStart);
-                                                                fileName3 = fileName3.Replace(StringDecoder.Decode(31684), "");
+                                                                fileName3 = fileName3.Replace(StringTable.Get(31684), "");
                                                                 if (fileName3[0] == '"')
                                                                     fileName3 = fileName3.Remove(0, 1);
                                                                 if (fileName3[fileName3.Length - 1] == '>')
@@ -452,7 +452,7 @@ namespace XMLConverterWizard
                                                             }
                                                             try
                                                             {
-                                                                arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringDecoder.Decode(18079);
+                                                                arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
                                                                 GlobalPrint(arun, true);
                                                             }
                                                             catch
@@ -476,134 +476,134 @@ namespace XMLConverterWizard
                                     }
                                 }
                             }
-                            elementTagName = StringDecoder.Decode(31942) + tr.Name + StringDecoder.Decode(31954);
+                            elementTagName = StringTable.Get(31942) + tr.Name + StringTable.Get(31954);
                             if (tr.NodeType == XmlNodeType.EndElement)
                             {
-                                elementTagName = StringDecoder.Decode(34546) + tr.Name + StringDecoder.Decode(31954);
+                                elementTagName = StringTable.Get(34546) + tr.Name + StringTable.Get(31954);
                             }
                             break;
 
                         case XmlNodeType.Text:
-                            if (elementTagName == StringDecoder.Decode(34551))
+                            if (elementTagName == StringTable.Get(34551))
                             {
                                 messageIdHeaderValue = tr.Value;
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringDecoder.Decode(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34566))
+                            else if (elementTagName == StringTable.Get(34566))
                             {
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringDecoder.Decode(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34629))
+                            else if (elementTagName == StringTable.Get(34629))
                             {
                                 mailSubject = tr.Value;
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringDecoder.Decode(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34648))
+                            else if (elementTagName == StringTable.Get(34648))
                             {
                                 mailBody = tr.Value;
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringDecoder.Decode(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34681))
+                            else if (elementTagName == StringTable.Get(34681))
                             {
                                 mailDate = tr.Value;
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34700);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34700);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34713))
+                            else if (elementTagName == StringTable.Get(34713))
                             {
                                 bodyText = tr.Value;
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34732);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34732);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34745))
+                            else if (elementTagName == StringTable.Get(34745))
                             {
                                 temp = tr.Value;
                                 citaMapiOriginalHtmlDateValues.Add(temp);
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34700);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34700);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34766))
+                            else if (elementTagName == StringTable.Get(34766))
                             {
                                 bodyText = tr.Value;
                                 citaMapiOriginalHtmlInlineHrefNames.Add(bodyText);
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34785);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34785);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34804))
+                            else if (elementTagName == StringTable.Get(34804))
                             {
                                 string headerValue = tr.Value;
                                 citaMapiOriginalHtmlHeaderValues.Add(headerValue);
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34837);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34837);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
                                 {
                                 }
                             }
-                            else if (elementTagName == StringDecoder.Decode(34870))
+                            else if (elementTagName == StringTable.Get(34870))
                             {
                                 bodyFormat = tr.Value;
                             }
-                            else if (elementTagName == StringDecoder.Decode(34915))
+                            else if (elementTagName == StringTable.Get(34915))
                             {
                                 otherValue = tr.Value;
                                 try
                                 {
-                                    arun = StringDecoder.Decode(33711) + StringDecoder.Decode(34958);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34958);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
@@ -612,14 +612,14 @@ namespace XMLConverterWizard
                             }
                             break;
                         case XmlNodeType.EndElement:
-                            elementTagName = StringDecoder.Decode(34546) + tr.Name + StringDecoder.Decode(31954);
-                            if (elementTagName == StringDecoder.Decode(34985) && legitimateHyperlinks)
+                            elementTagName = StringTable.Get(34546) + tr.Name + StringTable.Get(31954);
+                            if (elementTagName == StringTable.Get(34985) && legitimateHyperlinks)
                             {
                                 endOfMessage = true;
                             }
                             else
                             {
-                                if (elementTagName == StringDecoder.Decode(35016) && !legitimateHyperlinks)
+                                if (elementTagName == StringTable.Get(35016) && !legitimateHyperlinks)
                                 {
                                     endOfMessage = true;
                                 }
@@ -652,7 +652,7 @@ namespace XMLConverterWizard
                     }
                     if (fromLastName.Length != 0)
                     {
-                        mailFromDisplayName = mailFromDisplayName + StringDecoder.Decode(25105) + fromLastName;
+                        mailFromDisplayName = mailFromDisplayName + StringTable.Get(25105) + fromLastName;
                     }
                     mail.From = fromAddress;
                     mail.From.DisplayName = mailFromDisplayName;
@@ -669,7 +669,7 @@ namespace XMLConverterWizard
                         }
                         if (toLastNames[i].Length != 0)
                         {
-                            mailToDisplayName = mailToDisplayName + StringDecoder.Decode(25105) + toLastNames[i];
+                            mailToDisplayName = mailToDisplayName + StringTable.Get(25105) + toLastNames[i];
                         }
                         mail.To.Add(new MailAddress(toAddresses[i], mailToDisplayName));
                     }
@@ -691,7 +691,7 @@ namespace XMLConverterWizard
                         }
                         if (bccLastNames[i].Length != 0)
                         {
-                            mailBccDisplayName = mailBccDisplayName + StringDecoder.Decode(25105) + bccLastNames[i];
+                            mailBccDisplayName = mailBccDisplayName + StringTable.Get(25105) + bccLastNames[i];
                         }
                         mail.Bcc.Add(new MailAddress(bccAddresses[i], mailBccDisplayName));
                     }
@@ -703,7 +703,7 @@ namespace XMLConverterWizard
                     {
                         mailSubject = citaMapiOriginalHtmlHeaderValues[0];
                     }
-                    if (mailSubject.IndexOf(StringDecoder.Decode(33663), 0) == 0)
+                    if (mailSubject.IndexOf(StringTable.Get(33663), 0) == 0)
                     {
                         mailSubject = mailSubject.Substring(2);
                     }
@@ -759,15 +759,15 @@ namespace XMLConverterWizard
                     {
                         try
                         {
-                            temp = StringDecoder.Decode(35104);
-                            temp += StringDecoder.Decode(33663);
+                            temp = StringTable.Get(35104);
+                            temp += StringTable.Get(33663);
                             for (int i = 0; i < citaMapiOriginalHtmlReferenceValue.Count; i++)
                             {
                                 try
                                 {
                                     char quote = '"';
                                     char comma = ',';
-                                    temp += StringDecoder.Decode(33663);
+                                    temp += StringTable.Get(33663);
                                     try
                                     {
                                         temp = temp + quote + citaMapiOriginalHtmlReferenceValue[i] + quote + comma;
@@ -844,23 +844,23 @@ namespace XMLConverterWizard
                         {
                         }
                     }
-                    if (bodyText.IndexOf(StringDecoder.Decode(33663), 0) == 0)
+                    if (bodyText.IndexOf(StringTable.Get(33663), 0) == 0)
                     {
                         bodyText = bodyText.Substring(2);
                         mail.Body = bodyText;
                     }
                     if (mailBody.Length > 0)
                     {
-                        if (mailBody.IndexOf(StringDecoder.Decode(33663), 0) == 0)
+                        if (mailBody.IndexOf(StringTable.Get(33663), 0) == 0)
                         {
                             mailBody = mailBody.Substring(2);
-                            mail.Body = mail.Body + StringDecoder.Decode(35326) + StringDecoder.Decode(35335);
-                            mail.Body = mail.Body + StringDecoder.Decode(33663) + mailBody;
+                            mail.Body = mail.Body + StringTable.Get(35326) + StringTable.Get(35335);
+                            mail.Body = mail.Body + StringTable.Get(33663) + mailBody;
                         }
                         else
                         {
-                            mail.Body = mail.Body + StringDecoder.Decode(35326) + StringDecoder.Decode(35335);
-                            mail.Body = mail.Body + StringDecoder.Decode(33663) + mailBody;
+                            mail.Body = mail.Body + StringTable.Get(35326) + StringTable.Get(35335);
+                            mail.Body = mail.Body + StringTable.Get(33663) + mailBody;
                         }
                     }
                 }
@@ -869,7 +869,7 @@ namespace XMLConverterWizard
                 }
                 try
                 {
-                    if (bodyFormat.Substring(0, 1) == StringDecoder.Decode(35360))
+                    if (bodyFormat.Substring(0, 1) == StringTable.Get(35360))
                         mail.HtmlBody = bodyText;
                     else
                         mail.Body = bodyText;
@@ -886,11 +886,11 @@ namespace XMLConverterWizard
                     }
                     else
                     {
-                        mailDate = mailDate.Replace(StringDecoder.Decode(35363), "");
+                        mailDate = mailDate.Replace(StringTable.Get(35363), "");
                         string mapiLocalDate = mailDate.Substring(0, 10);
                         dateValue = mailDate.Substring(11);
-                        dateValue = dateValue.Replace(StringDecoder.Decode(25759), StringDecoder.Decode(33017));
-                        mail.Date = Convert.ToDateTime(mapiLocalDate + StringDecoder.Decode(25105) + dateValue);
+                        dateValue = dateValue.Replace(StringTable.Get(25759), StringTable.Get(33017));
+                        mail.Date = Convert.ToDateTime(mapiLocalDate + StringTable.Get(25105) + dateValue);
                     }
                 }
                 catch (Exception) { }

@@ -18,7 +18,7 @@ namespace XMLConverterWizard
             checkBoxUnsnap.Visible = false;
             lblMergeTemplate.Visible = false;
             cbDocMergeTemplate.Visible = false;
-            cbMergeAttachmentFormat.Visible = false;
+            domainbaseCheckbox.Visible = false;
             labelOutputFolder.Text = "";
             btnOutputfolder.Enabled = true;
 
@@ -60,18 +60,18 @@ namespace XMLConverterWizard
 
             tabControl1.TabPages.Remove(Verification);
 
-            index = tabStep.SelectedIndex;
+            selected_choice = tabStep.SelectedIndex;
 
-            if (index == 0)
+            if (selected_choice == 0)
             {
                 panelOutputFolder.Visible = true;
                 labelOutputFolder.Visible = true;
                 btnOutputfolder.Visible = true;
 
                 labelInputfolder.Visible = false;
-                buttonInputFolder.Visible = false;
+                exchangeusernamebox.Visible = false;
                 labelInputFilter.Visible = false;
-                cbInputFilter.Visible = false;
+                exchangePasswordBox.Visible = false;
 
                 labelTimeEstimation.Visible = false;
                 checkBoxUnsnap.Visible = false;
@@ -117,9 +117,9 @@ namespace XMLConverterWizard
             cbDocMergeAttachmentEmbed.Enabled = false;
             cbDocMergeIncludeEmailMetadata.Enabled = false;
 
-            if (index == 14 || index == 15 || (index >= 30 && index <= 37))
+            if (selected_choice == 14 || selected_choice == 15 || (selected_choice >= 30 && selected_choice <= 37))
             {
-                switch (index)
+                switch (selected_choice)
                 {
                     case 14:
                         panelEnableDocMerge.Visible = true;
@@ -159,11 +159,11 @@ namespace XMLConverterWizard
                         Verification.Text = StringTable.Get(16699);
                         fileOptionsTab.Text = StringTable.Get(16730);
 
-                        if (index == 31)
+                        if (selected_choice == 31)
                         {
                             labelInputfolder.Text = StringTable.Get(16779);
                         }
-                        else if (index == 32)
+                        else if (selected_choice == 32)
                         {
                             labelInputfolder.Text = StringTable.Get(16958);
                         }
@@ -175,11 +175,11 @@ namespace XMLConverterWizard
                         cbDocMergeAttachmentEmbed.Enabled = true;
                         cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
 
-                        cbMergeAttachmentFormat.Visible = true;
+                        domainbaseCheckbox.Visible = true;
                         cbDocMergeTemplate.Visible = true;
-                        cbDocMergeTemplate.Text = (index == 31) ? StringTable.Get(16824) : StringTable.Get(7396);
+                        cbDocMergeTemplate.Text = (selected_choice == 31) ? StringTable.Get(16824) : StringTable.Get(7396);
 
-                        if (cbMergeAttachmentFormat.Checked)
+                        if (domainbaseCheckbox.Checked)
                         {
                             labelDatabase.Text = StringTable.Get(2797);
                         }
@@ -219,34 +219,34 @@ namespace XMLConverterWizard
                 cbAWSUpload.Visible = false;
                 gbAWSUpload.Visible = false;
 
-                checkBoxIncludeSubFolders.Visible = !(index == 30 || index == 31 || index == 32 || index == 33);
+                checkBoxIncludeSubFolders.Visible = !(selected_choice == 30 || selected_choice == 31 || selected_choice == 32 || selected_choice == 33);
 
                 panelOutputFolder.Visible = false;
                 labelOutputFolder.Visible = false;
                 btnOutputfolder.Visible = false;
                 labelInputfolder.Visible = true;
-                buttonInputFolder.Visible = true;
+                exchangeusernamebox.Visible = true;
 
-                labelInputFilter.Visible = (index != 31);
-                cbInputFilter.Visible = (index != 31);
+                labelInputFilter.Visible = (selected_choice != 31);
+                exchangePasswordBox.Visible = (selected_choice != 31);
 
                 DateTime dateTime = DateTime.Now;
                 labelOutputFolder.Text = dateTime.ToString(StringTable.Get(3726));
 
-                if (index == 31)
+                if (selected_choice == 31)
                 {
-                    cbMergeAttachmentFormat.Enabled = true;
+                    domainbaseCheckbox.Enabled = true;
                 }
-                else if (index == 32 || index == 33)
+                else if (selected_choice == 32 || selected_choice == 33)
                 {
                     labelTimeEstimation.Visible = true;
                     labelTimeEstimation.Text = StringTable.Get(17331);
                     checkBoxDocMerge.Visible = true;
                     checkBoxUnsnap.Visible = false;
                     lblMergeTemplate.Visible = false;
-                    cbMergeAttachmentFormat.Enabled = true;
+                    domainbaseCheckbox.Enabled = true;
                 }
-                else if (index == 37)
+                else if (selected_choice == 37)
                 {
                     panelEnableDocMerge.Visible = true;
                     cbDocMergeAttachmentEmbed.Visible = true;
@@ -268,16 +268,16 @@ namespace XMLConverterWizard
                     lblMergeTemplate.Visible = false;
                 }
             }
-            else if (index == 23)
+            else if (selected_choice == 23)
             {
                 panelOutputFolder.Visible = true;
                 labelOutputFolder.Visible = true;
                 btnOutputfolder.Visible = true;
 
                 labelInputfolder.Visible = false;
-                buttonInputFolder.Visible = false;
+                exchangeusernamebox.Visible = false;
                 labelInputFilter.Visible = false;
-                cbInputFilter.Visible = false;
+                exchangePasswordBox.Visible = false;
 
                 labelTimeEstimation.Visible = false;
                 checkBoxUnsnap.Visible = false;
@@ -322,16 +322,16 @@ namespace XMLConverterWizard
                 btnOutputfolder.Visible = true;
 
                 labelInputfolder.Visible = false;
-                buttonInputFolder.Visible = false;
+                exchangeusernamebox.Visible = false;
                 labelInputFilter.Visible = false;
-                cbInputFilter.Visible = false;
+                exchangePasswordBox.Visible = false;
 
                 labelTimeEstimation.Visible = false;
                 checkBoxUnsnap.Visible = false;
                 checkBoxDocMerge.Visible = false;
                 lblMergeTemplate.Visible = false;
 
-                if (index == 21)
+                if (selected_choice == 21)
                 {
                     chkbExcelOutputTypeSingle.Visible = true;
                     chkbExcelOutputTypeCombined.Visible = true;
@@ -367,7 +367,7 @@ namespace XMLConverterWizard
 
                     gInput = StringTable.Get(5685);
                 }
-                else if (index == 26)
+                else if (selected_choice == 26)
                 {
                     #region Domino
                     cbUnsnapCopyAttachments.Visible = false;
@@ -384,7 +384,7 @@ namespace XMLConverterWizard
                     {
                         string message = StringTable.Get(17472);
                         MessageBoxButtons buttons24 = MessageBoxButtons.OK;
-                        DialogResult result24 = MessageBox.Show(message, applicationName, buttons24, MessageBoxIcon.Exclamation);
+                        DialogResult result24 = MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
                         return;
                     }
 
@@ -443,11 +443,11 @@ namespace XMLConverterWizard
                     {
                         string message = StringTable.Get(17754);
                         MessageBoxButtons buttons24 = MessageBoxButtons.OK;
-                        DialogResult result24 = MessageBox.Show(message, applicationName, buttons24, MessageBoxIcon.Exclamation);
+                        DialogResult result24 = MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
                     }
                     #endregion
                 }
-                else if (index == 27)
+                else if (selected_choice == 27)
                 {
                     cbUnsnapCopyAttachments.Visible = false;
                     bClickOutputFlag = false;
@@ -474,14 +474,14 @@ namespace XMLConverterWizard
                 }
                 else
                 {
-                    if ((index == 5) || (index == 12) || (index == 13) || (index == 24))
+                    if ((selected_choice == 5) || (selected_choice == 12) || (selected_choice == 13) || (selected_choice == 24))
                     {
                         cbAWSUpload.Enabled = false;
                         cbAWSUpload.Visible = false;
                         cbUnsnapCopyAttachments.Visible = false;
                         gbAWSUpload.Visible = false;
 
-                        if (index == 13)
+                        if (selected_choice == 13)
                         {
                             checkBoxAttachmentEmbeddedInDoc.Visible = true;
                         }
@@ -494,12 +494,12 @@ namespace XMLConverterWizard
                         gbAWSUpload.Visible = true;
                     }
 
-                    if (index == 25)
+                    if (selected_choice == 25)
                     {
                         cbUnsnapCopyAttachments.Visible = false;
                     }
 
-                    if (index == 22)
+                    if (selected_choice == 22)
                     {
                         chkbExcelOutputTypeSingle.Text = StringTable.Get(17931);
                         chkbExcelOutputTypeSingle.Visible = true;
@@ -533,7 +533,7 @@ namespace XMLConverterWizard
 
                         string strOutputDatabase = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
-                        if (index == 28)
+                        if (selected_choice == 28)
                         {
                             if (strConversionType != StringTable.Get(3198))
                             {

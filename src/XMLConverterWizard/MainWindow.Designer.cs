@@ -9,8 +9,6 @@ using System.Security.Cryptography.X509Certificates;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Clients;
 
-using Aspose.Words;
-using Aspose.Pdf;
 
 using System.IO;
 using System.Net;
@@ -32,8 +30,8 @@ namespace XMLConverterWizard
         {
             try
             {
-                String timeStamp = DateTime.Now.ToString(EncryptedStrings.Decrypt(3726));
-                timeStamp = timeStamp + EncryptedStrings.Decrypt(42265);
+                String timeStamp = DateTime.Now.ToString(StringTable.Get(3726));
+                timeStamp = timeStamp + StringTable.Get(42265);
 
                 string suggestedFileName = timeStamp;
 
@@ -43,27 +41,27 @@ namespace XMLConverterWizard
                 {
                     string fileName = saveFileDialog1.FileName;
 
-                    string dataToWrite = EncryptedStrings.Decrypt(42079);
-                    dataToWrite += EncryptedStrings.Decrypt(33663);
+                    string dataToWrite = StringTable.Get(42079);
+                    dataToWrite += StringTable.Get(33663);
 
                     try
                     {
                         if (radioButton1.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
                             
                             DateTime dateTime1 = dateTimePicker1.Value;
                             DateTime dateTime2 = dateTimePicker2.Value;
                             dataToWrite += dateTime1.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
                             dataToWrite += dateTime2.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                            
                         }
                     
@@ -77,18 +75,18 @@ namespace XMLConverterWizard
                     {
                         if (fromCheck.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
 
                             string fromContent = from.Text.ToString();
                             dataToWrite += fromContent.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
 
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                         }
 
                     }
@@ -101,18 +99,18 @@ namespace XMLConverterWizard
                     {
                         if (toCheck.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
 
                             string toContent = to.Text.ToString();
                             dataToWrite += toContent.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
 
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                         }
 
                     }
@@ -125,18 +123,18 @@ namespace XMLConverterWizard
                     {
                         if (ccCheck.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
 
                             string ccContent = cc.Text.ToString();
                             dataToWrite += ccContent.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
 
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                         }
 
                     }
@@ -149,18 +147,18 @@ namespace XMLConverterWizard
                     {
                         if (bccCheck.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
 
                             string bccContent = bcc.Text.ToString();
                             dataToWrite += bccContent.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
 
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                         }
 
                     }
@@ -173,18 +171,18 @@ namespace XMLConverterWizard
                     {
                         if (subCheckbox.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
 
                             string subcontent = subTextbox.Text.ToString();
                             dataToWrite += subcontent.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
 
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                         }
 
                     }
@@ -197,18 +195,18 @@ namespace XMLConverterWizard
                     {
                         if (bodyCheckbox.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
 
                             string bodycontent = bodyTextbox.Text.ToString();
                             dataToWrite += bodycontent.ToString();
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(33663);
 
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                         }
 
                     }
@@ -221,13 +219,13 @@ namespace XMLConverterWizard
                     {
                         if (attachmentCheck.Checked == true)
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42163);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42163);
+                            dataToWrite += StringTable.Get(33663);
                         }
                         else
                         {
-                            dataToWrite += EncryptedStrings.Decrypt(42294);
-                            dataToWrite += EncryptedStrings.Decrypt(33663);
+                            dataToWrite += StringTable.Get(42294);
+                            dataToWrite += StringTable.Get(33663);
                         }
 
                     }
@@ -250,7 +248,7 @@ namespace XMLConverterWizard
 
 
 
-                    String msgContent = EncryptedStrings.Decrypt(42305);
+                    String msgContent = StringTable.Get(42305);
                     DialogResult result1 = MessageBox.Show(msgContent, messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 }
@@ -269,43 +267,43 @@ namespace XMLConverterWizard
         {
             if (emlCheck.Checked == true)
             {
-                emlTextbox.Text = string.Empty;
+                labelOutputFolder.Text = string.Empty;
                 emlFolderBrowser.SelectedPath = string.Empty;
 
 
                 // Getting the current date and time
                 DateTime date = DateTime.Now;
                 // Converting into human readable time format
-                string item = date.ToString(EncryptedStrings.Decrypt(25072));
+                string item = date.ToString(StringTable.Get(25072));
 
-                string suggestedName = dineroMasUnoElementsCount + EncryptedStrings.Decrypt(5673) + item;
+                string suggestedName = strConversionType + StringTable.Get(5673) + item;
 
-                this.emlSaveBrowser.FileName = suggestedName;
+                this.saveFileDialog.FileName = suggestedName;
 
                 ////////////////////////////////////
                 string folderPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
-                folderPath += EncryptedStrings.Decrypt(5670) + dineroMasUnoElementsCount + EncryptedStrings.Decrypt(5673) + item;
+                folderPath += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + item;
 
-                emlTextbox.Text = folderPath;
-                this.folderMode = EncryptedStrings.Decrypt(5775);
+                labelOutputFolder.Text = folderPath;
+                this.gInput = StringTable.Get(5775);
             }
             else
             {
-                this.folderMode = EncryptedStrings.Decrypt(5775);
+                this.gInput = StringTable.Get(5775);
                 // Getting the current date and time
                 DateTime date = DateTime.Now;
                 // Converting into human readable time format
-                string item1 = date.ToString(EncryptedStrings.Decrypt(25072));
+                string item1 = date.ToString(StringTable.Get(25072));
 
-                string suggestedName = dineroMasUnoElementsCount + EncryptedStrings.Decrypt(5673) + item1;
+                string suggestedName = strConversionType + StringTable.Get(5673) + item1;
 
-                this.emlSaveBrowser.FileName = suggestedName;
+                this.saveFileDialog.FileName = suggestedName;
                 ////////////////////////////////////
 
-                emlTextbox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                labelOutputFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
-                emlTextbox.Text = emlTextbox.Text + EncryptedStrings.Decrypt(5670) + suggestedName + EncryptedStrings.Decrypt(15912);
+                labelOutputFolder.Text = labelOutputFolder.Text + StringTable.Get(5670) + suggestedName + StringTable.Get(15912);
 
 
             }
@@ -324,19 +322,19 @@ namespace XMLConverterWizard
 
             if (selected_choice == 15)
             {
-                Process.Start(new ProcessStartInfo(EncryptedStrings.Decrypt(24466)));
+                Process.Start(new ProcessStartInfo(StringTable.Get(24466)));
 
             }
             else if (selected_choice == 14||selected_choice==34)
             {
                 // Start the child process.
-                Process p = Process.Start(new ProcessStartInfo(EncryptedStrings.Decrypt(23861)));
+                Process p = Process.Start(new ProcessStartInfo(StringTable.Get(23861)));
 
             }
             else
             {
                 // Start the child process.
-                Process p = Process.Start(new ProcessStartInfo(EncryptedStrings.Decrypt(42398)));
+                Process p = Process.Start(new ProcessStartInfo(StringTable.Get(42398)));
 
             }
 
@@ -420,22 +418,22 @@ namespace XMLConverterWizard
             {
                 if (selected_choice == 31 && exchangeusernamebox.Text.Trim() == String.Empty)
                 {
-                    String msgContent_credentials = EncryptedStrings.Decrypt(47442);
+                    String msgContent_credentials = StringTable.Get(47442);
                     MessageBoxButtons buttons_credentials = MessageBoxButtons.OK;
                     DialogResult result_credentials = MessageBox.Show(msgContent_credentials, messageTitle, buttons_credentials, MessageBoxIcon.Exclamation);
                     //close the window
-                    closeWindow();
+                    ResetControls();
                     //////
 
 
                 }
                 else if ((selected_choice != 31) && (exchangePasswordBox.Text.Trim() == String.Empty || exchangeusernamebox.Text.Trim() == String.Empty))
                 {
-                    String msgContent_credentials = EncryptedStrings.Decrypt(47495);
+                    String msgContent_credentials = StringTable.Get(47495);
                     MessageBoxButtons buttons_credentials = MessageBoxButtons.OK;
                     MessageBox.Show(msgContent_credentials, messageTitle, buttons_credentials, MessageBoxIcon.Exclamation);
                     //close the window
-                    closeWindow();
+                    ResetControls();
                     //////
 
 
@@ -465,11 +463,11 @@ namespace XMLConverterWizard
                         {
                             var clientApp = PublicClientApplicationBuilder
                                 .Create(applicationId)
-                                .WithRedirectUri(EncryptedStrings.Decrypt(47570))
-                                .WithAuthority(AzureCloudInstance.AzurePublic, EncryptedStrings.Decrypt(47609), true)
+                                .WithRedirectUri(StringTable.Get(47570))
+                                .WithAuthority(AzureCloudInstance.AzurePublic, StringTable.Get(47609), true)
                                 .Build();
 
-                            var scopes = new[] { EncryptedStrings.Decrypt(33468) };
+                            var scopes = new[] { StringTable.Get(33468) };
 
                             var authResult = await clientApp.AcquireTokenInteractive(scopes).ExecuteAsync();
 
@@ -491,12 +489,12 @@ namespace XMLConverterWizard
 
 
                         List<string> list = new List<string>();
-                        list.Add(EncryptedStrings.Decrypt(42483));
-                        list.Add(EncryptedStrings.Decrypt(47622));
-                        list.Add(EncryptedStrings.Decrypt(47709));
-                        list.Add(EncryptedStrings.Decrypt(47798));
-                        list.Add(EncryptedStrings.Decrypt(47899));
-                        list.Add(EncryptedStrings.Decrypt(47992));
+                        list.Add(StringTable.Get(42483));
+                        list.Add(StringTable.Get(47622));
+                        list.Add(StringTable.Get(47709));
+                        list.Add(StringTable.Get(47798));
+                        list.Add(StringTable.Get(47899));
+                        list.Add(StringTable.Get(47992));
                         for (int i1 = 0; i1 < list.Count; i1++)
                         {
                             try
@@ -523,12 +521,12 @@ namespace XMLConverterWizard
                         if (Client == null)
                         {
 
-                            String msgContent13 = EncryptedStrings.Decrypt(48077);
+                            String msgContent13 = StringTable.Get(48077);
 
                             MessageBoxButtons buttons13 = MessageBoxButtons.OK;
                             DialogResult result13 = MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
                             //close the window
-                            closeWindow();
+                            ResetControls();
                             //////
                             return;
                         }
@@ -561,30 +559,30 @@ namespace XMLConverterWizard
                     {
                         if (Client == null)
                         {
-                            String msgContent13 = EncryptedStrings.Decrypt(48077);
+                            String msgContent13 = StringTable.Get(48077);
 
                             MessageBoxButtons buttons13 = MessageBoxButtons.OK;
                             MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
                             //close the window
-                            closeWindow();
+                            ResetControls();
                             //////
                             return;
                         }
                     }
 
-                    pullingScopeSelect();
+                    StartExchangeThread();
 
                     //////////////////////////////////////////////////////
                 }
             }
             catch (Exception)
             {
-                String msgContent13 = EncryptedStrings.Decrypt(22100);
+                String msgContent13 = StringTable.Get(22100);
 
                 MessageBoxButtons buttons13 = MessageBoxButtons.OK;
                 DialogResult result13 = MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
                 //close the window
-                closeWindow();
+                ResetControls();
                 //////
             }
 

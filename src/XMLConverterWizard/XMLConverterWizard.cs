@@ -20,83 +20,83 @@ namespace XMLConverterWizard
                 c3e52c22dee12a59b5beed812732e39b1 = 0;
                 try
                 {
-                    if ((c56e6873cb6565c5c7fe633f00dd7586e.Text.Trim() == string.Empty) || (c58cc4183ceeb82cdb252168d4ef4dbce.Text.Trim() == string.Empty))
+                    if ((exchangeusernamebox.Text.Trim() == string.Empty) || (exchangePasswordBox.Text.Trim() == string.Empty))
                     {
                         string allowmessage = string.Empty;
-                        if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 14)
-                            allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22173);
+                        if (selected_choice == 14)
+                            allowmessage = StringTable.Get(22173);
                         else
-                            if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 15)
-                                allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22268);
+                            if (selected_choice == 15)
+                                allowmessage = StringTable.Get(22268);
                             else
-                                if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 34)
-                                    allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22363);
+                                if (selected_choice == 34)
+                                    allowmessage = StringTable.Get(22363);
                                 else
-                                    if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 35)
-                                        allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22462);
+                                    if (selected_choice == 35)
+                                        allowmessage = StringTable.Get(22462);
                                     else
-                                        if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 36)
-                                            allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22565);
+                                        if (selected_choice == 36)
+                                            allowmessage = StringTable.Get(22565);
                                         else
-                                            if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 37)
-                                                allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22680);
+                                            if (selected_choice == 37)
+                                                allowmessage = StringTable.Get(22680);
                         System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                        c6979497a3ba20db0d2a74ffcebb8c844();
+                        System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        ResetControls();
                         return;
                     }
-                    string inbox = cfb75e76d3cda7dc84d1f74b866493c67.Text;
+                    string inbox = labelOutputFolder.Text;
                     try
                     {
-                        ccecf1edbaf9fece5a2ae93609dc06d4b(-1);
+                        resetExportedMailboxCountState(-1);
                         string subpath = string.Empty;
-                        if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 14) || (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 34))
+                        if ((selected_choice == 14) || (selected_choice == 34))
                         {
-                            subpath = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22917);
-                            ceab14c7256441091b022936086b8a49f = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22938);
+                            subpath = StringTable.Get(22917);
+                            ceab14c7256441091b022936086b8a49f = StringTable.Get(22938);
                             c62d0ab0e0b9d8f942930d7530c0cee14 =993;
                         }
                         else
-                            if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 15)
+                            if (selected_choice == 15)
                             {
-                                subpath = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22967);
-                                ceab14c7256441091b022936086b8a49f = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22988);
+                                subpath = StringTable.Get(22967);
+                                ceab14c7256441091b022936086b8a49f = StringTable.Get(22988);
                                 c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
                             }
                             else
-                                if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 35)
+                                if (selected_choice == 35)
                                 {
                                     subpath = "";
-                                    ceab14c7256441091b022936086b8a49f = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23027);
+                                    ceab14c7256441091b022936086b8a49f = StringTable.Get(23027);
                                     c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
                                 }
                                 else
-                                    if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 36)
+                                    if (selected_choice == 36)
                                     {
                                         subpath = "";
-                                        ceab14c7256441091b022936086b8a49f = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23084);
+                                        ceab14c7256441091b022936086b8a49f = StringTable.Get(23084);
                                         c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
                                     }
-                                    else if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 37)
+                                    else if (selected_choice == 37)
                                     {
                                         if ((c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty) || (c061231ba6f1805ddd18797dbec2a3523.Text.Trim() == string.Empty))
                                         {
                                             string allowmessage = string.Empty;
                                             if(c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty)
-                                                allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23147);
+                                                allowmessage = StringTable.Get(23147);
                                             else
-                                                allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23204);
+                                                allowmessage = StringTable.Get(23204);
                                             System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                                            System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                                            c6979497a3ba20db0d2a74ffcebb8c844();
+                                            System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                            ResetControls();
                                             return;
                                         }
                                         subpath = "";
                                         ceab14c7256441091b022936086b8a49f = c832f798a9bffcacc22a84f1474e98d9d.Text;
                                         bool bl = int.TryParse(c061231ba6f1805ddd18797dbec2a3523.Text, out c62d0ab0e0b9d8f942930d7530c0cee14);
                                     }
-                        ccdd9b9ba9ec8195195cd2c9b34e0a1a1 = c56e6873cb6565c5c7fe633f00dd7586e.Text;
-                        ca525e0d3153a694f006a8932a0909040 = c58cc4183ceeb82cdb252168d4ef4dbce.Text;
+                        ccdd9b9ba9ec8195195cd2c9b34e0a1a1 = exchangeusernamebox.Text;
+                        ca525e0d3153a694f006a8932a0909040 = exchangePasswordBox.Text;
                         string loginid = ccdd9b9ba9ec8195195cd2c9b34e0a1a1;
                         if (ccdd9b9ba9ec8195195cd2c9b34e0a1a1.ToLower().Trim().Contains(subpath))
                         { imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, loginid, ca525e0d3153a694f006a8932a0909040); }
@@ -106,7 +106,7 @@ namespace XMLConverterWizard
                             loginid = loginid + subpath;
                         }
                         imapclient.Timeout = 40000;
-                        imapclient.GetFolderInfo(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(25061));
+                        imapclient.GetFolderInfo(StringTable.Get(25061));
                         if (imapclient.ExistFolder(inbox) == false)
                         {
                             try
@@ -115,7 +115,7 @@ namespace XMLConverterWizard
                             }
                             catch
                             {
-                                inbox = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(24884) + inbox;
+                                inbox = StringTable.Get(24884) + inbox;
                                 imapclient.CreateFolder(inbox);
                                 c6603e4406ef8b39e65f629a2ac52ed2b(inbox);
                                 cb3221093b3579ea6bfd83ff5b043441e = true;
@@ -126,24 +126,24 @@ namespace XMLConverterWizard
                     }
                     catch (System.Exception ex)
                     {
-                        if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 35)
+                        if (selected_choice == 35)
                         {
-                            ceab14c7256441091b022936086b8a49f = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(25004);
+                            ceab14c7256441091b022936086b8a49f = StringTable.Get(25004);
                             c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
                         }
                         else
-                            if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 36)
+                            if (selected_choice == 36)
                             {
-                                ceab14c7256441091b022936086b8a49f = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23269);
+                                ceab14c7256441091b022936086b8a49f = StringTable.Get(23269);
                                 c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
                             }
                         try
                         {
-                            inbox = cfb75e76d3cda7dc84d1f74b866493c67.Text;
+                            inbox = labelOutputFolder.Text;
                             imapclient.Dispose();
                             imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, ccdd9b9ba9ec8195195cd2c9b34e0a1a1, ca525e0d3153a694f006a8932a0909040);
                             imapclient.Timeout = 15000;
-                            Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(25061));
+                            Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
                             if (imapclient.ExistFolder(inbox) == false)
                             {
                                 try
@@ -152,7 +152,7 @@ namespace XMLConverterWizard
                                 }
                                 catch
                                 {
-                                    inbox = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(24884) + inbox;
+                                    inbox = StringTable.Get(24884) + inbox;
                                     imapclient.CreateFolder(inbox);
                                     c6603e4406ef8b39e65f629a2ac52ed2b(inbox);
                                     cb3221093b3579ea6bfd83ff5b043441e = true;
@@ -162,39 +162,39 @@ namespace XMLConverterWizard
                         }
                         catch
                         {
-                            if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 36)
+                            if (selected_choice != 36)
                             {
                                 System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
                                 string errormessage = string.Empty;
-                                if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 14) || (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 34))
+                                if ((selected_choice == 14) || (selected_choice == 34))
                                 {
-                                    errormessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23395);
-                                    System.Windows.Forms.DialogResult drr = System.Windows.Forms.MessageBox.Show(errormessage, c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23861)));
+                                    errormessage = StringTable.Get(23395);
+                                    System.Windows.Forms.DialogResult drr = System.Windows.Forms.MessageBox.Show(errormessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.Get(23861)));
                                 }
                                 else
-                                    if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 15)
+                                    if (selected_choice == 15)
                                     {
-                                        System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23960), c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                                        System.Diagnostics.Process.Start(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(24466));
+                                        System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(23960), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                        System.Diagnostics.Process.Start(StringTable.Get(24466));
                                     }
                                     else
-                                        if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 35 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 36 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 37)
+                                        if (selected_choice == 35 || selected_choice == 36 || selected_choice == 37)
                                         {
-                                            System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(24587), c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                            System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(24587), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                         }
-                                c6979497a3ba20db0d2a74ffcebb8c844();
+                                ResetControls();
                                 return;
                             }
-                            ceab14c7256441091b022936086b8a49f = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23332);
+                            ceab14c7256441091b022936086b8a49f = StringTable.Get(23332);
                             c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
                             try
                             {
-                                inbox = cfb75e76d3cda7dc84d1f74b866493c67.Text;
+                                inbox = labelOutputFolder.Text;
                                 imapclient.Dispose();
                                 imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, ccdd9b9ba9ec8195195cd2c9b34e0a1a1, ca525e0d3153a694f006a8932a0909040);
                                 imapclient.Timeout = 15000;
-                                Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(25061));
+                                Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
                                 if (imapclient.ExistFolder(inbox) == false)
                                 {
                                     try
@@ -203,7 +203,7 @@ namespace XMLConverterWizard
                                     }
                                     catch
                                     {
-                                        inbox = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(24884) + inbox;
+                                        inbox = StringTable.Get(24884) + inbox;
                                         imapclient.CreateFolder(inbox);
                                         c6603e4406ef8b39e65f629a2ac52ed2b(inbox);
                                         cb3221093b3579ea6bfd83ff5b043441e = true;
@@ -215,24 +215,24 @@ namespace XMLConverterWizard
                             {
                                 System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
                                 string errormessage = string.Empty;
-                                if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 14) || (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 34))
+                                if ((selected_choice == 14) || (selected_choice == 34))
                                 {
-                                    errormessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23395);
-                                    System.Windows.Forms.DialogResult dr = System.Windows.Forms.MessageBox.Show(errormessage, c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23861)));
+                                    errormessage = StringTable.Get(23395);
+                                    System.Windows.Forms.DialogResult dr = System.Windows.Forms.MessageBox.Show(errormessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.Get(23861)));
                                 }
                                 else
-                                    if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 15)
+                                    if (selected_choice == 15)
                                     {
-                                        System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(23960), c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                                        System.Diagnostics.Process.Start(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(24466));
+                                        System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(23960), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                        System.Diagnostics.Process.Start(StringTable.Get(24466));
                                     }
                                     else
-                                        if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 35 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 36 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 37)
+                                        if (selected_choice == 35 || selected_choice == 36 || selected_choice == 37)
                                         {
-                                            System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(24587), c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                            System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(24587), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                         }
-                                c6979497a3ba20db0d2a74ffcebb8c844();
+                                ResetControls();
                                 return;
                             }
                         }
@@ -241,10 +241,10 @@ namespace XMLConverterWizard
                 }
                 catch (System.Exception ex)
                 {
-                    string allowmessage = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(22100);
+                    string allowmessage = StringTable.Get(22100);
                     System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                    System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, c1d66171a96a769979af72bfea5f68fc5, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
-                    c6979497a3ba20db0d2a74ffcebb8c844();
+                    System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    ResetControls();
                 }
             }
         }
@@ -258,15 +258,15 @@ namespace XMLConverterWizard
                 if (ce9c2285d7b807f1060df8f35eabbfde7.InvokeRequired == true) { ccb6e5ab2bb28d9911d1a9108d3be61d0 ccbd = new ccb6e5ab2bb28d9911d1a9108d3be61d0(StartConversionThread); object invokeResult = this.Invoke(ccbd, new object[] { }); }
                 else
                 {
-                    cf870030c3d8433a6ca24268d4bf4b75a.Enabled = true;
+                    labelDatabase.Enabled = true;
                     c24fa05b8b61a5b8c6b86b2318d0ec3ed = new System.Threading.Thread(new System.Threading.ThreadStart(cdeda19057ba47c7369a8fa3b36a189d0));
                     if (c24fa05b8b61a5b8c6b86b2318d0ec3ed != null)
                     {
-                        cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(3073);
-                        c65205119f58533a7b2208436529876bd.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5676);
-                        c47e292ab2029467b806b70ffc84afd99.Enabled = false;
-                        c56e6873cb6565c5c7fe633f00dd7586e.Enabled = false;
-                        c58cc4183ceeb82cdb252168d4ef4dbce.Enabled = false;
+                        labelDatabase.Text = StringTable.Get(3073);
+                        c65205119f58533a7b2208436529876bd.Text = StringTable.Get(5676);
+                        btnOutputfolder.Enabled = false;
+                        exchangeusernamebox.Enabled = false;
+                        exchangePasswordBox.Enabled = false;
                         c832f798a9bffcacc22a84f1474e98d9d.Enabled = false;
                         c061231ba6f1805ddd18797dbec2a3523.Enabled = false;
                     }                            
@@ -275,7 +275,7 @@ namespace XMLConverterWizard
             }
             catch
             {
-                c6979497a3ba20db0d2a74ffcebb8c844();
+                ResetControls();
             }
         }
         private void StartMailboxConversionThread()
@@ -289,15 +289,15 @@ namespace XMLConverterWizard
                 }
                 else
                 {
-                    cf870030c3d8433a6ca24268d4bf4b75a.Enabled = true;
+                    labelDatabase.Enabled = true;
                     c24fa05b8b61a5b8c6b86b2318d0ec3ed = new System.Threading.Thread(new System.Threading.ThreadStart(cdeda19057ba47c7369a8fa3b36a189d0));
                     if (c24fa05b8b61a5b8c6b86b2318d0ec3ed != null)
                     {
-                        cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(3073);
-                        c65205119f58533a7b2208436529876bd.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5676);
-                        c47e292ab2029467b806b70ffc84afd99.Enabled = false;
-                        c56e6873cb6565c5c7fe633f00dd7586e.Enabled = false;
-                        c58cc4183ceeb82cdb252168d4ef4dbce.Enabled = false;
+                        labelDatabase.Text = StringTable.Get(3073);
+                        c65205119f58533a7b2208436529876bd.Text = StringTable.Get(5676);
+                        btnOutputfolder.Enabled = false;
+                        exchangeusernamebox.Enabled = false;
+                        exchangePasswordBox.Enabled = false;
                         c832f798a9bffcacc22a84f1474e98d9d.Enabled = false;
                         c061231ba6f1805ddd18797dbec2a3523.Enabled = false;
                     }
@@ -306,91 +306,91 @@ namespace XMLConverterWizard
             }
             catch
             {
-                c6979497a3ba20db0d2a74ffcebb8c844();
+                ResetControls();
             }
         }
         private void ConnectionWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             try
             {
-                bool thunderbirdfileselect = (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 14) && (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 15) && (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 34) && (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 35) && (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 36) && (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 37);
+                bool thunderbirdfileselect = (selected_choice != 14) && (selected_choice != 15) && (selected_choice != 34) && (selected_choice != 35) && (selected_choice != 36) && (selected_choice != 37);
                 if (!thunderbirdfileselect)
                 {
                     if (!c7692e9db318b138f8c0d7755c25ee615.Checked) { GmailOption(); }
-                    else IMAPOption();
+                    else GmailOption();
                 }
                 else
                 {
-                    if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 30) || (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 31)) { Office365Option(); }
+                    if ((selected_choice == 30) || (selected_choice == 31)) { getMailsButton_Click(sender, e); }
                     else
-                        if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 32) || (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 33)) { ExchangeServerOption(); }
+                        if ((selected_choice == 32) || (selected_choice == 33)) { ExchangeServerOption(); }
                 }
             }
             catch { }
         }
         private void BrowseDestination_Click(object sender, System.EventArgs e)
         {
-            if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 0) && (cdc5ed3f3eb9ae3873ff66c2f2e627e56 != 23))
+            if ((selected_choice != 0) && (selected_choice != 23))
             {
-                if (cc3330ffad6dd31da7fbe5ee7f9b95a88.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (emlFolderBrowser.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     System.DateTime dtm = System.DateTime.Now;
-                    string timestamp = dtm.ToString(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(3726));
-                    string path = cc3330ffad6dd31da7fbe5ee7f9b95a88.SelectedPath;
-                    if (cab3ac4f94eb96351ac08dce21aa4b77c != A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(3198))
-                        path += A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5670) + cab3ac4f94eb96351ac08dce21aa4b77c;
+                    string timestamp = dtm.ToString(StringTable.Get(3726));
+                    string path = emlFolderBrowser.SelectedPath;
+                    if (strConversionType != StringTable.Get(3198))
+                        path += StringTable.Get(5670) + strConversionType;
                     else
-                        path += A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5670) + cab3ac4f94eb96351ac08dce21aa4b77c + A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5673) + timestamp;
-                    if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 26) || (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 27))
+                        path += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + timestamp;
+                    if ((selected_choice == 26) || (selected_choice == 27))
                     {
-                        path = cc3330ffad6dd31da7fbe5ee7f9b95a88.SelectedPath;
-                        cfb75e76d3cda7dc84d1f74b866493c67.Text = path;
-                        cb6b2e122375bcba9786991cd46d43961 = path;
+                        path = emlFolderBrowser.SelectedPath;
+                        labelOutputFolder.Text = path;
+                        sNotesDBPath = path;
                     }
                     else
                     {
                         System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(path);
-                        cfb75e76d3cda7dc84d1f74b866493c67.Text = path;
+                        labelOutputFolder.Text = path;
                     }
-                    c7df005b449847039698e7b5de386ac14 = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5685);
+                    gInput = StringTable.Get(5685);
                 }
             }
             else
             {
-                if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 0)
+                if (selected_choice == 0)
                 {
                     System.DateTime dtm = System.DateTime.Now;
-                    string timestamp = dtm.ToString(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(3726));
+                    string timestamp = dtm.ToString(StringTable.Get(3726));
                     string path = string.Empty;
-                    if (cab3ac4f94eb96351ac08dce21aa4b77c != A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(3198))
-                        path = cab3ac4f94eb96351ac08dce21aa4b77c;
+                    if (strConversionType != StringTable.Get(3198))
+                        path = strConversionType;
                     else
-                        path = cab3ac4f94eb96351ac08dce21aa4b77c + A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5673) + timestamp;
-                    cfc59cb94363d3e8c4d2e13069ae03961.FileName = path;
-                    if (cfc59cb94363d3e8c4d2e13069ae03961.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                        path = strConversionType + StringTable.Get(5673) + timestamp;
+                    saveFileDialog.FileName = path;
+                    if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        cfb75e76d3cda7dc84d1f74b866493c67.Text = cfc59cb94363d3e8c4d2e13069ae03961.FileName;
-                        c7df005b449847039698e7b5de386ac14 = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5775);
-                        cfc59cb94363d3e8c4d2e13069ae03961.FileName = path;
+                        labelOutputFolder.Text = saveFileDialog.FileName;
+                        gInput = StringTable.Get(5775);
+                        saveFileDialog.FileName = path;
                     }
                 }
                 else
                 {
-                    if (cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 23)
+                    if (selected_choice == 23)
                     {
                         System.DateTime dtm = System.DateTime.Now;
-                        string timestamp = dtm.ToString(A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(25072));
+                        string timestamp = dtm.ToString(StringTable.Get(25072));
                         string path = string.Empty;
-                        if (cab3ac4f94eb96351ac08dce21aa4b77c != A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(3198))
-                            path = cab3ac4f94eb96351ac08dce21aa4b77c;
+                        if (strConversionType != StringTable.Get(3198))
+                            path = strConversionType;
                         else
-                            path = cab3ac4f94eb96351ac08dce21aa4b77c + A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5673) + timestamp;
-                        cfc59cb94363d3e8c4d2e13069ae03961.FileName = path;
-                        cfc59cb94363d3e8c4d2e13069ae03961.Filter = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(17389);
-                        if (cfc59cb94363d3e8c4d2e13069ae03961.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                            path = strConversionType + StringTable.Get(5673) + timestamp;
+                        saveFileDialog.FileName = path;
+                        saveFileDialog.Filter = StringTable.Get(17389);
+                        if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
-                            cfb75e76d3cda7dc84d1f74b866493c67.Text = cfc59cb94363d3e8c4d2e13069ae03961.FileName;
-                            c7df005b449847039698e7b5de386ac14 = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(5775);
+                            labelOutputFolder.Text = saveFileDialog.FileName;
+                            gInput = StringTable.Get(5775);
                         }
                     }
                 }

@@ -9,13 +9,13 @@ namespace XMLConverterWizard
         {
             try
             {
-                if( this.c54b6edb5f9659a7879e6548c269b342a.InvokeRequired == false)
+                if( this.tabControl1.InvokeRequired == false)
                 {
                     switch( platform )
                     {
                         case 1:
-                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "File Options";
-                            c54b6edb5f9659a7879e6548c269b342a.TabPages.Remove( cecf29bdc7476af9f3dede9d5a894887a );
+                            tabControl1.TabPages[0].Text = "File Options";
+                            tabControl1.TabPages.Remove( Verification );
                             c746d10cbef4b6b126b61ceedca9fb028.Visible = true;
                             c65205119f58533a7b2208436529876bd.Visible = false;
                             ce50da94d702252d2366f6b058ce91f9e.Visible = false;
@@ -30,8 +30,8 @@ namespace XMLConverterWizard
                             cf019d92827414d9a05a8293f35e27de4.Visible = false;
                             break;
                         case 2:
-                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "Lotus Notes Options";
-                            c54b6edb5f9659a7879e6548c269b342a.TabPages.Remove(cecf29bdc7476af9f3dede9d5a894887a);
+                            tabControl1.TabPages[0].Text = "Lotus Notes Options";
+                            tabControl1.TabPages.Remove(Verification);
                             c65205119f58533a7b2208436529876bd.Visible = true;
                             cd4f914739538fb3babd2a8a0363ae36f.Visible = true;
                             c0b1ae00787ba58c3bd7afb61ba05bc7d.Visible = true;
@@ -46,8 +46,8 @@ namespace XMLConverterWizard
                             cf019d92827414d9a05a8293f35e27de4.Visible = false;
                             break;
                         case 3:
-                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "MS Exchange";
-                            c54b6edb5f9659a7879e6548c269b342a.TabPages.Remove(cecf29bdc7476af9f3dede9d5a894887a);
+                            tabControl1.TabPages[0].Text = "MS Exchange";
+                            tabControl1.TabPages.Remove(Verification);
                             c531eb943a6bce4f1ed1c067e29fa5197.Visible = true;
                             c65205119f58533a7b2208436529876bd.Visible = true;
                             cd4f914739538fb3babd2a8a0363ae36f.Visible = true;
@@ -58,13 +58,13 @@ namespace XMLConverterWizard
                             c746d10cbef4b6b126b61ceedca9fb028.Visible = false;
                             ce50da94d702252d2366f6b058ce91f9e.Visible = false;
                             ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
-                            cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(2736);
+                            labelDatabase.Text = StringTable.Get(2736);
                             break;
                         case 4:
-                            c54b6edb5f9659a7879e6548c269b342a.TabPages[0].Text = "SmartForms";
+                            tabControl1.TabPages[0].Text = "SmartForms";
                             ce9c2285d7b807f1060df8f35eabbfde7.Visible = true;
                             c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
-                            cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(2780);
+                            labelDatabase.Text = StringTable.Get(2780);
                             if (c3a66f92dce0a16fe7ab404979d185b9e)
                             {
                                 cd93a43d56f81895ddb949c801e160aea.Checked = false;
@@ -74,10 +74,10 @@ namespace XMLConverterWizard
                             {
                                 cd93a43d56f81895ddb949c801e160aea.Visible = true;
                             }
-                            if ((cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 31 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 32 || cdc5ed3f3eb9ae3873ff66c2f2e627e56 == 33)
-                                && cdcb5fccdfa10f8443663e79a5aefedb0.Checked)
+                            if ((selected_choice == 31 || selected_choice == 32 || selected_choice == 33)
+                                && domainbaseCheckbox.Checked)
                             {
-                                cf870030c3d8433a6ca24268d4bf4b75a.Text = A.cee954033818895ed503e219356048dee.cd0baffcb02fe1632ca2183d0153185e4(2797);
+                                labelDatabase.Text = StringTable.Get(2797);
                             }
                             UpdateSavedCIPsView();
                             break;
