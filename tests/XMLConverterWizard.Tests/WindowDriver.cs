@@ -104,6 +104,7 @@ namespace XMLConverterWizard.Tests
         public void Dispose()
         {
             this.closed = true;
+            this.answerer.Join();
             this.Window.Close();
             this.Window.Dispose();
         }
