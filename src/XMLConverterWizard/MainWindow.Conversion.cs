@@ -170,7 +170,7 @@ namespace XMLConverterWizard
                 this.Invoke((MethodInvoker)delegate { this.c23af63a0a9a0a0aef7344152401cadae.Maximum = files.Length; });
                 foreach (string file in files)
                 {
-                    GlobalPrint(file, true);
+                    this.GlobalPrint(file, true);
                     int itemNumber = 0;
                     XmlTextReader reader = new XmlTextReader(file);
                     try
@@ -213,7 +213,7 @@ namespace XMLConverterWizard
             }
             catch (Exception ex)
             {
-                GlobalPrint(ex.ToString(), true);
+                this.GlobalPrint(ex.ToString(), true);
                 error = ex.Message;
             }
             finally
@@ -223,7 +223,7 @@ namespace XMLConverterWizard
                     imapClient.Dispose();
                 }
             }
-            GlobalPrint(count + " items converted", true);
+            this.GlobalPrint(count + " items converted", true);
             MessageBox.Show((count + " items converted. " + error).Trim(), this.messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             this.ResetControls();
         }
