@@ -75,6 +75,10 @@ namespace XMLConverterWizard
             {
                 return false;
             }
+            if (this.labelOutputFolder.Text == string.Empty)
+            {
+                this.labelOutputFolder.Text = DateTime.Now.ToString(StringTable.Get(3726));
+            }
             this.ConnectionWorker.RunWorkerAsync();
             return true;
         }

@@ -81,16 +81,30 @@ namespace XMLConverterWizard.Tests
             driver.Set("strSourceDirectory", WindowDriver.ExampleSourceFolder());
         }
 
+        private string[] FolderNames()
+        {
+            using (MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient())
+            {
+                client.Connect("127.0.0.1", this.server.Port, MailKit.Security.SecureSocketOptions.None);
+                client.Authenticate("alice", "secret");
+                return client.GetFolder(client.PersonalNamespaces[0]).GetSubfolders().Select(folder => folder.Name).ToArray();
+            }
+        }
+
+        // A refused Start empties the folder name; the corrected Start in the same window makes a new folder.
         [Fact]
         public void PutsTheExampleDumpIntoANewImapFolder()
         {
             using (WindowDriver driver = new WindowDriver())
             {
-                this.EnterLogin(driver, "alice", "secret");
-                string folderName = driver.Get<TextBox>("labelOutputFolder").Text;
+                this.EnterLogin(driver, "alice", "");
+                Assert.Equal("Please enter the email address and password of your IMAP account.", driver.PressStartAndWaitForMessage());
+                string[] foldersBefore = this.FolderNames();
+                driver.Get<TextBox>("exchangePasswordBox").Text = "secret";
 
                 Assert.Equal("3 items converted.", driver.PressStartAndWaitForMessage());
 
+                string folderName = Assert.Single(this.FolderNames().Except(foldersBefore));
                 using (MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient())
                 {
                     client.Connect("127.0.0.1", this.server.Port, MailKit.Security.SecureSocketOptions.None);
