@@ -229,6 +229,7 @@ namespace XMLConverterWizard
             }
             this.GlobalPrint(count + " items converted", true);
             MessageBox.Show((count + " items converted. " + error).Trim(), this.messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            this.resetExportedMailboxCountState(-1);
             this.ResetControls();
         }
     }

@@ -86,6 +86,15 @@ namespace XMLConverterWizard.Tests
                 Assert.Equal("3 items converted.", driver.PressStartAndWaitForMessage());
                 Assert.Equal(3, this.InboxSubjects("bob@example.com").Length);
                 Assert.Empty(this.InboxSubjects("alice"));
+
+                // The next Apply signs in again and lists the mailboxes afresh.
+                Assert.Empty(tree.Nodes);
+                driver.Get<Button>("labelDatabase").PerformClick();
+                driver.WaitFor(() => tree.Nodes.Count == 1);
+                tree.Nodes[0].Nodes[0].Checked = true;
+                Assert.Equal("3 items converted.", driver.PressStartAndWaitForMessage());
+                Assert.Equal(3, this.InboxSubjects("alice").Length);
+                Assert.Equal(3, this.InboxSubjects("bob@example.com").Length);
             }
         }
 
