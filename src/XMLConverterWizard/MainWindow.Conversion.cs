@@ -228,6 +228,10 @@ namespace XMLConverterWizard
                 }
             }
             this.GlobalPrint(count + " items converted", true);
+            if (this.dontDoIt)
+            {
+                return;
+            }
             MessageBox.Show((count + " items converted. " + error).Trim(), this.messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
             this.resetExportedMailboxCountState(-1);
             this.ResetControls();

@@ -106,31 +106,55 @@ namespace XMLConverterWizard.Tests
             }
         }
 
+        // Starts the conversion of a dump of 300 messages and waits until the first are converted.
+        private static void StartLongRun(WindowDriver driver, string output)
+        {
+            string source = WindowDriver.NewFolder();
+            StringBuilder dump = new StringBuilder("<FileDump>\n");
+            for (int number = 0; number < 300; number++)
+            {
+                dump.Append("<Message>\n  <MsgID>" + number + "</MsgID>\n  <Subject>Message " + number + "</Subject>\n  <MsgBody>Body</MsgBody>\n</Message>\n");
+            }
+            File.WriteAllText(Path.Combine(source, "many.xml"), dump.Append("</FileDump>\n").ToString());
+            driver.Set("strSourceDirectory", source);
+            driver.Get<TextBox>("labelOutputFolder").Text = output;
+            driver.Get<Button>("labelDatabase").PerformClick();
+            driver.WaitFor(() => driver.Get<Label>("c61c71503f7719fcc52ce2c85dfa41baf").Text != string.Empty);
+        }
+
         [Fact]
         public void CancelStopsTheRun()
         {
             using (WindowDriver driver = new WindowDriver())
             {
-                string source = WindowDriver.NewFolder();
-                StringBuilder dump = new StringBuilder("<FileDump>\n");
-                for (int number = 0; number < 300; number++)
-                {
-                    dump.Append("<Message>\n  <MsgID>" + number + "</MsgID>\n  <Subject>Message " + number + "</Subject>\n  <MsgBody>Body</MsgBody>\n</Message>\n");
-                }
-                File.WriteAllText(Path.Combine(source, "many.xml"), dump.Append("</FileDump>\n").ToString());
                 string output = WindowDriver.NewFolder();
-                driver.Set("strSourceDirectory", source);
-                driver.Get<TextBox>("labelOutputFolder").Text = output;
                 Button start = driver.Get<Button>("labelDatabase");
 
-                start.PerformClick();
-                driver.WaitFor(() => driver.Get<Label>("c61c71503f7719fcc52ce2c85dfa41baf").Text != string.Empty);
+                StartLongRun(driver, output);
                 Assert.Equal("&Cancel", start.Text);
                 string message = driver.PressStartAndWaitForMessage();
 
                 int converted = int.Parse(message.Split(' ')[0]);
                 Assert.InRange(converted, 1, 299);
                 Assert.Equal(converted, Directory.GetFiles(output).Length);
+            }
+        }
+
+        [Fact]
+        public void ExitDuringARunEndsTheWorkerWithoutAMessageBox()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                StartLongRun(driver, WindowDriver.NewFolder());
+                System.Threading.Thread worker = driver.Get<System.Threading.Thread>("c24fa05b8b61a5b8c6b86b2318d0ec3ed");
+                Button exit = driver.Get<Button>("c65205119f58533a7b2208436529876bd");
+                Assert.Equal("&Exit", exit.Text);
+
+                exit.PerformClick();
+                driver.WaitFor(() => !worker.IsAlive);
+
+                Assert.True(driver.Window.IsDisposed);
+                Assert.Empty(driver.MessageBoxTexts);
             }
         }
     }
