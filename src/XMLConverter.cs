@@ -216,6 +216,10 @@ namespace XMLConverterWizard
                                                 {
                                                 }
                                             }
+                                            else
+                                            {
+                                                bccFirstNames.Add("");
+                                            }
                                             startPos = elementXml.IndexOf(StringTable.Get(33932), 0);
                                             endPos = elementXml.IndexOf(StringTable.Get(33953), 0);
                                             if (startPos != -1 && endPos != -1)
@@ -230,6 +234,10 @@ namespace XMLConverterWizard
                                                 catch
                                                 {
                                                 }
+                                            }
+                                            else
+                                            {
+                                                bccLastNames.Add("");
                                             }
                                             startPos = elementXml.IndexOf(StringTable.Get(34129), 0);
                                             endPos = elementXml.IndexOf(StringTable.Get(34176), 0);
@@ -264,6 +272,10 @@ namespace XMLConverterWizard
                                                 {
                                                 }
                                             }
+                                            else
+                                            {
+                                                toFirstNames.Add("");
+                                            }
                                             startPos = elementXml.IndexOf(StringTable.Get(33932), 0);
                                             endPos = elementXml.IndexOf(StringTable.Get(33953), 0);
                                             if (startPos != -1 && endPos != -1)
@@ -278,6 +290,10 @@ namespace XMLConverterWizard
                                                 catch
                                                 {
                                                 }
+                                            }
+                                            else
+                                            {
+                                                toLastNames.Add("");
                                             }
                                             startPos = elementXml.IndexOf(StringTable.Get(34129), 0);
                                             endPos = elementXml.IndexOf(StringTable.Get(34176), 0);
@@ -401,7 +417,7 @@ namespace XMLConverterWizard
                                                             int fileNameStart = fileName2.IndexOf(StringTable.Get(34381), 0);
                                                             if (fileNameStart != -1)
                                                             {
-                                                                int fileNameEnd = elementXml22.IndexOf(StringTable.Get(34426), 0);
+                                                                int fileNameEnd = fileName2.IndexOf(StringTable.Get(34426), 0);
                                                                 if (fileNameEnd != -1)
                                                                 {
                                                                     fileName3 = fileName2.Substring(fileNameStart, fileNameEnd - fileNameStart);
@@ -419,7 +435,7 @@ namespace XMLConverterWizard
                                                             fileNameStart = fileName2.IndexOf(StringTable.Get(34475), 0);
                                                             if (fileNameStart != -1)
                                                             {
-                                                                int fileNameEnd = elementXml22.IndexOf(StringTable.Get(34510), 0);
+                                                                int fileNameEnd = fileName2.IndexOf(StringTable.Get(34510), 0);
                                                                 if (fileNameEnd != -1)
                                                                 {
                                                                     citaMapiAttachmentMimeType = fileName2.Substring(fileNameStart, fileNameEnd - fileNameStart);
@@ -452,7 +468,7 @@ namespace XMLConverterWizard
                                                             }
                                                             try
                                                             {
-                                                                arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
+                                                                arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
                                                                 GlobalPrint(arun, true);
                                                             }
                                                             catch
@@ -489,7 +505,7 @@ namespace XMLConverterWizard
                                 messageIdHeaderValue = tr.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
@@ -500,7 +516,7 @@ namespace XMLConverterWizard
                             {
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
@@ -512,7 +528,7 @@ namespace XMLConverterWizard
                                 mailSubject = tr.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
@@ -524,7 +540,7 @@ namespace XMLConverterWizard
                                 mailBody = tr.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + citaMapiOriginalHtmlEmbeddedGuid + StringTable.Get(18079);
+                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
                                     GlobalPrint(arun, true);
                                 }
                                 catch
@@ -869,10 +885,10 @@ namespace XMLConverterWizard
                 }
                 try
                 {
-                    if (bodyFormat.Substring(0, 1) == StringTable.Get(35360))
+                    if (bodyFormat.StartsWith(StringTable.Get(35360)))
                         mail.HtmlBody = bodyText;
-                    else
-                        mail.Body = bodyText;
+                    else if (mail.Body == null || mail.Body.IndexOf(bodyText, 0) != 0)
+                        mail.Body = bodyText + mail.Body;
                 }
                 catch { }
 
@@ -882,7 +898,7 @@ namespace XMLConverterWizard
                     if (legitimateHyperlinks)
                     {
                         dateValue = citaMapiOriginalHtmlDateValues[0];
-                        mail.Date = Convert.ToDateTime(dateValue);
+                        mail.Date = Convert.ToDateTime(dateValue, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else
                     {
@@ -890,7 +906,7 @@ namespace XMLConverterWizard
                         string mapiLocalDate = mailDate.Substring(0, 10);
                         dateValue = mailDate.Substring(11);
                         dateValue = dateValue.Replace(StringTable.Get(25759), StringTable.Get(33017));
-                        mail.Date = Convert.ToDateTime(mapiLocalDate + StringTable.Get(25105) + dateValue);
+                        mail.Date = Convert.ToDateTime(mapiLocalDate + StringTable.Get(25105) + dateValue, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 catch (Exception) { }

@@ -93,6 +93,59 @@ namespace XMLConverterWizard.Tests
         }
 
         [Fact]
+        public void NoRecipientOrBodyTextIsLost()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string source = WindowDriver.NewFolder();
+                File.WriteAllText(Path.Combine(source, "names.xml"), "<FileDump>\n<Message>\n  <MsgID>1</MsgID>\n  <Subject>Names</Subject>\n"
+                    + "  <Recipient DeliveryType=\"TO\">\n    <UserInfo>\n      <CorporateEmailAddress>desk@example.com</CorporateEmailAddress>\n    </UserInfo>\n  </Recipient>\n"
+                    + "  <Recipient DeliveryType=\"TO\">\n    <UserInfo>\n      <FirstName>Mary</FirstName>\n      <LastName>Jones</LastName>\n      <CorporateEmailAddress>mary.jones@example.com</CorporateEmailAddress>\n    </UserInfo>\n  </Recipient>\n"
+                    + "  <MsgBodyContentFormat>TEXT</MsgBodyContentFormat>\n  <MsgBody>Hello</MsgBody>\n  <DisclaimerText>Confidential</DisclaimerText>\n</Message>\n"
+                    + "<Message>\n  <MsgID>2</MsgID>\n  <Subject>No format</Subject>\n  <MsgBody>Plain</MsgBody>\n</Message>\n</FileDump>\n");
+                string output = WindowDriver.NewFolder();
+
+                Assert.Equal("2 items converted.", Convert(driver, source, output));
+
+                using (Storage.Message message = Read(Path.Combine(output, "names_1.msg")))
+                {
+                    Assert.Equal(new[] { "desk@example.com", "mary.jones@example.com" }, message.Recipients.Select(recipient => recipient.Email));
+                    Assert.Equal("Mary Jones", message.Recipients[1].DisplayName);
+                    Assert.Equal("Hello\n\n------------\nConfidential", message.BodyText.Replace("\r", string.Empty).Trim());
+                }
+                using (Storage.Message message = Read(Path.Combine(output, "names_2.msg")))
+                {
+                    Assert.Equal("Plain", message.BodyText.Trim());
+                }
+            }
+        }
+
+        [Fact]
+        public void DatesReadTheSameWhereTheDayComesFirst()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            try
+            {
+                using (WindowDriver driver = new WindowDriver())
+                {
+                    string output = WindowDriver.NewFolder();
+
+                    Assert.Equal("3 items converted.", Convert(driver, WindowDriver.ExampleSourceFolder(), output));
+
+                    using (Storage.Message chat = Read(Path.Combine(output, "dump_3.msg")))
+                    {
+                        Assert.Equal(new DateTime(2023, 5, 16, 10, 0, 5), chat.SentOn.Value.LocalDateTime);
+                    }
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void EmptySourceFolderConvertsNothing()
         {
             using (WindowDriver driver = new WindowDriver())
