@@ -918,7 +918,9 @@ namespace XMLConverterWizard
                     mail.Save(output, options);
                 }
                 catch
-                { }
+                {
+                    throw;
+                }
             }
         }
     }

@@ -176,6 +176,11 @@ namespace XMLConverterWizard
                 {
                     this.GlobalPrint(file, true);
                     int itemNumber = 0;
+                    string fileOutputFolder = Path.Combine(outputFolder, Path.GetDirectoryName(file.Substring(this.strSourceDirectory.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar)));
+                    if (!imapOutput && !exchangeOutput)
+                    {
+                        Directory.CreateDirectory(fileOutputFolder);
+                    }
                     XmlTextReader reader = new XmlTextReader(file);
                     try
                     {
@@ -184,7 +189,7 @@ namespace XMLConverterWizard
                             while (!this.dontDoIt && !this.Cancel && reader.NodeType == XmlNodeType.Element && reader.Depth == 1 && (reader.Name == StringTable.Get(28694) || reader.Name == StringTable.Get(33758)))
                             {
                                 itemNumber++;
-                                string path = imapOutput || exchangeOutput ? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".msg") : Path.Combine(outputFolder, Path.GetFileNameWithoutExtension(file) + StringTable.Get(5673) + itemNumber + ".msg");
+                                string path = imapOutput || exchangeOutput ? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".msg") : Path.Combine(fileOutputFolder, Path.GetFileNameWithoutExtension(file) + StringTable.Get(5673) + itemNumber + ".msg");
                                 this.ProcessMessage(ref reader, path);
                                 if (!File.Exists(path))
                                 {

@@ -146,6 +146,48 @@ namespace XMLConverterWizard.Tests
         }
 
         [Fact]
+        public void SubfoldersWithFilesOfOneNameKeepEachOutput()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string source = WindowDriver.NewFolder();
+                foreach (string folder in new[] { "first", "second" })
+                {
+                    Directory.CreateDirectory(Path.Combine(source, folder));
+                    File.WriteAllText(Path.Combine(source, folder, "dump.xml"), "<FileDump>\n<Message>\n  <MsgID>1</MsgID>\n  <Subject>" + folder + "</Subject>\n</Message>\n</FileDump>\n");
+                }
+                driver.Get<CheckBox>("checkBoxIncludeSubFolders").Checked = true;
+                string output = WindowDriver.NewFolder();
+
+                Assert.Equal("2 items converted.", Convert(driver, source, output));
+
+                foreach (string folder in new[] { "first", "second" })
+                {
+                    using (Storage.Message message = Read(Path.Combine(output, folder, "dump_1.msg")))
+                    {
+                        Assert.Equal(folder, message.Subject);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void AFailedSaveEndsTheRunWithItsError()
+        {
+            using (WindowDriver driver = new WindowDriver())
+            {
+                string output = WindowDriver.NewFolder();
+                Directory.CreateDirectory(Path.Combine(output, "dump_2.msg"));
+
+                string message = Convert(driver, WindowDriver.ExampleSourceFolder(), output);
+
+                Assert.StartsWith("1 items converted. ", message);
+                Assert.Contains("dump_2.msg", message);
+                Assert.Equal(new[] { "dump_1.msg" }, Directory.GetFiles(output).Select(Path.GetFileName));
+            }
+        }
+
+        [Fact]
         public void EmptySourceFolderConvertsNothing()
         {
             using (WindowDriver driver = new WindowDriver())
