@@ -240,9 +240,10 @@ namespace XMLConverterWizard
                         dataToWrite = System.Convert.ToBase64String(toEncodeAsBytes);
                         File.WriteAllBytes(fileName, System.Text.Encoding.UTF8.GetBytes(dataToWrite));
                     }
-                    catch
+                    catch (Exception error)
                     {
-
+                        MessageBox.Show(error.Message, messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
 
 

@@ -49,6 +49,15 @@ namespace XMLConverterWizard.Tests
                 string settings = Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(settingsFile)));
                 string[] lines = settings.Split(new[] { "\r\n" }, StringSplitOptions.None);
                 Assert.Equal(new[] { "XML Converter Wizard Settings", "False", "True", "boss@example.com", "False", "False", "False", "False", "False", "True", "" }, lines);
+
+                // A file that another program holds open can't be written: the error is shown, not the confirmation.
+                using (File.Open(settingsFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    driver.AnswerNextFileDialog(driver.Get<SaveFileDialog>("saveFileDialog1"), settingsFile);
+                    driver.Get<Button>("saveSettingsButton").PerformClick();
+                    driver.WaitFor(() => driver.MessageBoxTexts.Count > 1);
+                }
+                Assert.DoesNotContain("Settings have been saved to the selected file.", driver.MessageBoxTexts.Skip(1));
             }
         }
 
