@@ -91,6 +91,7 @@ namespace XMLConverterWizard
 							}
 							catch
 							{
+								throw;
 							}
 						}
 						else
@@ -100,14 +101,11 @@ namespace XMLConverterWizard
 					}
 					catch (Exception)
 					{
-						if (this.Client == null)
-						{
-							text = "Unable to connect to server, please make sure entered Password is correct!";
-							buttons = MessageBoxButtons.OK;
-							var _ = MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
-							this.ResetControls();
-							return;
-						}
+						text = "Unable to connect to server, please make sure entered Password is correct!";
+						buttons = MessageBoxButtons.OK;
+						var _ = MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
+						this.ResetControls();
+						return;
 					}
 					this.StartExchangeThread();
 				}

@@ -547,7 +547,7 @@ namespace XMLConverterWizard
                             }
                             catch
                             {
-
+                                throw;
                             }
 
                         }
@@ -558,17 +558,14 @@ namespace XMLConverterWizard
                     }
                     catch
                     {
-                        if (Client == null)
-                        {
-                            String msgContent13 = StringTable.Get(48077);
+                        String msgContent13 = StringTable.Get(48077);
 
-                            MessageBoxButtons buttons13 = MessageBoxButtons.OK;
-                            MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
-                            //close the window
-                            ResetControls();
-                            //////
-                            return;
-                        }
+                        MessageBoxButtons buttons13 = MessageBoxButtons.OK;
+                        MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                        //close the window
+                        ResetControls();
+                        //////
+                        return;
                     }
 
                     StartExchangeThread();
