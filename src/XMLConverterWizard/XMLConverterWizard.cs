@@ -79,7 +79,7 @@ namespace XMLConverterWizard
                                     }
                                     else if (selected_choice == 37)
                                     {
-                                        if ((c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty) || (c061231ba6f1805ddd18797dbec2a3523.Text.Trim() == string.Empty))
+                                        if ((c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty) || (c061231ba6f1805ddd18797dbec2a3523.Text.Trim() == string.Empty) || !int.TryParse(c061231ba6f1805ddd18797dbec2a3523.Text, out c62d0ab0e0b9d8f942930d7530c0cee14))
                                         {
                                             string allowmessage = string.Empty;
                                             if(c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty)
@@ -140,7 +140,7 @@ namespace XMLConverterWizard
                         try
                         {
                             inbox = labelOutputFolder.Text;
-                            imapclient.Dispose();
+                            imapclient?.Dispose();
                             imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, ccdd9b9ba9ec8195195cd2c9b34e0a1a1, ca525e0d3153a694f006a8932a0909040);
                             imapclient.Timeout = 15000;
                             Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
@@ -162,6 +162,7 @@ namespace XMLConverterWizard
                         }
                         catch
                         {
+                            imapclient?.Dispose();
                             if (selected_choice != 36)
                             {
                                 System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
@@ -191,7 +192,7 @@ namespace XMLConverterWizard
                             try
                             {
                                 inbox = labelOutputFolder.Text;
-                                imapclient.Dispose();
+                                imapclient?.Dispose();
                                 imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, ccdd9b9ba9ec8195195cd2c9b34e0a1a1, ca525e0d3153a694f006a8932a0909040);
                                 imapclient.Timeout = 15000;
                                 Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
@@ -213,6 +214,7 @@ namespace XMLConverterWizard
                             }
                             catch
                             {
+                                imapclient?.Dispose();
                                 System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
                                 string errormessage = string.Empty;
                                 if ((selected_choice == 14) || (selected_choice == 34))
