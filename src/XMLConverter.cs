@@ -916,6 +916,7 @@ namespace XMLConverterWizard
                     MsgSaveOptions options = new MsgSaveOptions(MailMessageSaveType.OutlookMessageFormatUnicode);
                     options.PreserveOriginalDates = true;
                     mail.Save(output, options);
+                    mail.Dispose();
                 }
                 catch
                 {

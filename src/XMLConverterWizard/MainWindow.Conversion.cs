@@ -163,7 +163,7 @@ namespace XMLConverterWizard
                 }
                 else if (imapOutput)
                 {
-                    this.checkedImapLogin = this.selected_choice + "\n" + this.exchangeusernamebox.Text + "\n" + this.exchangePasswordBox.Text + "\n" + outputFolder;
+                    this.Invoke((MethodInvoker)delegate { this.checkedImapLogin = this.selected_choice + "\n" + this.exchangeusernamebox.Text + "\n" + this.exchangePasswordBox.Text + "\n" + outputFolder; });
                     imapClient = new ImapClient(this.ceab14c7256441091b022936086b8a49f, this.c62d0ab0e0b9d8f942930d7530c0cee14, this.ccdd9b9ba9ec8195195cd2c9b34e0a1a1, this.ca525e0d3153a694f006a8932a0909040);
                 }
                 else
@@ -197,15 +197,17 @@ namespace XMLConverterWizard
                                 }
                                 if (imapOutput || exchangeOutput)
                                 {
-                                    MailMessage message = MailMessage.Load(path);
-                                    File.Delete(path);
-                                    if (imapOutput)
+                                    using (MailMessage message = MailMessage.Load(path))
                                     {
-                                        imapClient.AppendMessage(outputFolder, message);
-                                    }
-                                    foreach (string inbox in inboxes)
-                                    {
-                                        this.Client.AppendMessage(inbox, message);
+                                        File.Delete(path);
+                                        if (imapOutput)
+                                        {
+                                            imapClient.AppendMessage(outputFolder, message);
+                                        }
+                                        foreach (string inbox in inboxes)
+                                        {
+                                            this.Client.AppendMessage(inbox, message);
+                                        }
                                     }
                                 }
                                 count++;

@@ -60,7 +60,7 @@ namespace Aspose.Email
         public bool PreserveOriginalDates { get; set; }
     }
 
-    public class MailMessage
+    public class MailMessage : IDisposable
     {
         public MailAddress From { get; set; }
 
@@ -166,6 +166,11 @@ namespace Aspose.Email
                 }
             }
             return mail;
+        }
+
+        // The stand-in holds no resources: the message is read and written whole.
+        public void Dispose()
+        {
         }
     }
 }
