@@ -239,7 +239,7 @@ namespace XMLConverterWizard
             {
                 return;
             }
-            MessageBox.Show((count + " items converted. " + error).Trim(), this.messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            this.Invoke((MethodInvoker)delegate { MessageBox.Show((count + " items converted. " + error).Trim(), this.messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information); });
             this.resetExportedMailboxCountState(-1);
             this.ResetControls();
         }

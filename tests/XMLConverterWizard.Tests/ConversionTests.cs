@@ -156,7 +156,10 @@ namespace XMLConverterWizard.Tests
                     Directory.CreateDirectory(Path.Combine(source, folder));
                     File.WriteAllText(Path.Combine(source, folder, "dump.xml"), "<FileDump>\n<Message>\n  <MsgID>1</MsgID>\n  <Subject>" + folder + "</Subject>\n</Message>\n</FileDump>\n");
                 }
+                // The box shows for the IMAP outputs and stays ticked when MSG is chosen again.
+                driver.ChooseOutput(37);
                 driver.Get<CheckBox>("checkBoxIncludeSubFolders").Checked = true;
+                driver.ChooseOutput(5);
                 string output = WindowDriver.NewFolder();
 
                 Assert.Equal("2 items converted.", Convert(driver, source, output));
