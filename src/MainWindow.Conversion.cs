@@ -13,7 +13,7 @@ namespace XMLConverterWizard
     {
         private void labelDatabase_Click(object sender, EventArgs e)
         {
-            if (this.c24fa05b8b61a5b8c6b86b2318d0ec3ed != null)
+            if (this.conversionThread != null)
             {
                 this.Cancel = true;
             }
@@ -31,9 +31,9 @@ namespace XMLConverterWizard
             }
         }
 
-        private void c65205119f58533a7b2208436529876bd_Click(object sender, EventArgs e)
+        private void nextButton_Click(object sender, EventArgs e)
         {
-            if (this.c65205119f58533a7b2208436529876bd.Text == StringTable.Get(5676))
+            if (this.nextButton.Text == StringTable.Get(5676))
             {
                 this.Close();
             }
@@ -43,24 +43,24 @@ namespace XMLConverterWizard
             }
         }
 
-        private void cef0fba0b3089021b49a0842bbe3c7356_Click(object sender, EventArgs e)
+        private void sourceFolderButton_Click(object sender, EventArgs e)
         {
             using (FolderBrowserDialog sourceFolderBrowser = new FolderBrowserDialog())
             {
                 if (sourceFolderBrowser.ShowDialog() == DialogResult.OK)
                 {
                     this.strSourceDirectory = sourceFolderBrowser.SelectedPath;
-                    this.cef0fba0b3089021b49a0842bbe3c7356.Text = this.strSourceDirectory;
+                    this.sourceFolderButton.Text = this.strSourceDirectory;
                 }
             }
         }
 
-        private void ccca73611a478f2d2dec694f1827a092e_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        private void fieldMappingGrid_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0)
             {
-                this.cb7c396040c5d5daaae7c5632fea342cc.Tag = e.RowIndex;
-                this.cb7c396040c5d5daaae7c5632fea342cc.Show(Cursor.Position);
+                this.fieldMappingMenu.Tag = e.RowIndex;
+                this.fieldMappingMenu.Show(Cursor.Position);
             }
         }
 
@@ -83,12 +83,12 @@ namespace XMLConverterWizard
             return true;
         }
 
-        private bool c4a97e73e5f37d77c76a0ece524c8bd95()
+        private bool IsImapLoginChecked()
         {
             return this.checkedImapLogin == this.selected_choice + "\n" + this.exchangeusernamebox.Text + "\n" + this.exchangePasswordBox.Text + "\n" + this.labelOutputFolder.Text;
         }
 
-        private void c6603e4406ef8b39e65f629a2ac52ed2b(string folder)
+        private void SetImapOutputFolder(string folder)
         {
             this.Invoke((MethodInvoker)delegate { this.labelOutputFolder.Text = folder; });
         }
@@ -110,7 +110,7 @@ namespace XMLConverterWizard
 
         private void UpdateSavedCIPsView()
         {
-            this.SelectedMailbox = new TreeNode(this.serverInEmailList ?? this.c832f798a9bffcacc22a84f1474e98d9d.Text);
+            this.SelectedMailbox = new TreeNode(this.serverInEmailList ?? this.serverTextBox.Text);
             foreach (ExchangeMailbox mailbox in this.tempMailboxes)
             {
                 this.SelectedMailbox.Nodes.Add(mailbox.EmailAddress);
@@ -125,7 +125,7 @@ namespace XMLConverterWizard
 
         // The one thread body of StartConversionThread, StartMailboxConversionThread, StartExchangeThread and
         // StartProcessingThread: converts every item of every XML file of the source folder and writes it out.
-        private void cdeda19057ba47c7369a8fa3b36a189d0()
+        private void ConvertSourceFiles()
         {
             this.Cancel = false;
             int count = 0;
@@ -142,10 +142,10 @@ namespace XMLConverterWizard
                 {
                     outputFolder = this.labelOutputFolder.Text;
                     includeSubFolders = this.checkBoxIncludeSubFolders.Checked;
-                    this.c23af63a0a9a0a0aef7344152401cadae.Value = 0;
-                    this.c23af63a0a9a0a0aef7344152401cadae.Visible = true;
-                    this.c61c71503f7719fcc52ce2c85dfa41baf.Text = string.Empty;
-                    this.c61c71503f7719fcc52ce2c85dfa41baf.Visible = true;
+                    this.progressBar.Value = 0;
+                    this.progressBar.Visible = true;
+                    this.statusLabel.Text = string.Empty;
+                    this.statusLabel.Visible = true;
                     if (exchangeOutput && this.selectUser)
                     {
                         foreach (TreeNode mailboxNode in this.getmailboxparentNode.Nodes[0].Nodes)
@@ -164,14 +164,14 @@ namespace XMLConverterWizard
                 else if (imapOutput)
                 {
                     this.Invoke((MethodInvoker)delegate { this.checkedImapLogin = this.selected_choice + "\n" + this.exchangeusernamebox.Text + "\n" + this.exchangePasswordBox.Text + "\n" + outputFolder; });
-                    imapClient = new ImapClient(this.ceab14c7256441091b022936086b8a49f, this.c62d0ab0e0b9d8f942930d7530c0cee14, this.ccdd9b9ba9ec8195195cd2c9b34e0a1a1, this.ca525e0d3153a694f006a8932a0909040);
+                    imapClient = new ImapClient(this.imapHost, this.imapPort, this.imapLogin, this.imapPassword);
                 }
                 else
                 {
                     Directory.CreateDirectory(outputFolder);
                 }
                 string[] files = Directory.GetFiles(this.strSourceDirectory, "*.xml", includeSubFolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly);
-                this.Invoke((MethodInvoker)delegate { this.c23af63a0a9a0a0aef7344152401cadae.Maximum = files.Length; });
+                this.Invoke((MethodInvoker)delegate { this.progressBar.Maximum = files.Length; });
                 foreach (string file in files)
                 {
                     this.GlobalPrint(file, true);
@@ -211,7 +211,7 @@ namespace XMLConverterWizard
                                     }
                                 }
                                 count++;
-                                this.Invoke((MethodInvoker)delegate { this.c61c71503f7719fcc52ce2c85dfa41baf.Text = count + " converted"; });
+                                this.Invoke((MethodInvoker)delegate { this.statusLabel.Text = count + " converted"; });
                             }
                         }
                     }
@@ -219,7 +219,7 @@ namespace XMLConverterWizard
                     {
                         reader.Close();
                     }
-                    this.Invoke((MethodInvoker)delegate { this.c23af63a0a9a0a0aef7344152401cadae.Value++; });
+                    this.Invoke((MethodInvoker)delegate { this.progressBar.Value++; });
                 }
             }
             catch (Exception ex)

@@ -13,7 +13,7 @@ namespace XMLConverterWizard
 			MessageBoxButtons buttons;
 			try
 			{
-				if (this.exchangeusernamebox.Text.Trim() == string.Empty || this.exchangePasswordBox.Text.Trim() == string.Empty || this.c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty)
+				if (this.exchangeusernamebox.Text.Trim() == string.Empty || this.exchangePasswordBox.Text.Trim() == string.Empty || this.serverTextBox.Text.Trim() == string.Empty)
 				{
 					text = "Inputs not provided as expected!";
 					buttons = MessageBoxButtons.OK;
@@ -43,7 +43,7 @@ namespace XMLConverterWizard
 						catch
 						{
 						}
-						string username = "https://" + this.c832f798a9bffcacc22a84f1474e98d9d.Text + "/ews/Exchange.asmx";
+						string username = "https://" + this.serverTextBox.Text + "/ews/Exchange.asmx";
 						int num2 = this.exchangeusernamebox.Text.IndexOf("\\");
 						if (num2 == -1)
 						{
@@ -123,22 +123,22 @@ namespace XMLConverterWizard
 		{
 			try
 			{
-				bool invokeRequired = this.ce9c2285d7b807f1060df8f35eabbfde7.InvokeRequired;
+				bool invokeRequired = this.mailboxPanel.InvokeRequired;
 				if (invokeRequired)
 				{
-					this.Invoke(new MainWindow.c48c50776034096d542f814b4e8864570(this.ResetControls), new object[0]);
+					this.Invoke(new MainWindow.ResetControlsDelegate(this.ResetControls), new object[0]);
 				}
 				else
 				{
-					this.c24fa05b8b61a5b8c6b86b2318d0ec3ed = null;
+					this.conversionThread = null;
 					this.labelDatabase.Enabled = true;
-					this.c23af63a0a9a0a0aef7344152401cadae.Visible = false;
-					this.c61c71503f7719fcc52ce2c85dfa41baf.Visible = false;
+					this.progressBar.Visible = false;
+					this.statusLabel.Visible = false;
 					this.labelDatabase.Text = "&Start";
-					this.c65205119f58533a7b2208436529876bd.Text = "&Next";
+					this.nextButton.Text = "&Next";
 					this.c794b05bf9be00c76a33c59c3d4b1fbda = false;
 					this.cb3b24df62022ce245b486254589364d4 = false;
-					this.cef0fba0b3089021b49a0842bbe3c7356.Enabled = true;
+					this.sourceFolderButton.Enabled = true;
 					if (this.selected_choice == 31 || this.selected_choice == 32 || this.selected_choice == 33)
 					{
 						if (this.domainbaseCheckbox.Checked)
@@ -189,13 +189,13 @@ namespace XMLConverterWizard
 						}
 						this.exchangeusernamebox.Enabled = true;
 						this.exchangePasswordBox.Enabled = true;
-						this.c832f798a9bffcacc22a84f1474e98d9d.Enabled = true;
-						this.c061231ba6f1805ddd18797dbec2a3523.Enabled = true;
+						this.serverTextBox.Enabled = true;
+						this.portTextBox.Enabled = true;
 					}
 					this.labelOutputFolder.Enabled = true;
 					this.btnOutputfolder.Enabled = true;
 					this.labelOutputFolder.Text = "";
-					this.cb3221093b3579ea6bfd83ff5b043441e = false;
+					this.outputFolderCreatedUnderInbox = false;
 				}
 			}
 			catch
@@ -212,34 +212,34 @@ namespace XMLConverterWizard
 			ToolStripItem toolStripItem = (ToolStripItem)sender;
 			if (toolStripItem.Text == "[Clear]")
 			{
-				this.ccca73611a478f2d2dec694f1827a092e.Rows[(int)this.cb7c396040c5d5daaae7c5632fea342cc.Tag].Cells[1].Value = "";
+				this.fieldMappingGrid.Rows[(int)this.fieldMappingMenu.Tag].Cells[1].Value = "";
 				return;
 			}
-			this.ccca73611a478f2d2dec694f1827a092e.Rows[(int)this.cb7c396040c5d5daaae7c5632fea342cc.Tag].Cells[1].Value = toolStripItem.Text;
+			this.fieldMappingGrid.Rows[(int)this.fieldMappingMenu.Tag].Cells[1].Value = toolStripItem.Text;
 		}
 
 		private void StartProcessingThread()
 		{
 			try
 			{
-				bool invokeRequired = this.ce9c2285d7b807f1060df8f35eabbfde7.InvokeRequired;
+				bool invokeRequired = this.mailboxPanel.InvokeRequired;
 				if (invokeRequired)
 				{
-					this.Invoke(new MainWindow.cb233744b6b8af24359f9bee75a761e4e(this.StartProcessingThread), new object[0]);
+					this.Invoke(new MainWindow.StartProcessingThreadDelegate(this.StartProcessingThread), new object[0]);
 				}
 				else
 				{
 					this.labelDatabase.Enabled = true;
-					this.c24fa05b8b61a5b8c6b86b2318d0ec3ed = new Thread(new ThreadStart(this.cdeda19057ba47c7369a8fa3b36a189d0));
-					if (this.c24fa05b8b61a5b8c6b86b2318d0ec3ed != null)
+					this.conversionThread = new Thread(new ThreadStart(this.ConvertSourceFiles));
+					if (this.conversionThread != null)
 					{
 						this.labelDatabase.Text = "&Cancel";
-						this.c65205119f58533a7b2208436529876bd.Text = "&Exit";
+						this.nextButton.Text = "&Exit";
 						this.btnOutputfolder.Enabled = false;
 						this.exchangeusernamebox.Enabled = false;
 						this.exchangePasswordBox.Enabled = false;
 					}
-					this.c24fa05b8b61a5b8c6b86b2318d0ec3ed.Start();
+					this.conversionThread.Start();
 				}
 			}
 			catch
@@ -252,25 +252,25 @@ namespace XMLConverterWizard
 		{
 			try
 			{
-				bool invokeRequired = this.ce9c2285d7b807f1060df8f35eabbfde7.InvokeRequired;
+				bool invokeRequired = this.mailboxPanel.InvokeRequired;
 				if (invokeRequired)
 				{
-					this.Invoke(new MainWindow.cdb6270b5358c055220115f528fe26d10(this.StartExchangeThread), new object[0]);
+					this.Invoke(new MainWindow.StartExchangeThreadDelegate(this.StartExchangeThread), new object[0]);
 				}
 				else
 				{
 					this.labelDatabase.Enabled = true;
-					this.c24fa05b8b61a5b8c6b86b2318d0ec3ed = new Thread(new ThreadStart(this.cdeda19057ba47c7369a8fa3b36a189d0));
-					if (this.c24fa05b8b61a5b8c6b86b2318d0ec3ed != null)
+					this.conversionThread = new Thread(new ThreadStart(this.ConvertSourceFiles));
+					if (this.conversionThread != null)
 					{
 						this.labelDatabase.Text = "&Cancel";
-						this.c65205119f58533a7b2208436529876bd.Text = "&Exit";
+						this.nextButton.Text = "&Exit";
 						this.btnOutputfolder.Enabled = false;
 						this.exchangeusernamebox.Enabled = false;
 						this.exchangePasswordBox.Enabled = false;
-						this.c832f798a9bffcacc22a84f1474e98d9d.Enabled = false;
+						this.serverTextBox.Enabled = false;
 					}
-					this.c24fa05b8b61a5b8c6b86b2318d0ec3ed.Start();
+					this.conversionThread.Start();
 				}
 			}
 			catch

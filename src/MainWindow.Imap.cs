@@ -8,16 +8,16 @@ namespace XMLConverterWizard
         #region file path and folder check for IMAP
         public void GmailOption()  
         {
-            bool skipFolderCheck = c4a97e73e5f37d77c76a0ece524c8bd95();
+            bool skipFolderCheck = IsImapLoginChecked();
             if (skipFolderCheck)
             {
-                c3e52c22dee12a59b5beed812732e39b1 = 1;
+                imapFolderCheckSkipped = 1;
                 StartMailboxConversionThread();
             }
             else
             {
                 Aspose.Email.Clients.Imap.ImapClient imapclient = null;
-                c3e52c22dee12a59b5beed812732e39b1 = 0;
+                imapFolderCheckSkipped = 0;
                 try
                 {
                     if ((exchangeusernamebox.Text.Trim() == string.Empty) || (exchangePasswordBox.Text.Trim() == string.Empty))
@@ -53,36 +53,36 @@ namespace XMLConverterWizard
                         if ((selected_choice == 14) || (selected_choice == 34))
                         {
                             subpath = StringTable.Get(22917);
-                            ceab14c7256441091b022936086b8a49f = StringTable.Get(22938);
-                            c62d0ab0e0b9d8f942930d7530c0cee14 =993;
+                            imapHost = StringTable.Get(22938);
+                            imapPort =993;
                         }
                         else
                             if (selected_choice == 15)
                             {
                                 subpath = StringTable.Get(22967);
-                                ceab14c7256441091b022936086b8a49f = StringTable.Get(22988);
-                                c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
+                                imapHost = StringTable.Get(22988);
+                                imapPort = 993;
                             }
                             else
                                 if (selected_choice == 35)
                                 {
                                     subpath = "";
-                                    ceab14c7256441091b022936086b8a49f = StringTable.Get(23027);
-                                    c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
+                                    imapHost = StringTable.Get(23027);
+                                    imapPort = 993;
                                 }
                                 else
                                     if (selected_choice == 36)
                                     {
                                         subpath = "";
-                                        ceab14c7256441091b022936086b8a49f = StringTable.Get(23084);
-                                        c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
+                                        imapHost = StringTable.Get(23084);
+                                        imapPort = 993;
                                     }
                                     else if (selected_choice == 37)
                                     {
-                                        if ((c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty) || (c061231ba6f1805ddd18797dbec2a3523.Text.Trim() == string.Empty) || !int.TryParse(c061231ba6f1805ddd18797dbec2a3523.Text, out c62d0ab0e0b9d8f942930d7530c0cee14))
+                                        if ((serverTextBox.Text.Trim() == string.Empty) || (portTextBox.Text.Trim() == string.Empty) || !int.TryParse(portTextBox.Text, out imapPort))
                                         {
                                             string allowmessage = string.Empty;
-                                            if(c832f798a9bffcacc22a84f1474e98d9d.Text.Trim() == string.Empty)
+                                            if(serverTextBox.Text.Trim() == string.Empty)
                                                 allowmessage = StringTable.Get(23147);
                                             else
                                                 allowmessage = StringTable.Get(23204);
@@ -92,17 +92,17 @@ namespace XMLConverterWizard
                                             return;
                                         }
                                         subpath = "";
-                                        ceab14c7256441091b022936086b8a49f = c832f798a9bffcacc22a84f1474e98d9d.Text;
-                                        bool bl = int.TryParse(c061231ba6f1805ddd18797dbec2a3523.Text, out c62d0ab0e0b9d8f942930d7530c0cee14);
+                                        imapHost = serverTextBox.Text;
+                                        bool bl = int.TryParse(portTextBox.Text, out imapPort);
                                     }
-                        ccdd9b9ba9ec8195195cd2c9b34e0a1a1 = exchangeusernamebox.Text;
-                        ca525e0d3153a694f006a8932a0909040 = exchangePasswordBox.Text;
-                        string loginid = ccdd9b9ba9ec8195195cd2c9b34e0a1a1;
-                        if (ccdd9b9ba9ec8195195cd2c9b34e0a1a1.ToLower().Trim().Contains(subpath))
-                        { imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, loginid, ca525e0d3153a694f006a8932a0909040); }
+                        imapLogin = exchangeusernamebox.Text;
+                        imapPassword = exchangePasswordBox.Text;
+                        string loginid = imapLogin;
+                        if (imapLogin.ToLower().Trim().Contains(subpath))
+                        { imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, loginid, imapPassword); }
                         else
                         {
-                            imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, loginid + subpath, ca525e0d3153a694f006a8932a0909040);
+                            imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, loginid + subpath, imapPassword);
                             loginid = loginid + subpath;
                         }
                         imapclient.Timeout = 40000;
@@ -117,31 +117,31 @@ namespace XMLConverterWizard
                             {
                                 inbox = StringTable.Get(24884) + inbox;
                                 imapclient.CreateFolder(inbox);
-                                c6603e4406ef8b39e65f629a2ac52ed2b(inbox);
-                                cb3221093b3579ea6bfd83ff5b043441e = true;
+                                SetImapOutputFolder(inbox);
+                                outputFolderCreatedUnderInbox = true;
                             }
                         }
                         imapclient.Dispose();
-                        ccdd9b9ba9ec8195195cd2c9b34e0a1a1 = loginid;
+                        imapLogin = loginid;
                     }
                     catch (System.Exception ex)
                     {
                         if (selected_choice == 35)
                         {
-                            ceab14c7256441091b022936086b8a49f = StringTable.Get(25004);
-                            c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
+                            imapHost = StringTable.Get(25004);
+                            imapPort = 993;
                         }
                         else
                             if (selected_choice == 36)
                             {
-                                ceab14c7256441091b022936086b8a49f = StringTable.Get(23269);
-                                c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
+                                imapHost = StringTable.Get(23269);
+                                imapPort = 993;
                             }
                         try
                         {
                             inbox = labelOutputFolder.Text;
                             imapclient?.Dispose();
-                            imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, ccdd9b9ba9ec8195195cd2c9b34e0a1a1, ca525e0d3153a694f006a8932a0909040);
+                            imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, imapLogin, imapPassword);
                             imapclient.Timeout = 15000;
                             Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
                             if (imapclient.ExistFolder(inbox) == false)
@@ -154,8 +154,8 @@ namespace XMLConverterWizard
                                 {
                                     inbox = StringTable.Get(24884) + inbox;
                                     imapclient.CreateFolder(inbox);
-                                    c6603e4406ef8b39e65f629a2ac52ed2b(inbox);
-                                    cb3221093b3579ea6bfd83ff5b043441e = true;
+                                    SetImapOutputFolder(inbox);
+                                    outputFolderCreatedUnderInbox = true;
                                 }
                             }
                             imapclient.Dispose();
@@ -187,13 +187,13 @@ namespace XMLConverterWizard
                                 ResetControls();
                                 return;
                             }
-                            ceab14c7256441091b022936086b8a49f = StringTable.Get(23332);
-                            c62d0ab0e0b9d8f942930d7530c0cee14 = 993;
+                            imapHost = StringTable.Get(23332);
+                            imapPort = 993;
                             try
                             {
                                 inbox = labelOutputFolder.Text;
                                 imapclient?.Dispose();
-                                imapclient = new Aspose.Email.Clients.Imap.ImapClient(ceab14c7256441091b022936086b8a49f, c62d0ab0e0b9d8f942930d7530c0cee14, ccdd9b9ba9ec8195195cd2c9b34e0a1a1, ca525e0d3153a694f006a8932a0909040);
+                                imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, imapLogin, imapPassword);
                                 imapclient.Timeout = 15000;
                                 Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
                                 if (imapclient.ExistFolder(inbox) == false)
@@ -206,8 +206,8 @@ namespace XMLConverterWizard
                                     {
                                         inbox = StringTable.Get(24884) + inbox;
                                         imapclient.CreateFolder(inbox);
-                                        c6603e4406ef8b39e65f629a2ac52ed2b(inbox);
-                                        cb3221093b3579ea6bfd83ff5b043441e = true;
+                                        SetImapOutputFolder(inbox);
+                                        outputFolderCreatedUnderInbox = true;
                                     }
                                 }
                                 imapclient.Dispose();
@@ -257,22 +257,22 @@ namespace XMLConverterWizard
         {
             try
             {
-                if (ce9c2285d7b807f1060df8f35eabbfde7.InvokeRequired == true) { ccb6e5ab2bb28d9911d1a9108d3be61d0 ccbd = new ccb6e5ab2bb28d9911d1a9108d3be61d0(StartConversionThread); object invokeResult = this.Invoke(ccbd, new object[] { }); }
+                if (mailboxPanel.InvokeRequired == true) { StartConversionThreadDelegate startDelegate = new StartConversionThreadDelegate(StartConversionThread); object invokeResult = this.Invoke(startDelegate, new object[] { }); }
                 else
                 {
                     labelDatabase.Enabled = true;
-                    c24fa05b8b61a5b8c6b86b2318d0ec3ed = new System.Threading.Thread(new System.Threading.ThreadStart(cdeda19057ba47c7369a8fa3b36a189d0));
-                    if (c24fa05b8b61a5b8c6b86b2318d0ec3ed != null)
+                    conversionThread = new System.Threading.Thread(new System.Threading.ThreadStart(ConvertSourceFiles));
+                    if (conversionThread != null)
                     {
                         labelDatabase.Text = StringTable.Get(3073);
-                        c65205119f58533a7b2208436529876bd.Text = StringTable.Get(5676);
+                        nextButton.Text = StringTable.Get(5676);
                         btnOutputfolder.Enabled = false;
                         exchangeusernamebox.Enabled = false;
                         exchangePasswordBox.Enabled = false;
-                        c832f798a9bffcacc22a84f1474e98d9d.Enabled = false;
-                        c061231ba6f1805ddd18797dbec2a3523.Enabled = false;
+                        serverTextBox.Enabled = false;
+                        portTextBox.Enabled = false;
                     }                            
-                    c24fa05b8b61a5b8c6b86b2318d0ec3ed.Start();
+                    conversionThread.Start();
                 }
             }
             catch
@@ -284,26 +284,26 @@ namespace XMLConverterWizard
         {
             try
             {
-                if (ce9c2285d7b807f1060df8f35eabbfde7.InvokeRequired == true)
+                if (mailboxPanel.InvokeRequired == true)
                 {
-                    cb31c9814ae14890bc30c7e98eb5756a0 ccbd = new cb31c9814ae14890bc30c7e98eb5756a0(StartMailboxConversionThread);
-                    this.Invoke(ccbd, new object[] { });
+                    StartMailboxConversionThreadDelegate startDelegate = new StartMailboxConversionThreadDelegate(StartMailboxConversionThread);
+                    this.Invoke(startDelegate, new object[] { });
                 }
                 else
                 {
                     labelDatabase.Enabled = true;
-                    c24fa05b8b61a5b8c6b86b2318d0ec3ed = new System.Threading.Thread(new System.Threading.ThreadStart(cdeda19057ba47c7369a8fa3b36a189d0));
-                    if (c24fa05b8b61a5b8c6b86b2318d0ec3ed != null)
+                    conversionThread = new System.Threading.Thread(new System.Threading.ThreadStart(ConvertSourceFiles));
+                    if (conversionThread != null)
                     {
                         labelDatabase.Text = StringTable.Get(3073);
-                        c65205119f58533a7b2208436529876bd.Text = StringTable.Get(5676);
+                        nextButton.Text = StringTable.Get(5676);
                         btnOutputfolder.Enabled = false;
                         exchangeusernamebox.Enabled = false;
                         exchangePasswordBox.Enabled = false;
-                        c832f798a9bffcacc22a84f1474e98d9d.Enabled = false;
-                        c061231ba6f1805ddd18797dbec2a3523.Enabled = false;
+                        serverTextBox.Enabled = false;
+                        portTextBox.Enabled = false;
                     }
-                    c24fa05b8b61a5b8c6b86b2318d0ec3ed.Start();
+                    conversionThread.Start();
                 }
             }
             catch

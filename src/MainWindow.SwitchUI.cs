@@ -17,7 +17,7 @@ namespace XMLConverterWizard
                             tabControl1.TabPages[0].Text = "File Options";
                             tabControl1.TabPages.Remove( Verification );
                             c746d10cbef4b6b126b61ceedca9fb028.Visible = true;
-                            c65205119f58533a7b2208436529876bd.Visible = false;
+                            nextButton.Visible = false;
                             ce50da94d702252d2366f6b058ce91f9e.Visible = false;
                             c0b1ae00787ba58c3bd7afb61ba05bc7d.Visible = false;
                             c2674bf47040a4c8f1d5f1257b7a17e0e.Visible = false;
@@ -26,13 +26,13 @@ namespace XMLConverterWizard
                             cd4f914739538fb3babd2a8a0363ae36f.Visible = false;
                             c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
                             c0671080e56788eab6bc51d00ca128d7c.Visible = false;
-                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
+                            mailboxPanel.Visible = false;
                             cf019d92827414d9a05a8293f35e27de4.Visible = false;
                             break;
                         case 2:
                             tabControl1.TabPages[0].Text = "Lotus Notes Options";
                             tabControl1.TabPages.Remove(Verification);
-                            c65205119f58533a7b2208436529876bd.Visible = true;
+                            nextButton.Visible = true;
                             cd4f914739538fb3babd2a8a0363ae36f.Visible = true;
                             c0b1ae00787ba58c3bd7afb61ba05bc7d.Visible = true;
                             c2674bf47040a4c8f1d5f1257b7a17e0e.Visible = true;
@@ -41,7 +41,7 @@ namespace XMLConverterWizard
                             ce50da94d702252d2366f6b058ce91f9e.Visible = true;
                             c746d10cbef4b6b126b61ceedca9fb028.Visible = false;
                             c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
-                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
+                            mailboxPanel.Visible = false;
                             c0671080e56788eab6bc51d00ca128d7c.Visible = false;
                             cf019d92827414d9a05a8293f35e27de4.Visible = false;
                             break;
@@ -49,7 +49,7 @@ namespace XMLConverterWizard
                             tabControl1.TabPages[0].Text = "MS Exchange";
                             tabControl1.TabPages.Remove(Verification);
                             c531eb943a6bce4f1ed1c067e29fa5197.Visible = true;
-                            c65205119f58533a7b2208436529876bd.Visible = true;
+                            nextButton.Visible = true;
                             cd4f914739538fb3babd2a8a0363ae36f.Visible = true;
                             c0b1ae00787ba58c3bd7afb61ba05bc7d.Visible = false;
                             c2674bf47040a4c8f1d5f1257b7a17e0e.Visible = false;
@@ -57,12 +57,12 @@ namespace XMLConverterWizard
                             c83c67a356b7a1372063192b2fb57b69e.Visible = false;
                             c746d10cbef4b6b126b61ceedca9fb028.Visible = false;
                             ce50da94d702252d2366f6b058ce91f9e.Visible = false;
-                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
+                            mailboxPanel.Visible = false;
                             labelDatabase.Text = StringTable.Get(2736);
                             break;
                         case 4:
                             tabControl1.TabPages[0].Text = "SmartForms";
-                            ce9c2285d7b807f1060df8f35eabbfde7.Visible = true;
+                            mailboxPanel.Visible = true;
                             c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
                             labelDatabase.Text = StringTable.Get(2780);
                             if (c3a66f92dce0a16fe7ab404979d185b9e)

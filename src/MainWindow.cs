@@ -10,11 +10,11 @@ namespace XMLConverterWizard
 {
     public partial class MainWindow : Form
     {
-        private delegate void c48c50776034096d542f814b4e8864570();
-        private delegate void cb233744b6b8af24359f9bee75a761e4e();
-        private delegate void cdb6270b5358c055220115f528fe26d10();
-        private delegate void ccb6e5ab2bb28d9911d1a9108d3be61d0();
-        private delegate void cb31c9814ae14890bc30c7e98eb5756a0();
+        private delegate void ResetControlsDelegate();
+        private delegate void StartProcessingThreadDelegate();
+        private delegate void StartExchangeThreadDelegate();
+        private delegate void StartConversionThreadDelegate();
+        private delegate void StartMailboxConversionThreadDelegate();
         public delegate void SharedDel(int platform);
 
         private string messageTitle = "XML Converter Wizard";
@@ -27,16 +27,16 @@ namespace XMLConverterWizard
         private bool bClickOutputFlag;
         private volatile bool dontDoIt;
         private volatile bool Cancel;
-        private Thread c24fa05b8b61a5b8c6b86b2318d0ec3ed;
+        private Thread conversionThread;
         private bool c794b05bf9be00c76a33c59c3d4b1fbda;
         private bool cb3b24df62022ce245b486254589364d4;
-        private bool cb3221093b3579ea6bfd83ff5b043441e;
+        private bool outputFolderCreatedUnderInbox;
         private bool c3a66f92dce0a16fe7ab404979d185b9e;
-        private int c3e52c22dee12a59b5beed812732e39b1;
-        private string ceab14c7256441091b022936086b8a49f;
-        private int c62d0ab0e0b9d8f942930d7530c0cee14;
-        private string ccdd9b9ba9ec8195195cd2c9b34e0a1a1;
-        private string ca525e0d3153a694f006a8932a0909040;
+        private int imapFolderCheckSkipped;
+        private string imapHost;
+        private int imapPort;
+        private string imapLogin;
+        private string imapPassword;
         private string checkedImapLogin;
         private int exportedMailboxCountState = -1;
         private IEWSClient Client;
@@ -57,7 +57,7 @@ namespace XMLConverterWizard
         private TabPage exportTab;
         private Label outputLabel;
         private ComboBox tabStep;
-        private Button cef0fba0b3089021b49a0842bbe3c7356;
+        private Button sourceFolderButton;
         private CheckBox checkBoxIncludeSubFolders;
         private Panel panelOutputFolder;
         private TextBox labelOutputFolder;
@@ -69,16 +69,16 @@ namespace XMLConverterWizard
         private TextBox exchangePasswordBox;
         private Label labelTimeEstimation;
         private Panel checkBoxDocMerge;
-        private TextBox c832f798a9bffcacc22a84f1474e98d9d;
+        private TextBox serverTextBox;
         private Label lblMergeTemplate;
         private Panel checkBoxUnsnap;
-        private TextBox c061231ba6f1805ddd18797dbec2a3523;
+        private TextBox portTextBox;
         private CheckBox domainbaseCheckbox;
         private Label cbDocMergeTemplate;
         private Label labelOptionTitle;
         private Label labelOptionDescription;
         private LinkLabel helpLink;
-        private Panel ce9c2285d7b807f1060df8f35eabbfde7;
+        private Panel mailboxPanel;
         private TreeView getmailboxparentNode;
         private RadioButton radioButton1;
         private DateTimePicker dateTimePicker1;
@@ -105,12 +105,12 @@ namespace XMLConverterWizard
         private CheckBox exportBccCheck;
         private CheckBox exportSubjectCheck;
         private CheckBox exportBodyCheck;
-        private DataGridView ccca73611a478f2d2dec694f1827a092e;
-        private ContextMenuStrip cb7c396040c5d5daaae7c5632fea342cc;
+        private DataGridView fieldMappingGrid;
+        private ContextMenuStrip fieldMappingMenu;
         private Button labelDatabase;
-        private Button c65205119f58533a7b2208436529876bd;
-        private ProgressBar c23af63a0a9a0a0aef7344152401cadae;
-        private Label c61c71503f7719fcc52ce2c85dfa41baf;
+        private Button nextButton;
+        private ProgressBar progressBar;
+        private Label statusLabel;
         private SaveFileDialog saveFileDialog;
         private FolderBrowserDialog emlFolderBrowser;
         private CheckBox c7692e9db318b138f8c0d7755c25ee615;
@@ -157,7 +157,7 @@ namespace XMLConverterWizard
             this.exportTab = new TabPage();
             this.outputLabel = new Label();
             this.tabStep = new ComboBox();
-            this.cef0fba0b3089021b49a0842bbe3c7356 = new Button();
+            this.sourceFolderButton = new Button();
             this.checkBoxIncludeSubFolders = new CheckBox();
             this.panelOutputFolder = new Panel();
             this.labelOutputFolder = new TextBox();
@@ -169,16 +169,16 @@ namespace XMLConverterWizard
             this.exchangePasswordBox = new TextBox();
             this.labelTimeEstimation = new Label();
             this.checkBoxDocMerge = new Panel();
-            this.c832f798a9bffcacc22a84f1474e98d9d = new TextBox();
+            this.serverTextBox = new TextBox();
             this.lblMergeTemplate = new Label();
             this.checkBoxUnsnap = new Panel();
-            this.c061231ba6f1805ddd18797dbec2a3523 = new TextBox();
+            this.portTextBox = new TextBox();
             this.domainbaseCheckbox = new CheckBox();
             this.cbDocMergeTemplate = new Label();
             this.labelOptionTitle = new Label();
             this.labelOptionDescription = new Label();
             this.helpLink = new LinkLabel();
-            this.ce9c2285d7b807f1060df8f35eabbfde7 = new Panel();
+            this.mailboxPanel = new Panel();
             this.getmailboxparentNode = new TreeView();
             this.radioButton1 = new RadioButton();
             this.dateTimePicker1 = new DateTimePicker();
@@ -205,12 +205,12 @@ namespace XMLConverterWizard
             this.exportBccCheck = new CheckBox();
             this.exportSubjectCheck = new CheckBox();
             this.exportBodyCheck = new CheckBox();
-            this.ccca73611a478f2d2dec694f1827a092e = new DataGridView();
-            this.cb7c396040c5d5daaae7c5632fea342cc = new ContextMenuStrip();
+            this.fieldMappingGrid = new DataGridView();
+            this.fieldMappingMenu = new ContextMenuStrip();
             this.labelDatabase = new Button();
-            this.c65205119f58533a7b2208436529876bd = new Button();
-            this.c23af63a0a9a0a0aef7344152401cadae = new ProgressBar();
-            this.c61c71503f7719fcc52ce2c85dfa41baf = new Label();
+            this.nextButton = new Button();
+            this.progressBar = new ProgressBar();
+            this.statusLabel = new Label();
             this.saveFileDialog = new SaveFileDialog();
             this.emlFolderBrowser = new FolderBrowserDialog();
             this.c7692e9db318b138f8c0d7755c25ee615 = new CheckBox();
@@ -259,7 +259,7 @@ namespace XMLConverterWizard
             //
             this.fileOptionsTab.Controls.Add(this.outputLabel);
             this.fileOptionsTab.Controls.Add(this.tabStep);
-            this.fileOptionsTab.Controls.Add(this.cef0fba0b3089021b49a0842bbe3c7356);
+            this.fileOptionsTab.Controls.Add(this.sourceFolderButton);
             this.fileOptionsTab.Controls.Add(this.checkBoxIncludeSubFolders);
             this.fileOptionsTab.Controls.Add(this.panelOutputFolder);
             this.fileOptionsTab.Controls.Add(this.labelInputfolder);
@@ -275,7 +275,7 @@ namespace XMLConverterWizard
             this.fileOptionsTab.Controls.Add(this.labelOptionTitle);
             this.fileOptionsTab.Controls.Add(this.labelOptionDescription);
             this.fileOptionsTab.Controls.Add(this.helpLink);
-            this.fileOptionsTab.Controls.Add(this.ce9c2285d7b807f1060df8f35eabbfde7);
+            this.fileOptionsTab.Controls.Add(this.mailboxPanel);
             this.fileOptionsTab.Text = "File Options";
             //
             // outputLabel
@@ -296,12 +296,12 @@ namespace XMLConverterWizard
             this.tabStep.Size = new System.Drawing.Size(300, 21);
             this.tabStep.SelectedIndexChanged += new EventHandler(this.radioIAEmail_CheckedChanged);
             //
-            // cef0fba0b3089021b49a0842bbe3c7356
+            // sourceFolderButton
             //
-            this.cef0fba0b3089021b49a0842bbe3c7356.Location = new System.Drawing.Point(10, 40);
-            this.cef0fba0b3089021b49a0842bbe3c7356.Size = new System.Drawing.Size(570, 25);
-            this.cef0fba0b3089021b49a0842bbe3c7356.Text = "Choose the folder of the XML files...";
-            this.cef0fba0b3089021b49a0842bbe3c7356.Click += new EventHandler(this.cef0fba0b3089021b49a0842bbe3c7356_Click);
+            this.sourceFolderButton.Location = new System.Drawing.Point(10, 40);
+            this.sourceFolderButton.Size = new System.Drawing.Size(570, 25);
+            this.sourceFolderButton.Text = "Choose the folder of the XML files...";
+            this.sourceFolderButton.Click += new EventHandler(this.sourceFolderButton_Click);
             //
             // checkBoxIncludeSubFolders
             //
@@ -342,17 +342,17 @@ namespace XMLConverterWizard
             this.exchangePasswordBox.PasswordChar = '*';
             this.labelTimeEstimation.Location = new System.Drawing.Point(10, 163);
             this.labelTimeEstimation.Size = new System.Drawing.Size(200, 20);
-            this.checkBoxDocMerge.Controls.Add(this.c832f798a9bffcacc22a84f1474e98d9d);
+            this.checkBoxDocMerge.Controls.Add(this.serverTextBox);
             this.checkBoxDocMerge.Location = new System.Drawing.Point(220, 160);
             this.checkBoxDocMerge.Size = new System.Drawing.Size(250, 22);
-            this.c832f798a9bffcacc22a84f1474e98d9d.Size = new System.Drawing.Size(250, 20);
+            this.serverTextBox.Size = new System.Drawing.Size(250, 20);
             this.lblMergeTemplate.Location = new System.Drawing.Point(10, 193);
             this.lblMergeTemplate.Size = new System.Drawing.Size(200, 20);
             this.lblMergeTemplate.Text = "Port";
-            this.checkBoxUnsnap.Controls.Add(this.c061231ba6f1805ddd18797dbec2a3523);
+            this.checkBoxUnsnap.Controls.Add(this.portTextBox);
             this.checkBoxUnsnap.Location = new System.Drawing.Point(220, 190);
             this.checkBoxUnsnap.Size = new System.Drawing.Size(80, 22);
-            this.c061231ba6f1805ddd18797dbec2a3523.Size = new System.Drawing.Size(80, 20);
+            this.portTextBox.Size = new System.Drawing.Size(80, 20);
             //
             // domainbaseCheckbox
             //
@@ -373,12 +373,12 @@ namespace XMLConverterWizard
             this.helpLink.Text = "Help";
             this.helpLink.Click += new EventHandler(this.helpLink_Click);
             //
-            // ce9c2285d7b807f1060df8f35eabbfde7
+            // mailboxPanel
             //
-            this.ce9c2285d7b807f1060df8f35eabbfde7.Controls.Add(this.getmailboxparentNode);
-            this.ce9c2285d7b807f1060df8f35eabbfde7.Location = new System.Drawing.Point(300, 255);
-            this.ce9c2285d7b807f1060df8f35eabbfde7.Size = new System.Drawing.Size(280, 110);
-            this.ce9c2285d7b807f1060df8f35eabbfde7.Visible = false;
+            this.mailboxPanel.Controls.Add(this.getmailboxparentNode);
+            this.mailboxPanel.Location = new System.Drawing.Point(300, 255);
+            this.mailboxPanel.Size = new System.Drawing.Size(280, 110);
+            this.mailboxPanel.Visible = false;
             this.getmailboxparentNode.CheckBoxes = true;
             this.getmailboxparentNode.Dock = DockStyle.Fill;
             //
@@ -460,7 +460,7 @@ namespace XMLConverterWizard
             this.exportTab.Controls.Add(this.exportBccCheck);
             this.exportTab.Controls.Add(this.exportSubjectCheck);
             this.exportTab.Controls.Add(this.exportBodyCheck);
-            this.exportTab.Controls.Add(this.ccca73611a478f2d2dec694f1827a092e);
+            this.exportTab.Controls.Add(this.fieldMappingGrid);
             this.exportTab.Text = "Export Fields";
             this.allCheckbox.Location = new System.Drawing.Point(10, 10);
             this.allCheckbox.Size = new System.Drawing.Size(80, 20);
@@ -485,30 +485,30 @@ namespace XMLConverterWizard
             this.exportBodyCheck.Size = new System.Drawing.Size(80, 20);
             this.exportBodyCheck.Text = "Body";
             //
-            // ccca73611a478f2d2dec694f1827a092e
+            // fieldMappingGrid
             //
-            this.ccca73611a478f2d2dec694f1827a092e.AllowUserToAddRows = false;
-            this.ccca73611a478f2d2dec694f1827a092e.Columns.Add("column", "Column");
-            this.ccca73611a478f2d2dec694f1827a092e.Columns.Add("field", "Field");
-            this.ccca73611a478f2d2dec694f1827a092e.Rows.Add("1", "");
-            this.ccca73611a478f2d2dec694f1827a092e.Rows.Add("2", "");
-            this.ccca73611a478f2d2dec694f1827a092e.Rows.Add("3", "");
-            this.ccca73611a478f2d2dec694f1827a092e.Rows.Add("4", "");
-            this.ccca73611a478f2d2dec694f1827a092e.Rows.Add("5", "");
-            this.ccca73611a478f2d2dec694f1827a092e.Rows.Add("6", "");
-            this.ccca73611a478f2d2dec694f1827a092e.Location = new System.Drawing.Point(10, 70);
-            this.ccca73611a478f2d2dec694f1827a092e.Size = new System.Drawing.Size(560, 290);
-            this.ccca73611a478f2d2dec694f1827a092e.CellMouseClick += new DataGridViewCellMouseEventHandler(this.ccca73611a478f2d2dec694f1827a092e_CellMouseClick);
+            this.fieldMappingGrid.AllowUserToAddRows = false;
+            this.fieldMappingGrid.Columns.Add("column", "Column");
+            this.fieldMappingGrid.Columns.Add("field", "Field");
+            this.fieldMappingGrid.Rows.Add("1", "");
+            this.fieldMappingGrid.Rows.Add("2", "");
+            this.fieldMappingGrid.Rows.Add("3", "");
+            this.fieldMappingGrid.Rows.Add("4", "");
+            this.fieldMappingGrid.Rows.Add("5", "");
+            this.fieldMappingGrid.Rows.Add("6", "");
+            this.fieldMappingGrid.Location = new System.Drawing.Point(10, 70);
+            this.fieldMappingGrid.Size = new System.Drawing.Size(560, 290);
+            this.fieldMappingGrid.CellMouseClick += new DataGridViewCellMouseEventHandler(this.fieldMappingGrid_CellMouseClick);
             //
-            // cb7c396040c5d5daaae7c5632fea342cc
+            // fieldMappingMenu
             //
-            this.cb7c396040c5d5daaae7c5632fea342cc.Items.Add("From", null, new EventHandler(this.ContextMenuItem_Click));
-            this.cb7c396040c5d5daaae7c5632fea342cc.Items.Add("To", null, new EventHandler(this.ContextMenuItem_Click));
-            this.cb7c396040c5d5daaae7c5632fea342cc.Items.Add("Cc", null, new EventHandler(this.ContextMenuItem_Click));
-            this.cb7c396040c5d5daaae7c5632fea342cc.Items.Add("Bcc", null, new EventHandler(this.ContextMenuItem_Click));
-            this.cb7c396040c5d5daaae7c5632fea342cc.Items.Add("Subject", null, new EventHandler(this.ContextMenuItem_Click));
-            this.cb7c396040c5d5daaae7c5632fea342cc.Items.Add("Body", null, new EventHandler(this.ContextMenuItem_Click));
-            this.cb7c396040c5d5daaae7c5632fea342cc.Items.Add("[Clear]", null, new EventHandler(this.ContextMenuItem_Click));
+            this.fieldMappingMenu.Items.Add("From", null, new EventHandler(this.ContextMenuItem_Click));
+            this.fieldMappingMenu.Items.Add("To", null, new EventHandler(this.ContextMenuItem_Click));
+            this.fieldMappingMenu.Items.Add("Cc", null, new EventHandler(this.ContextMenuItem_Click));
+            this.fieldMappingMenu.Items.Add("Bcc", null, new EventHandler(this.ContextMenuItem_Click));
+            this.fieldMappingMenu.Items.Add("Subject", null, new EventHandler(this.ContextMenuItem_Click));
+            this.fieldMappingMenu.Items.Add("Body", null, new EventHandler(this.ContextMenuItem_Click));
+            this.fieldMappingMenu.Items.Add("[Clear]", null, new EventHandler(this.ContextMenuItem_Click));
             //
             // labelDatabase
             //
@@ -517,30 +517,30 @@ namespace XMLConverterWizard
             this.labelDatabase.Text = "&Start";
             this.labelDatabase.Click += new EventHandler(this.labelDatabase_Click);
             //
-            // c65205119f58533a7b2208436529876bd
+            // nextButton
             //
-            this.c65205119f58533a7b2208436529876bd.Location = new System.Drawing.Point(530, 440);
-            this.c65205119f58533a7b2208436529876bd.Size = new System.Drawing.Size(80, 25);
-            this.c65205119f58533a7b2208436529876bd.Text = "&Next";
-            this.c65205119f58533a7b2208436529876bd.Click += new EventHandler(this.c65205119f58533a7b2208436529876bd_Click);
+            this.nextButton.Location = new System.Drawing.Point(530, 440);
+            this.nextButton.Size = new System.Drawing.Size(80, 25);
+            this.nextButton.Text = "&Next";
+            this.nextButton.Click += new EventHandler(this.nextButton_Click);
             //
-            // c23af63a0a9a0a0aef7344152401cadae, c61c71503f7719fcc52ce2c85dfa41baf
+            // progressBar, statusLabel
             //
-            this.c23af63a0a9a0a0aef7344152401cadae.Location = new System.Drawing.Point(12, 418);
-            this.c23af63a0a9a0a0aef7344152401cadae.Size = new System.Drawing.Size(400, 15);
-            this.c23af63a0a9a0a0aef7344152401cadae.Visible = false;
-            this.c61c71503f7719fcc52ce2c85dfa41baf.Location = new System.Drawing.Point(12, 440);
-            this.c61c71503f7719fcc52ce2c85dfa41baf.Size = new System.Drawing.Size(400, 20);
-            this.c61c71503f7719fcc52ce2c85dfa41baf.Visible = false;
+            this.progressBar.Location = new System.Drawing.Point(12, 418);
+            this.progressBar.Size = new System.Drawing.Size(400, 15);
+            this.progressBar.Visible = false;
+            this.statusLabel.Location = new System.Drawing.Point(12, 440);
+            this.statusLabel.Size = new System.Drawing.Size(400, 20);
+            this.statusLabel.Visible = false;
             //
             // MainWindow
             //
             this.ClientSize = new System.Drawing.Size(624, 476);
             this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.labelDatabase);
-            this.Controls.Add(this.c65205119f58533a7b2208436529876bd);
-            this.Controls.Add(this.c23af63a0a9a0a0aef7344152401cadae);
-            this.Controls.Add(this.c61c71503f7719fcc52ce2c85dfa41baf);
+            this.Controls.Add(this.nextButton);
+            this.Controls.Add(this.progressBar);
+            this.Controls.Add(this.statusLabel);
             this.Text = this.messageTitle;
             this.FormClosing += new FormClosingEventHandler(this.MainWindow_FormClosing);
             this.tabStep.SelectedIndex = 5;

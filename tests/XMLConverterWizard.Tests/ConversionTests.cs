@@ -69,7 +69,7 @@ namespace XMLConverterWizard.Tests
                     Assert.Equal(new DateTime(2023, 5, 16, 10, 0, 5), chat.SentOn.Value.LocalDateTime);
                 }
                 Assert.Equal("&Start", driver.Get<Button>("labelDatabase").Text);
-                Assert.False(driver.Get<ProgressBar>("c23af63a0a9a0a0aef7344152401cadae").Visible);
+                Assert.False(driver.Get<ProgressBar>("progressBar").Visible);
             }
         }
 
@@ -217,7 +217,7 @@ namespace XMLConverterWizard.Tests
             driver.Set("strSourceDirectory", source);
             driver.Get<TextBox>("labelOutputFolder").Text = output;
             driver.Get<Button>("labelDatabase").PerformClick();
-            driver.WaitFor(() => driver.Get<Label>("c61c71503f7719fcc52ce2c85dfa41baf").Text != string.Empty);
+            driver.WaitFor(() => driver.Get<Label>("statusLabel").Text != string.Empty);
         }
 
         [Fact]
@@ -244,8 +244,8 @@ namespace XMLConverterWizard.Tests
             using (WindowDriver driver = new WindowDriver())
             {
                 StartLongRun(driver, WindowDriver.NewFolder());
-                System.Threading.Thread worker = driver.Get<System.Threading.Thread>("c24fa05b8b61a5b8c6b86b2318d0ec3ed");
-                Button exit = driver.Get<Button>("c65205119f58533a7b2208436529876bd");
+                System.Threading.Thread worker = driver.Get<System.Threading.Thread>("conversionThread");
+                Button exit = driver.Get<Button>("nextButton");
                 Assert.Equal("&Exit", exit.Text);
 
                 exit.PerformClick();

@@ -20,7 +20,7 @@ namespace XMLConverterWizard.Tests
         private static void EnterLogin(WindowDriver driver, int output, string user, string password)
         {
             driver.ChooseOutput(output);
-            driver.Get<TextBox>("c832f798a9bffcacc22a84f1474e98d9d").Text = "exchange.example.com";
+            driver.Get<TextBox>("serverTextBox").Text = "exchange.example.com";
             driver.Get<TextBox>("exchangeusernamebox").Text = user;
             driver.Get<TextBox>("exchangePasswordBox").Text = password;
             driver.Set("strSourceDirectory", WindowDriver.ExampleSourceFolder());

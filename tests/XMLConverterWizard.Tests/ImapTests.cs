@@ -74,8 +74,8 @@ namespace XMLConverterWizard.Tests
         private void EnterLogin(WindowDriver driver, string user, string password)
         {
             driver.ChooseOutput(37);
-            driver.Get<TextBox>("c832f798a9bffcacc22a84f1474e98d9d").Text = "localhost";
-            driver.Get<TextBox>("c061231ba6f1805ddd18797dbec2a3523").Text = this.server.Port.ToString();
+            driver.Get<TextBox>("serverTextBox").Text = "localhost";
+            driver.Get<TextBox>("portTextBox").Text = this.server.Port.ToString();
             driver.Get<TextBox>("exchangeusernamebox").Text = user;
             driver.Get<TextBox>("exchangePasswordBox").Text = password;
             driver.Set("strSourceDirectory", WindowDriver.ExampleSourceFolder());

@@ -95,7 +95,7 @@ namespace XMLConverterWizard.Tests
             int boxesBefore = this.MessageBoxTexts.Count;
             this.Get<Button>("labelDatabase").PerformClick();
             this.WaitFor(() => this.MessageBoxTexts.Count > boxesBefore
-                && this.Get<Thread>("c24fa05b8b61a5b8c6b86b2318d0ec3ed") == null
+                && this.Get<Thread>("conversionThread") == null
                 && !this.Get<System.ComponentModel.BackgroundWorker>("ConnectionWorker").IsBusy
                 && this.Get<Button>("labelDatabase").Text != StringTable.Get(3073));
             return this.MessageBoxTexts.Last();

@@ -39,7 +39,7 @@ namespace XMLConverterWizard.Tests
                 driver.Get<TextBox>("from").Text = "boss@example.com";
                 driver.Get<CheckBox>("attachmentCheck").Checked = true;
                 driver.AnswerNextFileDialog(driver.Get<SaveFileDialog>("saveFileDialog1"), settingsFile);
-                driver.Get<Button>("c65205119f58533a7b2208436529876bd").PerformClick();
+                driver.Get<Button>("nextButton").PerformClick();
                 Assert.Equal("Filter Settings", driver.Get<TabControl>("tabControl1").SelectedTab.Text);
 
                 driver.Get<Button>("saveSettingsButton").PerformClick();
@@ -79,8 +79,8 @@ namespace XMLConverterWizard.Tests
         {
             using (WindowDriver driver = new WindowDriver())
             {
-                DataGridView grid = driver.Get<DataGridView>("ccca73611a478f2d2dec694f1827a092e");
-                ContextMenuStrip menu = driver.Get<ContextMenuStrip>("cb7c396040c5d5daaae7c5632fea342cc");
+                DataGridView grid = driver.Get<DataGridView>("fieldMappingGrid");
+                ContextMenuStrip menu = driver.Get<ContextMenuStrip>("fieldMappingMenu");
                 DataGridViewCellMouseEventArgs rightClick = new DataGridViewCellMouseEventArgs(0, 2, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                 typeof(DataGridView).GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { rightClick });
                 Assert.Equal(2, menu.Tag);
