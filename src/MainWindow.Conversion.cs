@@ -11,7 +11,7 @@ namespace XMLConverterWizard
 {
     public partial class MainWindow : Form
     {
-        private void labelDatabase_Click(object sender, EventArgs e)
+        private void startButton_Click(object sender, EventArgs e)
         {
             if (this.conversionThread != null)
             {
@@ -66,18 +66,18 @@ namespace XMLConverterWizard
 
         private void MainWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
-            this.dontDoIt = true;
+            this.windowClosing = true;
         }
 
-        private bool isLoginOk()
+        private bool StartLoginWorker()
         {
             if (this.ConnectionWorker.IsBusy)
             {
                 return false;
             }
-            if (this.labelOutputFolder.Text == string.Empty)
+            if (this.outputFolderTextBox.Text == string.Empty)
             {
-                this.labelOutputFolder.Text = DateTime.Now.ToString(StringTable.Get(3726));
+                this.outputFolderTextBox.Text = DateTime.Now.ToString(StringTable.Get(3726));
             }
             this.ConnectionWorker.RunWorkerAsync();
             return true;
@@ -85,12 +85,12 @@ namespace XMLConverterWizard
 
         private bool IsImapLoginChecked()
         {
-            return this.checkedImapLogin == this.selected_choice + "\n" + this.exchangeusernamebox.Text + "\n" + this.exchangePasswordBox.Text + "\n" + this.labelOutputFolder.Text;
+            return this.checkedImapLogin == this.selected_choice + "\n" + this.userNameTextBox.Text + "\n" + this.passwordTextBox.Text + "\n" + this.outputFolderTextBox.Text;
         }
 
         private void SetImapOutputFolder(string folder)
         {
-            this.Invoke((MethodInvoker)delegate { this.labelOutputFolder.Text = folder; });
+            this.Invoke((MethodInvoker)delegate { this.outputFolderTextBox.Text = folder; });
         }
 
         private void setCurrentExportedMailboxCountState(int state)
@@ -105,15 +105,15 @@ namespace XMLConverterWizard
         private void resetExportedMailboxCountState(int state)
         {
             this.exportedMailboxCountState = state;
-            this.Invoke(new MethodInvoker(this.getmailboxparentNode.Nodes.Clear));
+            this.Invoke(new MethodInvoker(this.mailboxTreeView.Nodes.Clear));
         }
 
-        private void UpdateSavedCIPsView()
+        private void UpdateMailboxTreeView()
         {
-            this.SelectedMailbox = new TreeNode(this.serverInEmailList ?? this.serverTextBox.Text);
+            this.serverNode = new TreeNode(this.serverInEmailList ?? this.serverTextBox.Text);
             foreach (ExchangeMailbox mailbox in this.tempMailboxes)
             {
-                this.SelectedMailbox.Nodes.Add(mailbox.EmailAddress);
+                this.serverNode.Nodes.Add(mailbox.EmailAddress);
             }
             this.addMailboxNode();
         }
@@ -140,7 +140,7 @@ namespace XMLConverterWizard
                 bool includeSubFolders = false;
                 this.Invoke((MethodInvoker)delegate
                 {
-                    outputFolder = this.labelOutputFolder.Text;
+                    outputFolder = this.outputFolderTextBox.Text;
                     includeSubFolders = this.checkBoxIncludeSubFolders.Checked;
                     this.progressBar.Value = 0;
                     this.progressBar.Visible = true;
@@ -148,7 +148,7 @@ namespace XMLConverterWizard
                     this.statusLabel.Visible = true;
                     if (exchangeOutput && this.selectUser)
                     {
-                        foreach (TreeNode mailboxNode in this.getmailboxparentNode.Nodes[0].Nodes)
+                        foreach (TreeNode mailboxNode in this.mailboxTreeView.Nodes[0].Nodes)
                         {
                             if (mailboxNode.Checked)
                             {
@@ -159,11 +159,11 @@ namespace XMLConverterWizard
                 });
                 if (exchangeOutput)
                 {
-                    inboxes = this.selectUser ? inboxes.ConvertAll(address => this.Client.GetMailboxInfo(address).InboxUri) : new List<string> { this.mList.InboxUri };
+                    inboxes = this.selectUser ? inboxes.ConvertAll(address => this.Client.GetMailboxInfo(address).InboxUri) : new List<string> { this.mailboxInfo.InboxUri };
                 }
                 else if (imapOutput)
                 {
-                    this.Invoke((MethodInvoker)delegate { this.checkedImapLogin = this.selected_choice + "\n" + this.exchangeusernamebox.Text + "\n" + this.exchangePasswordBox.Text + "\n" + outputFolder; });
+                    this.Invoke((MethodInvoker)delegate { this.checkedImapLogin = this.selected_choice + "\n" + this.userNameTextBox.Text + "\n" + this.passwordTextBox.Text + "\n" + outputFolder; });
                     imapClient = new ImapClient(this.imapHost, this.imapPort, this.imapLogin, this.imapPassword);
                 }
                 else
@@ -184,9 +184,9 @@ namespace XMLConverterWizard
                     XmlTextReader reader = new XmlTextReader(file);
                     try
                     {
-                        while (!this.dontDoIt && !this.Cancel && reader.Read())
+                        while (!this.windowClosing && !this.Cancel && reader.Read())
                         {
-                            while (!this.dontDoIt && !this.Cancel && reader.NodeType == XmlNodeType.Element && reader.Depth == 1 && (reader.Name == StringTable.Get(28694) || reader.Name == StringTable.Get(33758)))
+                            while (!this.windowClosing && !this.Cancel && reader.NodeType == XmlNodeType.Element && reader.Depth == 1 && (reader.Name == StringTable.Get(28694) || reader.Name == StringTable.Get(33758)))
                             {
                                 itemNumber++;
                                 string path = imapOutput || exchangeOutput ? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".msg") : Path.Combine(fileOutputFolder, Path.GetFileNameWithoutExtension(file) + StringTable.Get(5673) + itemNumber + ".msg");
@@ -235,7 +235,7 @@ namespace XMLConverterWizard
                 }
             }
             this.GlobalPrint(count + " items converted", true);
-            if (this.dontDoIt)
+            if (this.windowClosing)
             {
                 return;
             }

@@ -13,7 +13,7 @@ namespace XMLConverterWizard
 			MessageBoxButtons buttons;
 			try
 			{
-				if (this.exchangeusernamebox.Text.Trim() == string.Empty || this.exchangePasswordBox.Text.Trim() == string.Empty || this.serverTextBox.Text.Trim() == string.Empty)
+				if (this.userNameTextBox.Text.Trim() == string.Empty || this.passwordTextBox.Text.Trim() == string.Empty || this.serverTextBox.Text.Trim() == string.Empty)
 				{
 					text = "Inputs not provided as expected!";
 					buttons = MessageBoxButtons.OK;
@@ -44,21 +44,21 @@ namespace XMLConverterWizard
 						{
 						}
 						string username = "https://" + this.serverTextBox.Text + "/ews/Exchange.asmx";
-						int num2 = this.exchangeusernamebox.Text.IndexOf("\\");
+						int num2 = this.userNameTextBox.Text.IndexOf("\\");
 						if (num2 == -1)
 						{
-							num2 = this.exchangeusernamebox.Text.IndexOf("/");
+							num2 = this.userNameTextBox.Text.IndexOf("/");
 						}
 						string text2 = string.Empty;
 						string password = string.Empty;
 						if (num2 != -1)
 						{
-							text2 = this.exchangeusernamebox.Text.Substring(0, num2);
-							password = this.exchangeusernamebox.Text.Substring(num2 + 1);
+							text2 = this.userNameTextBox.Text.Substring(0, num2);
+							password = this.userNameTextBox.Text.Substring(num2 + 1);
 						}
 						else
 						{
-							password = this.exchangeusernamebox.Text;
+							password = this.userNameTextBox.Text;
 						}
 						try
 						{
@@ -68,9 +68,9 @@ namespace XMLConverterWizard
 						catch
 						{
 						}
-						this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(username, password, this.exchangePasswordBox.Text, text2);
+						this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(username, password, this.passwordTextBox.Text, text2);
 						this.Client.UseSlashAsFolderSeparator = true;
-						this.listUnveiled = this.Client.GetMailboxInfo();
+						this.connectedMailboxInfo = this.Client.GetMailboxInfo();
 						if (this.Client == null)
 						{
 							text = "Unable to connect to server, please make sure entered Password is correct!";
@@ -79,7 +79,7 @@ namespace XMLConverterWizard
 							this.ResetControls();
 							return;
 						}
-						this.mList = this.listUnveiled;
+						this.mailboxInfo = this.connectedMailboxInfo;
 						if (this.domainbaseCheckbox.Checked)
 						{
 							try
@@ -131,10 +131,10 @@ namespace XMLConverterWizard
 				else
 				{
 					this.conversionThread = null;
-					this.labelDatabase.Enabled = true;
+					this.startButton.Enabled = true;
 					this.progressBar.Visible = false;
 					this.statusLabel.Visible = false;
-					this.labelDatabase.Text = "&Start";
+					this.startButton.Text = "&Start";
 					this.nextButton.Text = "&Next";
 					this.c794b05bf9be00c76a33c59c3d4b1fbda = false;
 					this.cb3b24df62022ce245b486254589364d4 = false;
@@ -143,7 +143,7 @@ namespace XMLConverterWizard
 					{
 						if (this.domainbaseCheckbox.Checked)
 						{
-							this.labelDatabase.Text = "&Apply";
+							this.startButton.Text = "&Apply";
 						}
 					}
 					if (this.selected_choice == 0 || this.selected_choice == 5 || this.selected_choice == 12 || this.selected_choice == 13 || this.selected_choice == 21 || this.selected_choice == 23 || this.selected_choice == 24 || this.selected_choice == 26 || this.selected_choice == 27 || this.selected_choice == 28 || this.selected_choice == 29)
@@ -168,33 +168,33 @@ namespace XMLConverterWizard
 						{
 						}
 						this.Client = null;
-						this.gInput = "On-Premises";
+						this.outputMode = "On-Premises";
 						this.cbAWSUpload.Enabled = false;
 						this.cbAWSUpload.Visible = false;
 						this.gbAWSUpload.Visible = false;
 						this.panelOutputFolder.Visible = false;
-						this.labelOutputFolder.Visible = false;
+						this.outputFolderTextBox.Visible = false;
 						this.btnOutputfolder.Visible = false;
-						this.labelInputfolder.Visible = true;
-						this.exchangeusernamebox.Visible = true;
+						this.userNameLabel.Visible = true;
+						this.userNameTextBox.Visible = true;
 						if (this.selected_choice == 31)
 						{
-							this.labelInputFilter.Visible = false;
-							this.exchangePasswordBox.Visible = false;
+							this.passwordLabel.Visible = false;
+							this.passwordTextBox.Visible = false;
 						}
 						else
 						{
-							this.labelInputFilter.Visible = true;
-							this.exchangePasswordBox.Visible = true;
+							this.passwordLabel.Visible = true;
+							this.passwordTextBox.Visible = true;
 						}
-						this.exchangeusernamebox.Enabled = true;
-						this.exchangePasswordBox.Enabled = true;
+						this.userNameTextBox.Enabled = true;
+						this.passwordTextBox.Enabled = true;
 						this.serverTextBox.Enabled = true;
 						this.portTextBox.Enabled = true;
 					}
-					this.labelOutputFolder.Enabled = true;
+					this.outputFolderTextBox.Enabled = true;
 					this.btnOutputfolder.Enabled = true;
-					this.labelOutputFolder.Text = "";
+					this.outputFolderTextBox.Text = "";
 					this.outputFolderCreatedUnderInbox = false;
 				}
 			}
@@ -229,15 +229,15 @@ namespace XMLConverterWizard
 				}
 				else
 				{
-					this.labelDatabase.Enabled = true;
+					this.startButton.Enabled = true;
 					this.conversionThread = new Thread(new ThreadStart(this.ConvertSourceFiles));
 					if (this.conversionThread != null)
 					{
-						this.labelDatabase.Text = "&Cancel";
+						this.startButton.Text = "&Cancel";
 						this.nextButton.Text = "&Exit";
 						this.btnOutputfolder.Enabled = false;
-						this.exchangeusernamebox.Enabled = false;
-						this.exchangePasswordBox.Enabled = false;
+						this.userNameTextBox.Enabled = false;
+						this.passwordTextBox.Enabled = false;
 					}
 					this.conversionThread.Start();
 				}
@@ -259,15 +259,15 @@ namespace XMLConverterWizard
 				}
 				else
 				{
-					this.labelDatabase.Enabled = true;
+					this.startButton.Enabled = true;
 					this.conversionThread = new Thread(new ThreadStart(this.ConvertSourceFiles));
 					if (this.conversionThread != null)
 					{
-						this.labelDatabase.Text = "&Cancel";
+						this.startButton.Text = "&Cancel";
 						this.nextButton.Text = "&Exit";
 						this.btnOutputfolder.Enabled = false;
-						this.exchangeusernamebox.Enabled = false;
-						this.exchangePasswordBox.Enabled = false;
+						this.userNameTextBox.Enabled = false;
+						this.passwordTextBox.Enabled = false;
 						this.serverTextBox.Enabled = false;
 					}
 					this.conversionThread.Start();

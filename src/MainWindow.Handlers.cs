@@ -268,7 +268,7 @@ namespace XMLConverterWizard
         {
             if (emlCheck.Checked == true)
             {
-                labelOutputFolder.Text = string.Empty;
+                outputFolderTextBox.Text = string.Empty;
                 emlFolderBrowser.SelectedPath = string.Empty;
 
 
@@ -286,12 +286,12 @@ namespace XMLConverterWizard
 
                 folderPath += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + item;
 
-                labelOutputFolder.Text = folderPath;
-                this.gInput = StringTable.Get(5775);
+                outputFolderTextBox.Text = folderPath;
+                this.outputMode = StringTable.Get(5775);
             }
             else
             {
-                this.gInput = StringTable.Get(5775);
+                this.outputMode = StringTable.Get(5775);
                 // Getting the current date and time
                 DateTime date = DateTime.Now;
                 // Converting into human readable time format
@@ -302,9 +302,9 @@ namespace XMLConverterWizard
                 this.saveFileDialog.FileName = suggestedName;
                 ////////////////////////////////////
 
-                labelOutputFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                outputFolderTextBox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
-                labelOutputFolder.Text = labelOutputFolder.Text + StringTable.Get(5670) + suggestedName + StringTable.Get(15912);
+                outputFolderTextBox.Text = outputFolderTextBox.Text + StringTable.Get(5670) + suggestedName + StringTable.Get(15912);
 
 
             }
@@ -314,7 +314,7 @@ namespace XMLConverterWizard
         private void loginButton_Click(object sender, EventArgs e)
         {
 
-            bool b1 = isLoginOk();
+            bool b1 = StartLoginWorker();
 
         }
 
@@ -369,12 +369,12 @@ namespace XMLConverterWizard
 
         private void addMailboxNode()
         {
-            int mailboxNode =getmailboxparentNode.Nodes.Add(SelectedMailbox);
-            getmailboxparentNode.Nodes[0].Expand();
-            getmailboxparentNode.Nodes[0].Nodes[0].Expand();
+            int mailboxNode =mailboxTreeView.Nodes.Add(serverNode);
+            mailboxTreeView.Nodes[0].Expand();
+            mailboxTreeView.Nodes[0].Nodes[0].Expand();
         }
 
-        private static bool YesECert(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
+        private static bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
         {
             return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
@@ -413,11 +413,11 @@ namespace XMLConverterWizard
             }
         }
 
-        private async void getMailsButton_Click(object sender, EventArgs e)
+        private async void Office365Option(object sender, EventArgs e)
         {
             try
             {
-                if (selected_choice == 31 && exchangeusernamebox.Text.Trim() == String.Empty)
+                if (selected_choice == 31 && userNameTextBox.Text.Trim() == String.Empty)
                 {
                     String msgContent_credentials = StringTable.Get(47442);
                     MessageBoxButtons buttons_credentials = MessageBoxButtons.OK;
@@ -428,7 +428,7 @@ namespace XMLConverterWizard
 
 
                 }
-                else if ((selected_choice != 31) && (exchangePasswordBox.Text.Trim() == String.Empty || exchangeusernamebox.Text.Trim() == String.Empty))
+                else if ((selected_choice != 31) && (passwordTextBox.Text.Trim() == String.Empty || userNameTextBox.Text.Trim() == String.Empty))
                 {
                     String msgContent_credentials = StringTable.Get(47495);
                     MessageBoxButtons buttons_credentials = MessageBoxButtons.OK;
@@ -474,7 +474,7 @@ namespace XMLConverterWizard
 
                             var token = authResult.AccessToken;
 
-                            credenNew = new OAuthNetworkCredential(token);
+                            oauthCredential = new OAuthNetworkCredential(token);
 
 
                             PublicClientApplication = clientApp;
@@ -483,8 +483,8 @@ namespace XMLConverterWizard
                         }
                         else
                         {
-                            string addressText = exchangeusernamebox.Text;
-                            string passwordText = exchangePasswordBox.Text;
+                            string addressText = userNameTextBox.Text;
+                            string passwordText = passwordTextBox.Text;
                             cred = new NetworkCredential(addressText, passwordText, "");
                         }
 
@@ -502,7 +502,7 @@ namespace XMLConverterWizard
                             {
                                 if (selected_choice == 31)
                                 {
-                                    Client = EWSClient.GetEWSClient(list[i1], credenNew);
+                                    Client = EWSClient.GetEWSClient(list[i1], oauthCredential);
                                 }
                                 else
                                 {
@@ -518,7 +518,7 @@ namespace XMLConverterWizard
                             }
                         }
                         Client.UseSlashAsFolderSeparator = true;
-                        listUnveiled = Client.GetMailboxInfo(exchangeusernamebox.Text);
+                        connectedMailboxInfo = Client.GetMailboxInfo(userNameTextBox.Text);
                         if (Client == null)
                         {
 
@@ -534,7 +534,7 @@ namespace XMLConverterWizard
 
 
 
-                        mList = listUnveiled;
+                        mailboxInfo = connectedMailboxInfo;
                         if (domainbaseCheckbox.Checked == true)
                         {
                             try

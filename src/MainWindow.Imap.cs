@@ -6,7 +6,7 @@ namespace XMLConverterWizard
         /// Checks advanced file path with mailbox folders
         /// </summary>
         #region file path and folder check for IMAP
-        public void GmailOption()  
+        public void ImapOption()  
         {
             bool skipFolderCheck = IsImapLoginChecked();
             if (skipFolderCheck)
@@ -20,7 +20,7 @@ namespace XMLConverterWizard
                 imapFolderCheckSkipped = 0;
                 try
                 {
-                    if ((exchangeusernamebox.Text.Trim() == string.Empty) || (exchangePasswordBox.Text.Trim() == string.Empty))
+                    if ((userNameTextBox.Text.Trim() == string.Empty) || (passwordTextBox.Text.Trim() == string.Empty))
                     {
                         string allowmessage = string.Empty;
                         if (selected_choice == 14)
@@ -45,7 +45,7 @@ namespace XMLConverterWizard
                         ResetControls();
                         return;
                     }
-                    string inbox = labelOutputFolder.Text;
+                    string inbox = outputFolderTextBox.Text;
                     try
                     {
                         resetExportedMailboxCountState(-1);
@@ -95,8 +95,8 @@ namespace XMLConverterWizard
                                         imapHost = serverTextBox.Text;
                                         bool bl = int.TryParse(portTextBox.Text, out imapPort);
                                     }
-                        imapLogin = exchangeusernamebox.Text;
-                        imapPassword = exchangePasswordBox.Text;
+                        imapLogin = userNameTextBox.Text;
+                        imapPassword = passwordTextBox.Text;
                         string loginid = imapLogin;
                         if (imapLogin.ToLower().Trim().Contains(subpath))
                         { imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, loginid, imapPassword); }
@@ -139,7 +139,7 @@ namespace XMLConverterWizard
                             }
                         try
                         {
-                            inbox = labelOutputFolder.Text;
+                            inbox = outputFolderTextBox.Text;
                             imapclient?.Dispose();
                             imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, imapLogin, imapPassword);
                             imapclient.Timeout = 15000;
@@ -191,7 +191,7 @@ namespace XMLConverterWizard
                             imapPort = 993;
                             try
                             {
-                                inbox = labelOutputFolder.Text;
+                                inbox = outputFolderTextBox.Text;
                                 imapclient?.Dispose();
                                 imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, imapLogin, imapPassword);
                                 imapclient.Timeout = 15000;
@@ -260,15 +260,15 @@ namespace XMLConverterWizard
                 if (mailboxPanel.InvokeRequired == true) { StartConversionThreadDelegate startDelegate = new StartConversionThreadDelegate(StartConversionThread); object invokeResult = this.Invoke(startDelegate, new object[] { }); }
                 else
                 {
-                    labelDatabase.Enabled = true;
+                    startButton.Enabled = true;
                     conversionThread = new System.Threading.Thread(new System.Threading.ThreadStart(ConvertSourceFiles));
                     if (conversionThread != null)
                     {
-                        labelDatabase.Text = StringTable.Get(3073);
+                        startButton.Text = StringTable.Get(3073);
                         nextButton.Text = StringTable.Get(5676);
                         btnOutputfolder.Enabled = false;
-                        exchangeusernamebox.Enabled = false;
-                        exchangePasswordBox.Enabled = false;
+                        userNameTextBox.Enabled = false;
+                        passwordTextBox.Enabled = false;
                         serverTextBox.Enabled = false;
                         portTextBox.Enabled = false;
                     }                            
@@ -291,15 +291,15 @@ namespace XMLConverterWizard
                 }
                 else
                 {
-                    labelDatabase.Enabled = true;
+                    startButton.Enabled = true;
                     conversionThread = new System.Threading.Thread(new System.Threading.ThreadStart(ConvertSourceFiles));
                     if (conversionThread != null)
                     {
-                        labelDatabase.Text = StringTable.Get(3073);
+                        startButton.Text = StringTable.Get(3073);
                         nextButton.Text = StringTable.Get(5676);
                         btnOutputfolder.Enabled = false;
-                        exchangeusernamebox.Enabled = false;
-                        exchangePasswordBox.Enabled = false;
+                        userNameTextBox.Enabled = false;
+                        passwordTextBox.Enabled = false;
                         serverTextBox.Enabled = false;
                         portTextBox.Enabled = false;
                     }
@@ -318,12 +318,12 @@ namespace XMLConverterWizard
                 bool thunderbirdfileselect = (selected_choice != 14) && (selected_choice != 15) && (selected_choice != 34) && (selected_choice != 35) && (selected_choice != 36) && (selected_choice != 37);
                 if (!thunderbirdfileselect)
                 {
-                    if (!c7692e9db318b138f8c0d7755c25ee615.Checked) { GmailOption(); }
-                    else GmailOption();
+                    if (!c7692e9db318b138f8c0d7755c25ee615.Checked) { ImapOption(); }
+                    else ImapOption();
                 }
                 else
                 {
-                    if ((selected_choice == 30) || (selected_choice == 31)) { getMailsButton_Click(sender, e); }
+                    if ((selected_choice == 30) || (selected_choice == 31)) { Office365Option(sender, e); }
                     else
                         if ((selected_choice == 32) || (selected_choice == 33)) { ExchangeServerOption(); }
                 }
@@ -346,15 +346,15 @@ namespace XMLConverterWizard
                     if ((selected_choice == 26) || (selected_choice == 27))
                     {
                         path = emlFolderBrowser.SelectedPath;
-                        labelOutputFolder.Text = path;
+                        outputFolderTextBox.Text = path;
                         sNotesDBPath = path;
                     }
                     else
                     {
                         System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(path);
-                        labelOutputFolder.Text = path;
+                        outputFolderTextBox.Text = path;
                     }
-                    gInput = StringTable.Get(5685);
+                    outputMode = StringTable.Get(5685);
                 }
             }
             else
@@ -371,8 +371,8 @@ namespace XMLConverterWizard
                     saveFileDialog.FileName = path;
                     if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        labelOutputFolder.Text = saveFileDialog.FileName;
-                        gInput = StringTable.Get(5775);
+                        outputFolderTextBox.Text = saveFileDialog.FileName;
+                        outputMode = StringTable.Get(5775);
                         saveFileDialog.FileName = path;
                     }
                 }
@@ -391,8 +391,8 @@ namespace XMLConverterWizard
                         saveFileDialog.Filter = StringTable.Get(17389);
                         if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                         {
-                            labelOutputFolder.Text = saveFileDialog.FileName;
-                            gInput = StringTable.Get(5775);
+                            outputFolderTextBox.Text = saveFileDialog.FileName;
+                            outputMode = StringTable.Get(5775);
                         }
                     }
                 }

@@ -9,17 +9,17 @@ namespace XMLConverterWizard
 {
     public partial class MainWindow : System.Windows.Forms.Form
     {
-        void radioIAEmail_CheckedChanged(object sender, EventArgs e)
+        void outputComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            labelDatabase.Text = StringTable.Get(2736);
+            startButton.Text = StringTable.Get(2736);
 
-            labelTimeEstimation.Visible = false;
-            checkBoxDocMerge.Visible = false;
-            checkBoxUnsnap.Visible = false;
-            lblMergeTemplate.Visible = false;
-            cbDocMergeTemplate.Visible = false;
+            serverLabel.Visible = false;
+            serverPanel.Visible = false;
+            portPanel.Visible = false;
+            portLabel.Visible = false;
+            administratorNoteLabel.Visible = false;
             domainbaseCheckbox.Visible = false;
-            labelOutputFolder.Text = "";
+            outputFolderTextBox.Text = "";
             btnOutputfolder.Enabled = true;
 
             groupBoxEvent.Visible = false;
@@ -60,23 +60,23 @@ namespace XMLConverterWizard
 
             tabControl1.TabPages.Remove(Verification);
 
-            selected_choice = tabStep.SelectedIndex;
+            selected_choice = outputComboBox.SelectedIndex;
 
             if (selected_choice == 0)
             {
                 panelOutputFolder.Visible = true;
-                labelOutputFolder.Visible = true;
+                outputFolderTextBox.Visible = true;
                 btnOutputfolder.Visible = true;
 
-                labelInputfolder.Visible = false;
-                exchangeusernamebox.Visible = false;
-                labelInputFilter.Visible = false;
-                exchangePasswordBox.Visible = false;
+                userNameLabel.Visible = false;
+                userNameTextBox.Visible = false;
+                passwordLabel.Visible = false;
+                passwordTextBox.Visible = false;
 
-                labelTimeEstimation.Visible = false;
-                checkBoxUnsnap.Visible = false;
-                checkBoxDocMerge.Visible = false;
-                lblMergeTemplate.Visible = false;
+                serverLabel.Visible = false;
+                portPanel.Visible = false;
+                serverPanel.Visible = false;
+                portLabel.Visible = false;
 
                 labelfiledb.Visible = true;
 
@@ -86,10 +86,10 @@ namespace XMLConverterWizard
                 cbAWSUpload.Visible = false;
                 gbAWSUpload.Visible = false;
 
-                labelOutputFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                saveFileDialog.InitialDirectory = labelOutputFolder.Text;
+                outputFolderTextBox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                saveFileDialog.InitialDirectory = outputFolderTextBox.Text;
 
-                gInput = StringTable.Get(5775);
+                outputMode = StringTable.Get(5775);
 
                 DateTime d = DateTime.Now;
                 string fileTime2 = d.ToString(StringTable.Get(3726));
@@ -106,7 +106,7 @@ namespace XMLConverterWizard
 
                 saveFileDialog.Filter = StringTable.Get(15473);
 
-                labelOutputFolder.Text = labelOutputFolder.Text + StringTable.Get(5670) + strDB + StringTable.Get(15912);
+                outputFolderTextBox.Text = outputFolderTextBox.Text + StringTable.Get(5670) + strDB + StringTable.Get(15912);
                 return;
             }
 
@@ -130,7 +130,7 @@ namespace XMLConverterWizard
 
                         labelOptionTitle.Visible = true;
                         labelOptionDescription.Visible = true;
-                        labelInputfolder.Text = StringTable.Get(15921);
+                        userNameLabel.Text = StringTable.Get(15921);
                         labelOptionDescription.Text = StringTable.Get(15970);
                         labelOptionTitle.Text = StringTable.Get(16077);
                         break;
@@ -146,11 +146,11 @@ namespace XMLConverterWizard
                         labelOptionDescription.Visible = true;
                         labelOptionDescription.Text = StringTable.Get(16547);
                         labelOptionTitle.Text = StringTable.Get(16077);
-                        labelInputfolder.Text = StringTable.Get(16654);
+                        userNameLabel.Text = StringTable.Get(16654);
                         break;
 
                     case 30:
-                        labelInputfolder.Text = StringTable.Get(8953);
+                        userNameLabel.Text = StringTable.Get(8953);
                         break;
 
                     case 31:
@@ -161,13 +161,13 @@ namespace XMLConverterWizard
 
                         if (selected_choice == 31)
                         {
-                            labelInputfolder.Text = StringTable.Get(16779);
+                            userNameLabel.Text = StringTable.Get(16779);
                         }
                         else if (selected_choice == 32)
                         {
-                            labelInputfolder.Text = StringTable.Get(16958);
+                            userNameLabel.Text = StringTable.Get(16958);
                         }
-                        else labelInputfolder.Text = StringTable.Get(16995);
+                        else userNameLabel.Text = StringTable.Get(16995);
 
                         panelEnableDocMerge.Visible = true;
                         cbDocMergeAttachmentEmbed.Visible = true;
@@ -176,12 +176,12 @@ namespace XMLConverterWizard
                         cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
 
                         domainbaseCheckbox.Visible = true;
-                        cbDocMergeTemplate.Visible = true;
-                        cbDocMergeTemplate.Text = (selected_choice == 31) ? StringTable.Get(16824) : StringTable.Get(7396);
+                        administratorNoteLabel.Visible = true;
+                        administratorNoteLabel.Text = (selected_choice == 31) ? StringTable.Get(16824) : StringTable.Get(7396);
 
                         if (domainbaseCheckbox.Checked)
                         {
-                            labelDatabase.Text = StringTable.Get(2797);
+                            startButton.Text = StringTable.Get(2797);
                         }
                         break;
 
@@ -194,25 +194,25 @@ namespace XMLConverterWizard
 
                         labelOptionTitle.Visible = true;
                         labelOptionDescription.Visible = true;
-                        labelInputfolder.Text = StringTable.Get(17042);
+                        userNameLabel.Text = StringTable.Get(17042);
                         labelOptionDescription.Text = StringTable.Get(17095);
                         labelOptionTitle.Text = StringTable.Get(16077);
                         break;
 
                     case 35:
-                        labelInputfolder.Text = StringTable.Get(17206);
+                        userNameLabel.Text = StringTable.Get(17206);
                         break;
 
                     case 36:
-                        labelInputfolder.Text = StringTable.Get(17251);
+                        userNameLabel.Text = StringTable.Get(17251);
                         break;
 
                     case 37:
-                        labelInputfolder.Text = StringTable.Get(17288);
+                        userNameLabel.Text = StringTable.Get(17288);
                         break;
                 }
 
-                gInput = StringTable.Get(5685);
+                outputMode = StringTable.Get(5685);
 
                 cbUnsnapCopyAttachments.Visible = false;
                 cbAWSUpload.Enabled = false;
@@ -222,16 +222,16 @@ namespace XMLConverterWizard
                 checkBoxIncludeSubFolders.Visible = !(selected_choice == 30 || selected_choice == 31 || selected_choice == 32 || selected_choice == 33);
 
                 panelOutputFolder.Visible = false;
-                labelOutputFolder.Visible = false;
+                outputFolderTextBox.Visible = false;
                 btnOutputfolder.Visible = false;
-                labelInputfolder.Visible = true;
-                exchangeusernamebox.Visible = true;
+                userNameLabel.Visible = true;
+                userNameTextBox.Visible = true;
 
-                labelInputFilter.Visible = (selected_choice != 31);
-                exchangePasswordBox.Visible = (selected_choice != 31);
+                passwordLabel.Visible = (selected_choice != 31);
+                passwordTextBox.Visible = (selected_choice != 31);
 
                 DateTime dateTime = DateTime.Now;
-                labelOutputFolder.Text = dateTime.ToString(StringTable.Get(3726));
+                outputFolderTextBox.Text = dateTime.ToString(StringTable.Get(3726));
 
                 if (selected_choice == 31)
                 {
@@ -239,11 +239,11 @@ namespace XMLConverterWizard
                 }
                 else if (selected_choice == 32 || selected_choice == 33)
                 {
-                    labelTimeEstimation.Visible = true;
-                    labelTimeEstimation.Text = StringTable.Get(17331);
-                    checkBoxDocMerge.Visible = true;
-                    checkBoxUnsnap.Visible = false;
-                    lblMergeTemplate.Visible = false;
+                    serverLabel.Visible = true;
+                    serverLabel.Text = StringTable.Get(17331);
+                    serverPanel.Visible = true;
+                    portPanel.Visible = false;
+                    portLabel.Visible = false;
                     domainbaseCheckbox.Enabled = true;
                 }
                 else if (selected_choice == 37)
@@ -254,45 +254,45 @@ namespace XMLConverterWizard
                     cbDocMergeAttachmentEmbed.Enabled = true;
                     cbDocMergeIncludeEmailMetadata.Enabled = cbDocMergeAttachmentEmbed.Checked;
 
-                    labelTimeEstimation.Visible = true;
-                    labelTimeEstimation.Text = StringTable.Get(17358);
-                    checkBoxUnsnap.Visible = true;
-                    checkBoxDocMerge.Visible = true;
-                    lblMergeTemplate.Visible = true;
+                    serverLabel.Visible = true;
+                    serverLabel.Text = StringTable.Get(17358);
+                    portPanel.Visible = true;
+                    serverPanel.Visible = true;
+                    portLabel.Visible = true;
                 }
                 else
                 {
-                    labelTimeEstimation.Visible = false;
-                    checkBoxUnsnap.Visible = false;
-                    checkBoxDocMerge.Visible = false;
-                    lblMergeTemplate.Visible = false;
+                    serverLabel.Visible = false;
+                    portPanel.Visible = false;
+                    serverPanel.Visible = false;
+                    portLabel.Visible = false;
                 }
             }
             else if (selected_choice == 23)
             {
                 panelOutputFolder.Visible = true;
-                labelOutputFolder.Visible = true;
+                outputFolderTextBox.Visible = true;
                 btnOutputfolder.Visible = true;
 
-                labelInputfolder.Visible = false;
-                exchangeusernamebox.Visible = false;
-                labelInputFilter.Visible = false;
-                exchangePasswordBox.Visible = false;
+                userNameLabel.Visible = false;
+                userNameTextBox.Visible = false;
+                passwordLabel.Visible = false;
+                passwordTextBox.Visible = false;
 
-                labelTimeEstimation.Visible = false;
-                checkBoxUnsnap.Visible = false;
-                checkBoxDocMerge.Visible = false;
-                lblMergeTemplate.Visible = false;
+                serverLabel.Visible = false;
+                portPanel.Visible = false;
+                serverPanel.Visible = false;
+                portLabel.Visible = false;
 
                 cbUnsnapCopyAttachments.Visible = false;
                 cbAWSUpload.Enabled = false;
                 cbAWSUpload.Visible = false;
                 gbAWSUpload.Visible = false;
 
-                labelOutputFolder.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                saveFileDialog.InitialDirectory = labelOutputFolder.Text;
+                outputFolderTextBox.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                saveFileDialog.InitialDirectory = outputFolderTextBox.Text;
 
-                gInput = StringTable.Get(5775);
+                outputMode = StringTable.Get(5775);
 
                 DateTime d = DateTime.Now;
                 string fileTime23 = d.ToString(StringTable.Get(3726));
@@ -309,7 +309,7 @@ namespace XMLConverterWizard
 
                 saveFileDialog.Filter = StringTable.Get(17389);
 
-                labelOutputFolder.Text = labelOutputFolder.Text + StringTable.Get(5670) + strDB + StringTable.Get(17420);
+                outputFolderTextBox.Text = outputFolderTextBox.Text + StringTable.Get(5670) + strDB + StringTable.Get(17420);
             }
             else
             {
@@ -318,18 +318,18 @@ namespace XMLConverterWizard
                 gbAWSUpload.Visible = true;
 
                 panelOutputFolder.Visible = true;
-                labelOutputFolder.Visible = true;
+                outputFolderTextBox.Visible = true;
                 btnOutputfolder.Visible = true;
 
-                labelInputfolder.Visible = false;
-                exchangeusernamebox.Visible = false;
-                labelInputFilter.Visible = false;
-                exchangePasswordBox.Visible = false;
+                userNameLabel.Visible = false;
+                userNameTextBox.Visible = false;
+                passwordLabel.Visible = false;
+                passwordTextBox.Visible = false;
 
-                labelTimeEstimation.Visible = false;
-                checkBoxUnsnap.Visible = false;
-                checkBoxDocMerge.Visible = false;
-                lblMergeTemplate.Visible = false;
+                serverLabel.Visible = false;
+                portPanel.Visible = false;
+                serverPanel.Visible = false;
+                portLabel.Visible = false;
 
                 if (selected_choice == 21)
                 {
@@ -363,9 +363,9 @@ namespace XMLConverterWizard
                     }
                     else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime21;
 
-                    labelOutputFolder.Text = strOutputDatabase;
+                    outputFolderTextBox.Text = strOutputDatabase;
 
-                    gInput = StringTable.Get(5685);
+                    outputMode = StringTable.Get(5685);
                 }
                 else if (selected_choice == 26)
                 {
@@ -407,7 +407,7 @@ namespace XMLConverterWizard
                     {
                     }
 
-                    gInput = StringTable.Get(5685);
+                    outputMode = StringTable.Get(5685);
 
                     DirectoryInfo dirInfo = new DirectoryInfo(strDominoDataPath);
 
@@ -437,7 +437,7 @@ namespace XMLConverterWizard
 
                         sNotesDBPath = strNotesEmailFile;
 
-                        labelOutputFolder.Text = sNotesDBPath;
+                        outputFolderTextBox.Text = sNotesDBPath;
                     }
                     else
                     {
@@ -461,14 +461,14 @@ namespace XMLConverterWizard
 
                     if (Directory.Exists(strExecutionTimeWithDominoData))
                     {
-                        gInput = StringTable.Get(5685);
+                        outputMode = StringTable.Get(5685);
                         strExecutionTimeWithDominoData += StringTable.Get(17715);
 
                         if (Directory.Exists(strExecutionTimeWithDominoData))
                         {
                             bClickOutputFlag = true;
                             sNotesDBPath = strExecutionTimeWithDominoData;
-                            labelOutputFolder.Text = sNotesDBPath;
+                            outputFolderTextBox.Text = sNotesDBPath;
                         }
                     }
                 }
@@ -519,11 +519,11 @@ namespace XMLConverterWizard
 
                         if (lastSlash != -1)
                         {
-                            labelOutputFolder.Text = strSourceDirectory.Substring(0, lastSlash);
+                            outputFolderTextBox.Text = strSourceDirectory.Substring(0, lastSlash);
                         }
-                        else labelOutputFolder.Text = strSourceDirectory;
+                        else outputFolderTextBox.Text = strSourceDirectory;
 
-                        gInput = StringTable.Get(5685);
+                        outputMode = StringTable.Get(5685);
                         btnOutputfolder.Enabled = false;
                     }
                     else
@@ -550,9 +550,9 @@ namespace XMLConverterWizard
                             else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime25;
                         }
 
-                        labelOutputFolder.Text = strOutputDatabase;
+                        outputFolderTextBox.Text = strOutputDatabase;
 
-                        gInput = StringTable.Get(5685);
+                        outputMode = StringTable.Get(5685);
                     }
                 }
             }

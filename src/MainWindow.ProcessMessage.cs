@@ -53,7 +53,7 @@ namespace XMLConverterWizard
             {
                 try
                 {
-                    if (dontDoIt || Cancel || endOfMessage)
+                    if (windowClosing || Cancel || endOfMessage)
                     {
                         break;
                     }
@@ -86,7 +86,7 @@ namespace XMLConverterWizard
                                         citaMapiOriginalHtmlInlineHrefNames.Add("");
                                     }
                                     elementTagName = string.Empty;
-                                    if (dontDoIt)
+                                    if (windowClosing)
                                     {
                                         break;
                                     }
@@ -183,7 +183,7 @@ namespace XMLConverterWizard
                                 if (tr.Name == StringTable.Get(33808))
                                 {
                                     elementTagName = string.Empty;
-                                    if (dontDoIt)
+                                    if (windowClosing)
                                     {
                                         break;
                                     }
@@ -319,7 +319,7 @@ namespace XMLConverterWizard
                                 else if (elementTagName == StringTable.Get(34225))
                                 {
                                     elementTagName = string.Empty;
-                                    if (dontDoIt)
+                                    if (windowClosing)
                                     {
                                         break;
                                     }
@@ -385,7 +385,7 @@ namespace XMLConverterWizard
                                     elementTagName = string.Empty;
                                     while (true)
                                     {
-                                        if (dontDoIt)
+                                        if (windowClosing)
                                         {
                                             break;
                                         }
@@ -404,7 +404,7 @@ namespace XMLConverterWizard
                                                     string elementXml22 = elementXml;
                                                     while (true)
                                                     {
-                                                        if (dontDoIt)
+                                                        if (windowClosing)
                                                         {
                                                             break;
                                                         }

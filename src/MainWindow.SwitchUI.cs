@@ -58,13 +58,13 @@ namespace XMLConverterWizard
                             c746d10cbef4b6b126b61ceedca9fb028.Visible = false;
                             ce50da94d702252d2366f6b058ce91f9e.Visible = false;
                             mailboxPanel.Visible = false;
-                            labelDatabase.Text = StringTable.Get(2736);
+                            startButton.Text = StringTable.Get(2736);
                             break;
                         case 4:
                             tabControl1.TabPages[0].Text = "SmartForms";
                             mailboxPanel.Visible = true;
                             c531eb943a6bce4f1ed1c067e29fa5197.Visible = false;
-                            labelDatabase.Text = StringTable.Get(2780);
+                            startButton.Text = StringTable.Get(2780);
                             if (c3a66f92dce0a16fe7ab404979d185b9e)
                             {
                                 cd93a43d56f81895ddb949c801e160aea.Checked = false;
@@ -77,9 +77,9 @@ namespace XMLConverterWizard
                             if ((selected_choice == 31 || selected_choice == 32 || selected_choice == 33)
                                 && domainbaseCheckbox.Checked)
                             {
-                                labelDatabase.Text = StringTable.Get(2797);
+                                startButton.Text = StringTable.Get(2797);
                             }
-                            UpdateSavedCIPsView();
+                            UpdateMailboxTreeView();
                             break;
                     }
                 }

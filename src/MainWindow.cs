@@ -21,11 +21,11 @@ namespace XMLConverterWizard
         private string applicationId = System.Configuration.ConfigurationManager.AppSettings["applicationId"];
         private int selected_choice;
         private string strConversionType = StringTable.Get(3198);
-        private string gInput;
+        private string outputMode;
         private string sNotesDBPath;
         private string strSourceDirectory = string.Empty;
         private bool bClickOutputFlag;
-        private volatile bool dontDoIt;
+        private volatile bool windowClosing;
         private volatile bool Cancel;
         private Thread conversionThread;
         private bool c794b05bf9be00c76a33c59c3d4b1fbda;
@@ -40,14 +40,14 @@ namespace XMLConverterWizard
         private string checkedImapLogin;
         private int exportedMailboxCountState = -1;
         private IEWSClient Client;
-        private ExchangeMailboxInfo listUnveiled;
-        private ExchangeMailboxInfo mList;
+        private ExchangeMailboxInfo connectedMailboxInfo;
+        private ExchangeMailboxInfo mailboxInfo;
         private ExchangeMailbox[] tempMailboxes;
         private bool selectUser;
-        private OAuthNetworkCredential credenNew;
+        private OAuthNetworkCredential oauthCredential;
         private IPublicClientApplication PublicClientApplication;
         private string serverInEmailList;
-        private TreeNode SelectedMailbox;
+        private TreeNode serverNode;
 
         private System.ComponentModel.BackgroundWorker ConnectionWorker;
         private TabControl tabControl1;
@@ -56,30 +56,30 @@ namespace XMLConverterWizard
         private TabPage filterTab;
         private TabPage exportTab;
         private Label outputLabel;
-        private ComboBox tabStep;
+        private ComboBox outputComboBox;
         private Button sourceFolderButton;
         private CheckBox checkBoxIncludeSubFolders;
         private Panel panelOutputFolder;
-        private TextBox labelOutputFolder;
+        private TextBox outputFolderTextBox;
         private Button btnOutputfolder;
         private CheckBox emlCheck;
-        private Label labelInputfolder;
-        private TextBox exchangeusernamebox;
-        private Label labelInputFilter;
-        private TextBox exchangePasswordBox;
-        private Label labelTimeEstimation;
-        private Panel checkBoxDocMerge;
+        private Label userNameLabel;
+        private TextBox userNameTextBox;
+        private Label passwordLabel;
+        private TextBox passwordTextBox;
+        private Label serverLabel;
+        private Panel serverPanel;
         private TextBox serverTextBox;
-        private Label lblMergeTemplate;
-        private Panel checkBoxUnsnap;
+        private Label portLabel;
+        private Panel portPanel;
         private TextBox portTextBox;
         private CheckBox domainbaseCheckbox;
-        private Label cbDocMergeTemplate;
+        private Label administratorNoteLabel;
         private Label labelOptionTitle;
         private Label labelOptionDescription;
         private LinkLabel helpLink;
         private Panel mailboxPanel;
-        private TreeView getmailboxparentNode;
+        private TreeView mailboxTreeView;
         private RadioButton radioButton1;
         private DateTimePicker dateTimePicker1;
         private DateTimePicker dateTimePicker2;
@@ -107,7 +107,7 @@ namespace XMLConverterWizard
         private CheckBox exportBodyCheck;
         private DataGridView fieldMappingGrid;
         private ContextMenuStrip fieldMappingMenu;
-        private Button labelDatabase;
+        private Button startButton;
         private Button nextButton;
         private ProgressBar progressBar;
         private Label statusLabel;
@@ -156,30 +156,30 @@ namespace XMLConverterWizard
             this.filterTab = new TabPage();
             this.exportTab = new TabPage();
             this.outputLabel = new Label();
-            this.tabStep = new ComboBox();
+            this.outputComboBox = new ComboBox();
             this.sourceFolderButton = new Button();
             this.checkBoxIncludeSubFolders = new CheckBox();
             this.panelOutputFolder = new Panel();
-            this.labelOutputFolder = new TextBox();
+            this.outputFolderTextBox = new TextBox();
             this.btnOutputfolder = new Button();
             this.emlCheck = new CheckBox();
-            this.labelInputfolder = new Label();
-            this.exchangeusernamebox = new TextBox();
-            this.labelInputFilter = new Label();
-            this.exchangePasswordBox = new TextBox();
-            this.labelTimeEstimation = new Label();
-            this.checkBoxDocMerge = new Panel();
+            this.userNameLabel = new Label();
+            this.userNameTextBox = new TextBox();
+            this.passwordLabel = new Label();
+            this.passwordTextBox = new TextBox();
+            this.serverLabel = new Label();
+            this.serverPanel = new Panel();
             this.serverTextBox = new TextBox();
-            this.lblMergeTemplate = new Label();
-            this.checkBoxUnsnap = new Panel();
+            this.portLabel = new Label();
+            this.portPanel = new Panel();
             this.portTextBox = new TextBox();
             this.domainbaseCheckbox = new CheckBox();
-            this.cbDocMergeTemplate = new Label();
+            this.administratorNoteLabel = new Label();
             this.labelOptionTitle = new Label();
             this.labelOptionDescription = new Label();
             this.helpLink = new LinkLabel();
             this.mailboxPanel = new Panel();
-            this.getmailboxparentNode = new TreeView();
+            this.mailboxTreeView = new TreeView();
             this.radioButton1 = new RadioButton();
             this.dateTimePicker1 = new DateTimePicker();
             this.dateTimePicker2 = new DateTimePicker();
@@ -207,7 +207,7 @@ namespace XMLConverterWizard
             this.exportBodyCheck = new CheckBox();
             this.fieldMappingGrid = new DataGridView();
             this.fieldMappingMenu = new ContextMenuStrip();
-            this.labelDatabase = new Button();
+            this.startButton = new Button();
             this.nextButton = new Button();
             this.progressBar = new ProgressBar();
             this.statusLabel = new Label();
@@ -258,20 +258,20 @@ namespace XMLConverterWizard
             // fileOptionsTab
             //
             this.fileOptionsTab.Controls.Add(this.outputLabel);
-            this.fileOptionsTab.Controls.Add(this.tabStep);
+            this.fileOptionsTab.Controls.Add(this.outputComboBox);
             this.fileOptionsTab.Controls.Add(this.sourceFolderButton);
             this.fileOptionsTab.Controls.Add(this.checkBoxIncludeSubFolders);
             this.fileOptionsTab.Controls.Add(this.panelOutputFolder);
-            this.fileOptionsTab.Controls.Add(this.labelInputfolder);
-            this.fileOptionsTab.Controls.Add(this.exchangeusernamebox);
-            this.fileOptionsTab.Controls.Add(this.labelInputFilter);
-            this.fileOptionsTab.Controls.Add(this.exchangePasswordBox);
-            this.fileOptionsTab.Controls.Add(this.labelTimeEstimation);
-            this.fileOptionsTab.Controls.Add(this.checkBoxDocMerge);
-            this.fileOptionsTab.Controls.Add(this.lblMergeTemplate);
-            this.fileOptionsTab.Controls.Add(this.checkBoxUnsnap);
+            this.fileOptionsTab.Controls.Add(this.userNameLabel);
+            this.fileOptionsTab.Controls.Add(this.userNameTextBox);
+            this.fileOptionsTab.Controls.Add(this.passwordLabel);
+            this.fileOptionsTab.Controls.Add(this.passwordTextBox);
+            this.fileOptionsTab.Controls.Add(this.serverLabel);
+            this.fileOptionsTab.Controls.Add(this.serverPanel);
+            this.fileOptionsTab.Controls.Add(this.portLabel);
+            this.fileOptionsTab.Controls.Add(this.portPanel);
             this.fileOptionsTab.Controls.Add(this.domainbaseCheckbox);
-            this.fileOptionsTab.Controls.Add(this.cbDocMergeTemplate);
+            this.fileOptionsTab.Controls.Add(this.administratorNoteLabel);
             this.fileOptionsTab.Controls.Add(this.labelOptionTitle);
             this.fileOptionsTab.Controls.Add(this.labelOptionDescription);
             this.fileOptionsTab.Controls.Add(this.helpLink);
@@ -284,17 +284,17 @@ namespace XMLConverterWizard
             this.outputLabel.Size = new System.Drawing.Size(120, 20);
             this.outputLabel.Text = "Output";
             //
-            // tabStep
+            // outputComboBox
             //
-            this.tabStep.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.tabStep.Items.AddRange(new object[] {
+            this.outputComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.outputComboBox.Items.AddRange(new object[] {
             "", "", "", "", "", "MSG", "", "", "", "",
             "", "", "", "", "Gmail", "Yahoo Mail", "", "", "", "",
             "", "", "", "", "", "", "", "", "", "",
             "Office 365", "Office 365 (modern authentication)", "Exchange Server 2010/2013", "Exchange Server 2016 and later", "G Suite", "Zoho Mail", "Amazon WorkMail", "IMAP Server"});
-            this.tabStep.Location = new System.Drawing.Point(140, 10);
-            this.tabStep.Size = new System.Drawing.Size(300, 21);
-            this.tabStep.SelectedIndexChanged += new EventHandler(this.radioIAEmail_CheckedChanged);
+            this.outputComboBox.Location = new System.Drawing.Point(140, 10);
+            this.outputComboBox.Size = new System.Drawing.Size(300, 21);
+            this.outputComboBox.SelectedIndexChanged += new EventHandler(this.outputComboBox_SelectedIndexChanged);
             //
             // sourceFolderButton
             //
@@ -311,13 +311,13 @@ namespace XMLConverterWizard
             //
             // panelOutputFolder
             //
-            this.panelOutputFolder.Controls.Add(this.labelOutputFolder);
+            this.panelOutputFolder.Controls.Add(this.outputFolderTextBox);
             this.panelOutputFolder.Controls.Add(this.btnOutputfolder);
             this.panelOutputFolder.Controls.Add(this.emlCheck);
             this.panelOutputFolder.Location = new System.Drawing.Point(10, 100);
             this.panelOutputFolder.Size = new System.Drawing.Size(570, 60);
-            this.labelOutputFolder.Location = new System.Drawing.Point(0, 2);
-            this.labelOutputFolder.Size = new System.Drawing.Size(470, 20);
+            this.outputFolderTextBox.Location = new System.Drawing.Point(0, 2);
+            this.outputFolderTextBox.Size = new System.Drawing.Size(470, 20);
             this.btnOutputfolder.Location = new System.Drawing.Point(480, 0);
             this.btnOutputfolder.Size = new System.Drawing.Size(90, 25);
             this.btnOutputfolder.Text = "Destination...";
@@ -329,29 +329,29 @@ namespace XMLConverterWizard
             //
             // user name, password, server and port
             //
-            this.labelInputfolder.Location = new System.Drawing.Point(10, 103);
-            this.labelInputfolder.Size = new System.Drawing.Size(200, 20);
-            this.labelInputfolder.Text = "User name";
-            this.exchangeusernamebox.Location = new System.Drawing.Point(220, 100);
-            this.exchangeusernamebox.Size = new System.Drawing.Size(250, 20);
-            this.labelInputFilter.Location = new System.Drawing.Point(10, 133);
-            this.labelInputFilter.Size = new System.Drawing.Size(200, 20);
-            this.labelInputFilter.Text = "Password";
-            this.exchangePasswordBox.Location = new System.Drawing.Point(220, 130);
-            this.exchangePasswordBox.Size = new System.Drawing.Size(250, 20);
-            this.exchangePasswordBox.PasswordChar = '*';
-            this.labelTimeEstimation.Location = new System.Drawing.Point(10, 163);
-            this.labelTimeEstimation.Size = new System.Drawing.Size(200, 20);
-            this.checkBoxDocMerge.Controls.Add(this.serverTextBox);
-            this.checkBoxDocMerge.Location = new System.Drawing.Point(220, 160);
-            this.checkBoxDocMerge.Size = new System.Drawing.Size(250, 22);
+            this.userNameLabel.Location = new System.Drawing.Point(10, 103);
+            this.userNameLabel.Size = new System.Drawing.Size(200, 20);
+            this.userNameLabel.Text = "User name";
+            this.userNameTextBox.Location = new System.Drawing.Point(220, 100);
+            this.userNameTextBox.Size = new System.Drawing.Size(250, 20);
+            this.passwordLabel.Location = new System.Drawing.Point(10, 133);
+            this.passwordLabel.Size = new System.Drawing.Size(200, 20);
+            this.passwordLabel.Text = "Password";
+            this.passwordTextBox.Location = new System.Drawing.Point(220, 130);
+            this.passwordTextBox.Size = new System.Drawing.Size(250, 20);
+            this.passwordTextBox.PasswordChar = '*';
+            this.serverLabel.Location = new System.Drawing.Point(10, 163);
+            this.serverLabel.Size = new System.Drawing.Size(200, 20);
+            this.serverPanel.Controls.Add(this.serverTextBox);
+            this.serverPanel.Location = new System.Drawing.Point(220, 160);
+            this.serverPanel.Size = new System.Drawing.Size(250, 22);
             this.serverTextBox.Size = new System.Drawing.Size(250, 20);
-            this.lblMergeTemplate.Location = new System.Drawing.Point(10, 193);
-            this.lblMergeTemplate.Size = new System.Drawing.Size(200, 20);
-            this.lblMergeTemplate.Text = "Port";
-            this.checkBoxUnsnap.Controls.Add(this.portTextBox);
-            this.checkBoxUnsnap.Location = new System.Drawing.Point(220, 190);
-            this.checkBoxUnsnap.Size = new System.Drawing.Size(80, 22);
+            this.portLabel.Location = new System.Drawing.Point(10, 193);
+            this.portLabel.Size = new System.Drawing.Size(200, 20);
+            this.portLabel.Text = "Port";
+            this.portPanel.Controls.Add(this.portTextBox);
+            this.portPanel.Location = new System.Drawing.Point(220, 190);
+            this.portPanel.Size = new System.Drawing.Size(80, 22);
             this.portTextBox.Size = new System.Drawing.Size(80, 20);
             //
             // domainbaseCheckbox
@@ -359,8 +359,8 @@ namespace XMLConverterWizard
             this.domainbaseCheckbox.Location = new System.Drawing.Point(10, 220);
             this.domainbaseCheckbox.Size = new System.Drawing.Size(200, 20);
             this.domainbaseCheckbox.Text = "List the mailboxes";
-            this.cbDocMergeTemplate.Location = new System.Drawing.Point(220, 222);
-            this.cbDocMergeTemplate.Size = new System.Drawing.Size(360, 30);
+            this.administratorNoteLabel.Location = new System.Drawing.Point(220, 222);
+            this.administratorNoteLabel.Size = new System.Drawing.Size(360, 30);
             //
             // labelOptionTitle, labelOptionDescription, helpLink
             //
@@ -375,12 +375,12 @@ namespace XMLConverterWizard
             //
             // mailboxPanel
             //
-            this.mailboxPanel.Controls.Add(this.getmailboxparentNode);
+            this.mailboxPanel.Controls.Add(this.mailboxTreeView);
             this.mailboxPanel.Location = new System.Drawing.Point(300, 255);
             this.mailboxPanel.Size = new System.Drawing.Size(280, 110);
             this.mailboxPanel.Visible = false;
-            this.getmailboxparentNode.CheckBoxes = true;
-            this.getmailboxparentNode.Dock = DockStyle.Fill;
+            this.mailboxTreeView.CheckBoxes = true;
+            this.mailboxTreeView.Dock = DockStyle.Fill;
             //
             // Verification
             //
@@ -510,12 +510,12 @@ namespace XMLConverterWizard
             this.fieldMappingMenu.Items.Add("Body", null, new EventHandler(this.ContextMenuItem_Click));
             this.fieldMappingMenu.Items.Add("[Clear]", null, new EventHandler(this.ContextMenuItem_Click));
             //
-            // labelDatabase
+            // startButton
             //
-            this.labelDatabase.Location = new System.Drawing.Point(440, 440);
-            this.labelDatabase.Size = new System.Drawing.Size(80, 25);
-            this.labelDatabase.Text = "&Start";
-            this.labelDatabase.Click += new EventHandler(this.labelDatabase_Click);
+            this.startButton.Location = new System.Drawing.Point(440, 440);
+            this.startButton.Size = new System.Drawing.Size(80, 25);
+            this.startButton.Text = "&Start";
+            this.startButton.Click += new EventHandler(this.startButton_Click);
             //
             // nextButton
             //
@@ -537,13 +537,13 @@ namespace XMLConverterWizard
             //
             this.ClientSize = new System.Drawing.Size(624, 476);
             this.Controls.Add(this.tabControl1);
-            this.Controls.Add(this.labelDatabase);
+            this.Controls.Add(this.startButton);
             this.Controls.Add(this.nextButton);
             this.Controls.Add(this.progressBar);
             this.Controls.Add(this.statusLabel);
             this.Text = this.messageTitle;
             this.FormClosing += new FormClosingEventHandler(this.MainWindow_FormClosing);
-            this.tabStep.SelectedIndex = 5;
+            this.outputComboBox.SelectedIndex = 5;
         }
     }
 }

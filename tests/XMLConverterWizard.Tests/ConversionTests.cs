@@ -13,7 +13,7 @@ namespace XMLConverterWizard.Tests
         private static string Convert(WindowDriver driver, string sourceFolder, string outputFolder)
         {
             driver.Set("strSourceDirectory", sourceFolder);
-            driver.Get<TextBox>("labelOutputFolder").Text = outputFolder;
+            driver.Get<TextBox>("outputFolderTextBox").Text = outputFolder;
             return driver.PressStartAndWaitForMessage();
         }
 
@@ -68,7 +68,7 @@ namespace XMLConverterWizard.Tests
                     }, rows);
                     Assert.Equal(new DateTime(2023, 5, 16, 10, 0, 5), chat.SentOn.Value.LocalDateTime);
                 }
-                Assert.Equal("&Start", driver.Get<Button>("labelDatabase").Text);
+                Assert.Equal("&Start", driver.Get<Button>("startButton").Text);
                 Assert.False(driver.Get<ProgressBar>("progressBar").Visible);
             }
         }
@@ -200,7 +200,7 @@ namespace XMLConverterWizard.Tests
                 Assert.Equal("0 items converted.", Convert(driver, WindowDriver.NewFolder(), output));
 
                 Assert.Empty(Directory.GetFiles(output));
-                Assert.Equal("&Start", driver.Get<Button>("labelDatabase").Text);
+                Assert.Equal("&Start", driver.Get<Button>("startButton").Text);
             }
         }
 
@@ -215,8 +215,8 @@ namespace XMLConverterWizard.Tests
             }
             File.WriteAllText(Path.Combine(source, "many.xml"), dump.Append("</FileDump>\n").ToString());
             driver.Set("strSourceDirectory", source);
-            driver.Get<TextBox>("labelOutputFolder").Text = output;
-            driver.Get<Button>("labelDatabase").PerformClick();
+            driver.Get<TextBox>("outputFolderTextBox").Text = output;
+            driver.Get<Button>("startButton").PerformClick();
             driver.WaitFor(() => driver.Get<Label>("statusLabel").Text != string.Empty);
         }
 
@@ -226,7 +226,7 @@ namespace XMLConverterWizard.Tests
             using (WindowDriver driver = new WindowDriver())
             {
                 string output = WindowDriver.NewFolder();
-                Button start = driver.Get<Button>("labelDatabase");
+                Button start = driver.Get<Button>("startButton");
 
                 StartLongRun(driver, output);
                 Assert.Equal("&Cancel", start.Text);

@@ -21,8 +21,8 @@ namespace XMLConverterWizard.Tests
         {
             driver.ChooseOutput(output);
             driver.Get<TextBox>("serverTextBox").Text = "exchange.example.com";
-            driver.Get<TextBox>("exchangeusernamebox").Text = user;
-            driver.Get<TextBox>("exchangePasswordBox").Text = password;
+            driver.Get<TextBox>("userNameTextBox").Text = user;
+            driver.Get<TextBox>("passwordTextBox").Text = password;
             driver.Set("strSourceDirectory", WindowDriver.ExampleSourceFolder());
         }
 
@@ -75,13 +75,13 @@ namespace XMLConverterWizard.Tests
             {
                 driver.Get<CheckBox>("domainbaseCheckbox").Checked = true;
                 EnterLogin(driver, 32, "EXAMPLE\\alice", "secret");
-                TreeView tree = driver.Get<TreeView>("getmailboxparentNode");
+                TreeView tree = driver.Get<TreeView>("mailboxTreeView");
 
-                driver.Get<Button>("labelDatabase").PerformClick();
+                driver.Get<Button>("startButton").PerformClick();
                 driver.WaitFor(() => tree.Nodes.Count == 1 && tree.Visible);
 
                 Assert.Equal(new[] { "alice", "bob@example.com" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(node => node.Text));
-                Assert.Equal("&Apply", driver.Get<Button>("labelDatabase").Text);
+                Assert.Equal("&Apply", driver.Get<Button>("startButton").Text);
                 tree.Nodes[0].Nodes[1].Checked = true;
                 Assert.Equal("3 items converted.", driver.PressStartAndWaitForMessage());
                 Assert.Equal(3, this.InboxSubjects("bob@example.com").Length);
@@ -89,7 +89,7 @@ namespace XMLConverterWizard.Tests
 
                 // The next Apply signs in again and lists the mailboxes afresh.
                 Assert.Empty(tree.Nodes);
-                driver.Get<Button>("labelDatabase").PerformClick();
+                driver.Get<Button>("startButton").PerformClick();
                 driver.WaitFor(() => tree.Nodes.Count == 1);
                 tree.Nodes[0].Nodes[0].Checked = true;
                 Assert.Equal("3 items converted.", driver.PressStartAndWaitForMessage());
@@ -107,7 +107,7 @@ namespace XMLConverterWizard.Tests
 
                 Assert.Equal("Unable to connect to server, please make sure entered Password is correct!", driver.PressStartAndWaitForMessage());
 
-                driver.WaitFor(() => driver.Get<TextBox>("labelOutputFolder").Text == string.Empty);
+                driver.WaitFor(() => driver.Get<TextBox>("outputFolderTextBox").Text == string.Empty);
                 Assert.Empty(this.InboxSubjects("alice"));
             }
         }

@@ -76,8 +76,8 @@ namespace XMLConverterWizard.Tests
             driver.ChooseOutput(37);
             driver.Get<TextBox>("serverTextBox").Text = "localhost";
             driver.Get<TextBox>("portTextBox").Text = this.server.Port.ToString();
-            driver.Get<TextBox>("exchangeusernamebox").Text = user;
-            driver.Get<TextBox>("exchangePasswordBox").Text = password;
+            driver.Get<TextBox>("userNameTextBox").Text = user;
+            driver.Get<TextBox>("passwordTextBox").Text = password;
             driver.Set("strSourceDirectory", WindowDriver.ExampleSourceFolder());
         }
 
@@ -100,7 +100,7 @@ namespace XMLConverterWizard.Tests
                 this.EnterLogin(driver, "alice", "");
                 Assert.Equal("Please enter the email address and password of your IMAP account.", driver.PressStartAndWaitForMessage());
                 string[] foldersBefore = this.FolderNames();
-                driver.Get<TextBox>("exchangePasswordBox").Text = "secret";
+                driver.Get<TextBox>("passwordTextBox").Text = "secret";
 
                 Assert.Equal("3 items converted.", driver.PressStartAndWaitForMessage());
 
@@ -125,11 +125,11 @@ namespace XMLConverterWizard.Tests
             {
                 this.EnterLogin(driver, "alice", "wrong");
                 Assert.Equal(StringTable.Get(24587), driver.PressStartAndWaitForMessage());
-                driver.WaitFor(() => driver.Get<TextBox>("labelOutputFolder").Text == string.Empty);
+                driver.WaitFor(() => driver.Get<TextBox>("outputFolderTextBox").Text == string.Empty);
 
                 this.EnterLogin(driver, "", "secret");
                 Assert.Equal("Please enter the email address and password of your IMAP account.", driver.PressStartAndWaitForMessage());
-                Assert.True(driver.Get<Button>("labelDatabase").Enabled);
+                Assert.True(driver.Get<Button>("startButton").Enabled);
             }
         }
     }

@@ -66,7 +66,7 @@ namespace XMLConverterWizard.Tests
 
         public void ChooseOutput(int position)
         {
-            this.Get<ComboBox>("tabStep").SelectedIndex = position;
+            this.Get<ComboBox>("outputComboBox").SelectedIndex = position;
         }
 
         public void AnswerNextFileDialog(FileDialog dialog, string fileName)
@@ -93,11 +93,11 @@ namespace XMLConverterWizard.Tests
         public string PressStartAndWaitForMessage()
         {
             int boxesBefore = this.MessageBoxTexts.Count;
-            this.Get<Button>("labelDatabase").PerformClick();
+            this.Get<Button>("startButton").PerformClick();
             this.WaitFor(() => this.MessageBoxTexts.Count > boxesBefore
                 && this.Get<Thread>("conversionThread") == null
                 && !this.Get<System.ComponentModel.BackgroundWorker>("ConnectionWorker").IsBusy
-                && this.Get<Button>("labelDatabase").Text != StringTable.Get(3073));
+                && this.Get<Button>("startButton").Text != StringTable.Get(3073));
             return this.MessageBoxTexts.Last();
         }
 

@@ -14,17 +14,17 @@ namespace XMLConverterWizard.Tests
         {
             using (WindowDriver driver = new WindowDriver())
             {
-                Assert.Equal("MSG", driver.Get<ComboBox>("tabStep").Text);
+                Assert.Equal("MSG", driver.Get<ComboBox>("outputComboBox").Text);
 
                 driver.ChooseOutput(14);
-                Assert.True(driver.Get<TextBox>("exchangeusernamebox").Visible);
-                Assert.True(driver.Get<TextBox>("exchangePasswordBox").Visible);
+                Assert.True(driver.Get<TextBox>("userNameTextBox").Visible);
+                Assert.True(driver.Get<TextBox>("passwordTextBox").Visible);
                 Assert.False(driver.Get<Panel>("panelOutputFolder").Visible);
-                Assert.Equal("Gmail account (IMAP/SSL)", driver.Get<Label>("labelInputfolder").Text);
+                Assert.Equal("Gmail account (IMAP/SSL)", driver.Get<Label>("userNameLabel").Text);
 
                 driver.ChooseOutput(5);
-                Assert.False(driver.Get<TextBox>("exchangeusernamebox").Visible);
-                Assert.False(driver.Get<TextBox>("exchangePasswordBox").Visible);
+                Assert.False(driver.Get<TextBox>("userNameTextBox").Visible);
+                Assert.False(driver.Get<TextBox>("passwordTextBox").Visible);
                 Assert.True(driver.Get<Panel>("panelOutputFolder").Visible);
             }
         }
@@ -100,9 +100,9 @@ namespace XMLConverterWizard.Tests
             {
                 string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + Path.DirectorySeparatorChar + "XMLConverter_";
                 driver.Get<CheckBox>("emlCheck").Checked = true;
-                Assert.Matches("^" + System.Text.RegularExpressions.Regex.Escape(desktop) + @"\d{4}-\d\d-\d\d_\d\d-\d\d$", driver.Get<TextBox>("labelOutputFolder").Text);
+                Assert.Matches("^" + System.Text.RegularExpressions.Regex.Escape(desktop) + @"\d{4}-\d\d-\d\d_\d\d-\d\d$", driver.Get<TextBox>("outputFolderTextBox").Text);
                 driver.Get<CheckBox>("emlCheck").Checked = false;
-                Assert.Matches("^" + System.Text.RegularExpressions.Regex.Escape(desktop) + @"\d{4}-\d\d-\d\d_\d\d-\d\d\.pst$", driver.Get<TextBox>("labelOutputFolder").Text);
+                Assert.Matches("^" + System.Text.RegularExpressions.Regex.Escape(desktop) + @"\d{4}-\d\d-\d\d_\d\d-\d\d\.pst$", driver.Get<TextBox>("outputFolderTextBox").Text);
             }
         }
     }
