@@ -8,7 +8,7 @@ namespace XMLConverterWizard
 {
     public partial class MainWindow : Form
     {
-        private void ProcessMessage(ref XmlTextReader tr, string output)
+        private void ProcessMessage(ref XmlTextReader reader, string output)
         {
             List<string> toFirstNames = new List<string>();
             List<string> toLastNames = new List<string>();
@@ -25,31 +25,31 @@ namespace XMLConverterWizard
             string ccAddress = string.Empty;
             string bodyText = string.Empty;
             string temp = string.Empty;
-            string mailBody = string.Empty;
+            string disclaimerText = string.Empty;
             string mailDate = string.Empty;
             string bodyFormat = string.Empty;
-            string otherValue = string.Empty;
+            string disclaimerReference = string.Empty;
 
-            List<string> citaMapiOriginalHtmlAttachmentFileNames = new List<string>();
-            List<string> citaMapiOriginalHtmlAttachmentMimeTypes = new List<string>();
-            List<string> citaMapiOriginalHtmlEmbeddedGuid = new List<string>();
-            bool legitimateHyperlinks = false;
-            List<string> citaMapiOriginalHtmlReferenceValue = new List<string>();
-            List<string> citaMapiOriginalHtmlReferenceSrcAttribute = new List<string>();
-            List<string> citaMapiOriginalHtmlInlineHrefMimeTypes = new List<string>();
-            List<string> citaMapiOriginalHtmlInlineHrefGuid = new List<string>();
-            List<string> citaMapiOriginalHtmlAttachmentGuids = new List<string>();
-            List<string> citaMapiOriginalHtmlDateValues = new List<string>();
-            List<string> citaMapiOriginalHtmlInlineHrefNames = new List<string>();
-            List<string> citaMapiOriginalHtmlHeaderValues = new List<string>();
+            List<string> attachmentHtmlReferences = new List<string>();
+            List<string> attachmentFileNames = new List<string>();
+            List<string> attachmentInlineContentIds = new List<string>();
+            bool isConversation = false;
+            List<string> userLoginNames = new List<string>();
+            List<string> userFirstNames = new List<string>();
+            List<string> userLastNames = new List<string>();
+            List<string> userCompanyNames = new List<string>();
+            List<string> userEmailAddresses = new List<string>();
+            List<string> eventDateTimes = new List<string>();
+            List<string> eventContents = new List<string>();
+            List<string> conversationIds = new List<string>();
 
             string elementTagName = string.Empty;
 
-            string arun = StringTable.Get(33711);
-            GlobalPrint(arun, true);
+            string logLine = StringTable.Get(33711);
+            GlobalPrint(logLine, true);
             bool endOfMessage = false;
 
-            while (tr.Read())
+            while (reader.Read())
             {
                 try
                 {
@@ -59,31 +59,31 @@ namespace XMLConverterWizard
                     }
                     try
                     {
-                        if (tr.Name == StringTable.Get(28694) || tr.Name == StringTable.Get(33758))
+                        if (reader.Name == StringTable.Get(28694) || reader.Name == StringTable.Get(33758))
                         {
-                            if (tr.LinePosition == 2)
+                            if (reader.LinePosition == 2)
                             {
                                 break;
                             }
                         }
-                        if (tr.Name == StringTable.Get(33783))
+                        if (reader.Name == StringTable.Get(33783))
                         {
-                            legitimateHyperlinks = true;
+                            isConversation = true;
                         }
                     }
                     catch
                     {
                     }
-                    switch (tr.NodeType)
+                    switch (reader.NodeType)
                     {
                         case XmlNodeType.Element:
-                            if (legitimateHyperlinks)
+                            if (isConversation)
                             {
-                                if (tr.Name == StringTable.Get(33827))
+                                if (reader.Name == StringTable.Get(33827))
                                 {
-                                    if (citaMapiOriginalHtmlReferenceValue.Count != citaMapiOriginalHtmlInlineHrefNames.Count)
+                                    if (userLoginNames.Count != eventContents.Count)
                                     {
-                                        citaMapiOriginalHtmlInlineHrefNames.Add("");
+                                        eventContents.Add("");
                                     }
                                     elementTagName = string.Empty;
                                     if (windowClosing)
@@ -92,7 +92,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        string elementXml = tr.ReadOuterXml();
+                                        string elementXml = reader.ReadOuterXml();
                                         if (elementXml.Length == 0)
                                         {
                                             break;
@@ -103,10 +103,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(33836), "");
-                                                temp222 = temp222.Replace(StringTable.Get(33859), "");
-                                                citaMapiOriginalHtmlReferenceValue.Add(temp222);
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(33836), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(33859), "");
+                                                userLoginNames.Add(elementValue);
                                             }
                                             catch
                                             {
@@ -118,10 +118,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(33884), "");
-                                                temp222 = temp222.Replace(StringTable.Get(33907), "");
-                                                citaMapiOriginalHtmlReferenceSrcAttribute.Add(temp222);
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(33884), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(33907), "");
+                                                userFirstNames.Add(elementValue);
                                             }
                                             catch
                                             {
@@ -133,10 +133,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(33932), "");
-                                                temp222 = temp222.Replace(StringTable.Get(33953), "");
-                                                citaMapiOriginalHtmlInlineHrefMimeTypes.Add(temp222);
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(33932), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(33953), "");
+                                                userLastNames.Add(elementValue);
                                             }
                                             catch
                                             {
@@ -148,10 +148,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(33976), "");
-                                                temp222 = temp222.Replace(StringTable.Get(34003), "");
-                                                citaMapiOriginalHtmlInlineHrefGuid.Add(temp222);
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(33976), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(34003), "");
+                                                userCompanyNames.Add(elementValue);
                                             }
                                             catch
                                             {
@@ -163,10 +163,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(34032), "");
-                                                temp222 = temp222.Replace(StringTable.Get(34061), "");
-                                                citaMapiOriginalHtmlAttachmentGuids.Add(temp222);
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(34032), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(34061), "");
+                                                userEmailAddresses.Add(elementValue);
                                             }
                                             catch
                                             {
@@ -180,7 +180,7 @@ namespace XMLConverterWizard
                             }
                             else
                             {
-                                if (tr.Name == StringTable.Get(33808))
+                                if (reader.Name == StringTable.Get(33808))
                                 {
                                     elementTagName = string.Empty;
                                     if (windowClosing)
@@ -189,7 +189,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        string elementXml = tr.ReadOuterXml();
+                                        string elementXml = reader.ReadOuterXml();
                                         if (elementXml.Length == 0)
                                         {
                                             break;
@@ -207,10 +207,10 @@ namespace XMLConverterWizard
                                             {
                                                 try
                                                 {
-                                                    string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringTable.Get(33884), "");
-                                                    temp222 = temp222.Replace(StringTable.Get(33907), "");
-                                                    bccFirstNames.Add(temp222);
+                                                    string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                    elementValue = elementValue.Replace(StringTable.Get(33884), "");
+                                                    elementValue = elementValue.Replace(StringTable.Get(33907), "");
+                                                    bccFirstNames.Add(elementValue);
                                                 }
                                                 catch
                                                 {
@@ -226,10 +226,10 @@ namespace XMLConverterWizard
                                             {
                                                 try
                                                 {
-                                                    string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringTable.Get(33932), "");
-                                                    temp222 = temp222.Replace(StringTable.Get(33953), "");
-                                                    bccLastNames.Add(temp222);
+                                                    string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                    elementValue = elementValue.Replace(StringTable.Get(33932), "");
+                                                    elementValue = elementValue.Replace(StringTable.Get(33953), "");
+                                                    bccLastNames.Add(elementValue);
                                                 }
                                                 catch
                                                 {
@@ -245,10 +245,10 @@ namespace XMLConverterWizard
                                             {
                                                 try
                                                 {
-                                                    string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringTable.Get(34129), "");
-                                                    temp222 = temp222.Replace(StringTable.Get(34176), "");
-                                                    bccAddresses.Add(temp222);
+                                                    string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                    elementValue = elementValue.Replace(StringTable.Get(34129), "");
+                                                    elementValue = elementValue.Replace(StringTable.Get(34176), "");
+                                                    bccAddresses.Add(elementValue);
                                                 }
                                                 catch
                                                 {
@@ -263,10 +263,10 @@ namespace XMLConverterWizard
                                             {
                                                 try
                                                 {
-                                                    string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringTable.Get(33884), "");
-                                                    temp222 = temp222.Replace(StringTable.Get(33907), "");
-                                                    toFirstNames.Add(temp222);
+                                                    string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                    elementValue = elementValue.Replace(StringTable.Get(33884), "");
+                                                    elementValue = elementValue.Replace(StringTable.Get(33907), "");
+                                                    toFirstNames.Add(elementValue);
                                                 }
                                                 catch
                                                 {
@@ -282,10 +282,10 @@ namespace XMLConverterWizard
                                             {
                                                 try
                                                 {
-                                                    string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringTable.Get(33932), "");
-                                                    temp222 = temp222.Replace(StringTable.Get(33953), "");
-                                                    toLastNames.Add(temp222);
+                                                    string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                    elementValue = elementValue.Replace(StringTable.Get(33932), "");
+                                                    elementValue = elementValue.Replace(StringTable.Get(33953), "");
+                                                    toLastNames.Add(elementValue);
                                                 }
                                                 catch
                                                 {
@@ -301,10 +301,10 @@ namespace XMLConverterWizard
                                             {
                                                 try
                                                 {
-                                                    string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                    temp222 = temp222.Replace(StringTable.Get(34129), "");
-                                                    temp222 = temp222.Replace(StringTable.Get(34176), "");
-                                                    toAddresses.Add(temp222);
+                                                    string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                    elementValue = elementValue.Replace(StringTable.Get(34129), "");
+                                                    elementValue = elementValue.Replace(StringTable.Get(34176), "");
+                                                    toAddresses.Add(elementValue);
                                                 }
                                                 catch
                                                 {
@@ -325,7 +325,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        string elementXml = tr.ReadOuterXml();
+                                        string elementXml = reader.ReadOuterXml();
                                         if (elementXml.Length == 0)
                                         {
                                             break;
@@ -336,10 +336,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(33884), "");
-                                                temp222 = temp222.Replace(StringTable.Get(33907), "");
-                                                fromFirstName = temp222;
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(33884), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(33907), "");
+                                                fromFirstName = elementValue;
                                             }
                                             catch
                                             {
@@ -351,10 +351,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(33932), "");
-                                                temp222 = temp222.Replace(StringTable.Get(33953), "");
-                                                fromLastName = temp222;
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(33932), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(33953), "");
+                                                fromLastName = elementValue;
                                             }
                                             catch
                                             {
@@ -366,10 +366,10 @@ namespace XMLConverterWizard
                                         {
                                             try
                                             {
-                                                string temp222 = elementXml.Substring(startPos, endPos - startPos);
-                                                temp222 = temp222.Replace(StringTable.Get(34129), "");
-                                                temp222 = temp222.Replace(StringTable.Get(34176), "");
-                                                fromAddress = temp222;
+                                                string elementValue = elementXml.Substring(startPos, endPos - startPos);
+                                                elementValue = elementValue.Replace(StringTable.Get(34129), "");
+                                                elementValue = elementValue.Replace(StringTable.Get(34176), "");
+                                                fromAddress = elementValue;
                                             }
                                             catch
                                             {
@@ -391,7 +391,7 @@ namespace XMLConverterWizard
                                         }
                                         try
                                         {
-                                            string elementXml = tr.ReadOuterXml();
+                                            string elementXml = reader.ReadOuterXml();
                                             if (elementXml.Length == 0)
                                             {
                                                 break;
@@ -400,81 +400,81 @@ namespace XMLConverterWizard
                                             {
                                                 try
                                                 {
-                                                    string fileName2 = string.Empty;
-                                                    string elementXml22 = elementXml;
+                                                    string attachmentXml = string.Empty;
+                                                    string remainingXml = elementXml;
                                                     while (true)
                                                     {
                                                         if (windowClosing)
                                                         {
                                                             break;
                                                         }
-                                                        int elementStart = elementXml22.IndexOf(StringTable.Get(34303), 0);
-                                                        int elementEnd = elementXml22.IndexOf(StringTable.Get(34340), 0);
+                                                        int elementStart = remainingXml.IndexOf(StringTable.Get(34303), 0);
+                                                        int elementEnd = remainingXml.IndexOf(StringTable.Get(34340), 0);
                                                         if (elementStart != -1 && elementEnd != -1)
                                                         {
-                                                            string fileName3 = "";
-                                                            fileName2 = elementXml22.Substring(elementStart, elementEnd - elementStart);
-                                                            int fileNameStart = fileName2.IndexOf(StringTable.Get(34381), 0);
-                                                            if (fileNameStart != -1)
+                                                            string attributeValue = "";
+                                                            attachmentXml = remainingXml.Substring(elementStart, elementEnd - elementStart);
+                                                            int attributeStart = attachmentXml.IndexOf(StringTable.Get(34381), 0);
+                                                            if (attributeStart != -1)
                                                             {
-                                                                int fileNameEnd = fileName2.IndexOf(StringTable.Get(34426), 0);
-                                                                if (fileNameEnd != -1)
+                                                                int attributeEnd = attachmentXml.IndexOf(StringTable.Get(34426), 0);
+                                                                if (attributeEnd != -1)
                                                                 {
-                                                                    fileName3 = fileName2.Substring(fileNameStart, fileNameEnd - fileNameStart);
-                                                                    fileName3 = fileName3.Replace(StringTable.Get(31549), "");
-                                                                    if (fileName3[0] == '"')
-                                                                        fileName3 = fileName3.Remove(0, 1);
-                                                                    if (fileName3[fileName3.Length - 1] == ' ')
-                                                                        fileName3 = fileName3.Remove(fileName3.Length - 1, 1);
-                                                                    if (fileName3[fileName3.Length - 1] == '"')
-                                                                        fileName3 = fileName3.Remove(fileName3.Length - 1, 1);
-                                                                    citaMapiOriginalHtmlAttachmentFileNames.Add(fileName3);
+                                                                    attributeValue = attachmentXml.Substring(attributeStart, attributeEnd - attributeStart);
+                                                                    attributeValue = attributeValue.Replace(StringTable.Get(31549), "");
+                                                                    if (attributeValue[0] == '"')
+                                                                        attributeValue = attributeValue.Remove(0, 1);
+                                                                    if (attributeValue[attributeValue.Length - 1] == ' ')
+                                                                        attributeValue = attributeValue.Remove(attributeValue.Length - 1, 1);
+                                                                    if (attributeValue[attributeValue.Length - 1] == '"')
+                                                                        attributeValue = attributeValue.Remove(attributeValue.Length - 1, 1);
+                                                                    attachmentHtmlReferences.Add(attributeValue);
                                                                 }
                                                             }
-                                                            string citaMapiAttachmentMimeType = string.Empty;
-                                                            fileNameStart = fileName2.IndexOf(StringTable.Get(34475), 0);
-                                                            if (fileNameStart != -1)
+                                                            string originalFileName = string.Empty;
+                                                            attributeStart = attachmentXml.IndexOf(StringTable.Get(34475), 0);
+                                                            if (attributeStart != -1)
                                                             {
-                                                                int fileNameEnd = fileName2.IndexOf(StringTable.Get(34510), 0);
-                                                                if (fileNameEnd != -1)
+                                                                int attributeEnd = attachmentXml.IndexOf(StringTable.Get(34510), 0);
+                                                                if (attributeEnd != -1)
                                                                 {
-                                                                    citaMapiAttachmentMimeType = fileName2.Substring(fileNameStart, fileNameEnd - fileNameStart);
-                                                                    citaMapiAttachmentMimeType = citaMapiAttachmentMimeType.Replace(StringTable.Get(31647), "");
-                                                                    if (citaMapiAttachmentMimeType[0] == '"')
-                                                                        citaMapiAttachmentMimeType = citaMapiAttachmentMimeType.Remove(0, 1);
-                                                                    if (citaMapiAttachmentMimeType[citaMapiAttachmentMimeType.Length - 1] == ' ')
-                                                                        citaMapiAttachmentMimeType = citaMapiAttachmentMimeType.Remove(citaMapiAttachmentMimeType.Length - 1, 1);
-                                                                    if (citaMapiAttachmentMimeType[citaMapiAttachmentMimeType.Length - 1] == '"')
-                                                                        citaMapiAttachmentMimeType = citaMapiAttachmentMimeType.Remove(citaMapiAttachmentMimeType.Length - 1, 1);
-                                                                    citaMapiOriginalHtmlAttachmentMimeTypes.Add(citaMapiAttachmentMimeType);
-                                                                    if (citaMapiOriginalHtmlAttachmentFileNames.Count != citaMapiOriginalHtmlAttachmentMimeTypes.Count)
+                                                                    originalFileName = attachmentXml.Substring(attributeStart, attributeEnd - attributeStart);
+                                                                    originalFileName = originalFileName.Replace(StringTable.Get(31647), "");
+                                                                    if (originalFileName[0] == '"')
+                                                                        originalFileName = originalFileName.Remove(0, 1);
+                                                                    if (originalFileName[originalFileName.Length - 1] == ' ')
+                                                                        originalFileName = originalFileName.Remove(originalFileName.Length - 1, 1);
+                                                                    if (originalFileName[originalFileName.Length - 1] == '"')
+                                                                        originalFileName = originalFileName.Remove(originalFileName.Length - 1, 1);
+                                                                    attachmentFileNames.Add(originalFileName);
+                                                                    if (attachmentHtmlReferences.Count != attachmentFileNames.Count)
                                                                     {
-                                                                        citaMapiOriginalHtmlAttachmentFileNames.Add("");
+                                                                        attachmentHtmlReferences.Add("");
                                                                     }
                                                                 }
                                                             }
-                                                            fileNameStart = fileName2.IndexOf(StringTable.Get(34510), 0);
-                                                            if (fileNameStart != -1)
+                                                            attributeStart = attachmentXml.IndexOf(StringTable.Get(34510), 0);
+                                                            if (attributeStart != -1)
                                                             {
-                                                                fileName3 = fileName2.Substring(fileNameStart, fileName2.Length - fileNameStart);
-                                                                fileName3 = fileName3.Replace(StringTable.Get(31684), "");
-                                                                if (fileName3[0] == '"')
-                                                                    fileName3 = fileName3.Remove(0, 1);
-                                                                if (fileName3[fileName3.Length - 1] == '>')
-                                                                    fileName3 = fileName3.Remove(fileName3.Length - 1, 1);
-                                                                if (fileName3[fileName3.Length - 1] == '"')
-                                                                    fileName3 = fileName3.Remove(fileName3.Length - 1, 1);
-                                                                citaMapiOriginalHtmlEmbeddedGuid.Add(fileName3);
+                                                                attributeValue = attachmentXml.Substring(attributeStart, attachmentXml.Length - attributeStart);
+                                                                attributeValue = attributeValue.Replace(StringTable.Get(31684), "");
+                                                                if (attributeValue[0] == '"')
+                                                                    attributeValue = attributeValue.Remove(0, 1);
+                                                                if (attributeValue[attributeValue.Length - 1] == '>')
+                                                                    attributeValue = attributeValue.Remove(attributeValue.Length - 1, 1);
+                                                                if (attributeValue[attributeValue.Length - 1] == '"')
+                                                                    attributeValue = attributeValue.Remove(attributeValue.Length - 1, 1);
+                                                                attachmentInlineContentIds.Add(attributeValue);
                                                             }
                                                             try
                                                             {
-                                                                arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
-                                                                GlobalPrint(arun, true);
+                                                                logLine = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", attachmentInlineContentIds) + StringTable.Get(18079);
+                                                                GlobalPrint(logLine, true);
                                                             }
                                                             catch
                                                             {
                                                             }
-                                                            elementXml22 = elementXml22.Remove(0, elementEnd + 5);
+                                                            remainingXml = remainingXml.Remove(0, elementEnd + 5);
                                                         }
                                                         else
                                                             break;
@@ -492,21 +492,21 @@ namespace XMLConverterWizard
                                     }
                                 }
                             }
-                            elementTagName = StringTable.Get(31942) + tr.Name + StringTable.Get(31954);
-                            if (tr.NodeType == XmlNodeType.EndElement)
+                            elementTagName = StringTable.Get(31942) + reader.Name + StringTable.Get(31954);
+                            if (reader.NodeType == XmlNodeType.EndElement)
                             {
-                                elementTagName = StringTable.Get(34546) + tr.Name + StringTable.Get(31954);
+                                elementTagName = StringTable.Get(34546) + reader.Name + StringTable.Get(31954);
                             }
                             break;
 
                         case XmlNodeType.Text:
                             if (elementTagName == StringTable.Get(34551))
                             {
-                                messageIdHeaderValue = tr.Value;
+                                messageIdHeaderValue = reader.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", attachmentInlineContentIds) + StringTable.Get(18079);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -516,8 +516,8 @@ namespace XMLConverterWizard
                             {
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", attachmentInlineContentIds) + StringTable.Get(18079);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -525,11 +525,11 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34629))
                             {
-                                mailSubject = tr.Value;
+                                mailSubject = reader.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", attachmentInlineContentIds) + StringTable.Get(18079);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -537,11 +537,11 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34648))
                             {
-                                mailBody = tr.Value;
+                                disclaimerText = reader.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", citaMapiOriginalHtmlEmbeddedGuid) + StringTable.Get(18079);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34543) + string.Join(",", attachmentInlineContentIds) + StringTable.Get(18079);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -549,11 +549,11 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34681))
                             {
-                                mailDate = tr.Value;
+                                mailDate = reader.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34700);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34700);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -561,11 +561,11 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34713))
                             {
-                                bodyText = tr.Value;
+                                bodyText = reader.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34732);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34732);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -573,12 +573,12 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34745))
                             {
-                                temp = tr.Value;
-                                citaMapiOriginalHtmlDateValues.Add(temp);
+                                temp = reader.Value;
+                                eventDateTimes.Add(temp);
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34700);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34700);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -586,12 +586,12 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34766))
                             {
-                                bodyText = tr.Value;
-                                citaMapiOriginalHtmlInlineHrefNames.Add(bodyText);
+                                bodyText = reader.Value;
+                                eventContents.Add(bodyText);
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34785);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34785);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -599,12 +599,12 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34804))
                             {
-                                string headerValue = tr.Value;
-                                citaMapiOriginalHtmlHeaderValues.Add(headerValue);
+                                string conversationId = reader.Value;
+                                conversationIds.Add(conversationId);
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34837);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34837);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -612,15 +612,15 @@ namespace XMLConverterWizard
                             }
                             else if (elementTagName == StringTable.Get(34870))
                             {
-                                bodyFormat = tr.Value;
+                                bodyFormat = reader.Value;
                             }
                             else if (elementTagName == StringTable.Get(34915))
                             {
-                                otherValue = tr.Value;
+                                disclaimerReference = reader.Value;
                                 try
                                 {
-                                    arun = StringTable.Get(33711) + StringTable.Get(34958);
-                                    GlobalPrint(arun, true);
+                                    logLine = StringTable.Get(33711) + StringTable.Get(34958);
+                                    GlobalPrint(logLine, true);
                                 }
                                 catch
                                 {
@@ -628,14 +628,14 @@ namespace XMLConverterWizard
                             }
                             break;
                         case XmlNodeType.EndElement:
-                            elementTagName = StringTable.Get(34546) + tr.Name + StringTable.Get(31954);
-                            if (elementTagName == StringTable.Get(34985) && legitimateHyperlinks)
+                            elementTagName = StringTable.Get(34546) + reader.Name + StringTable.Get(31954);
+                            if (elementTagName == StringTable.Get(34985) && isConversation)
                             {
                                 endOfMessage = true;
                             }
                             else
                             {
-                                if (elementTagName == StringTable.Get(35016) && !legitimateHyperlinks)
+                                if (elementTagName == StringTable.Get(35016) && !isConversation)
                                 {
                                     endOfMessage = true;
                                 }
@@ -649,13 +649,13 @@ namespace XMLConverterWizard
                 { }
             }
 
-            if (!tr.EOF)
+            if (!reader.EOF)
             {
-                if (legitimateHyperlinks)
+                if (isConversation)
                 {
-                    if (citaMapiOriginalHtmlReferenceValue.Count != citaMapiOriginalHtmlInlineHrefNames.Count)
+                    if (userLoginNames.Count != eventContents.Count)
                     {
-                        citaMapiOriginalHtmlInlineHrefNames.Add("");
+                        eventContents.Add("");
                     }
                 }
                 MailMessage mail = new MailMessage();
@@ -715,9 +715,9 @@ namespace XMLConverterWizard
                 catch { }
                 try
                 {
-                    if (legitimateHyperlinks)
+                    if (isConversation)
                     {
-                        mailSubject = citaMapiOriginalHtmlHeaderValues[0];
+                        mailSubject = conversationIds[0];
                     }
                     if (mailSubject.IndexOf(StringTable.Get(33663), 0) == 0)
                     {
@@ -728,9 +728,9 @@ namespace XMLConverterWizard
                 catch { }
                 if (messageIdHeaderValue.Length > 0)
                 {
-                    if (legitimateHyperlinks)
+                    if (isConversation)
                     {
-                        messageIdHeaderValue = citaMapiOriginalHtmlHeaderValues[0];
+                        messageIdHeaderValue = conversationIds[0];
                     }
                     try
                     {
@@ -738,31 +738,31 @@ namespace XMLConverterWizard
                     }
                     catch { }
                 }
-                for (int i = 0; i < citaMapiOriginalHtmlAttachmentMimeTypes.Count; i++)
+                for (int i = 0; i < attachmentFileNames.Count; i++)
                 {
                     try
                     {
-                        string attachmentContentId = string.Empty;
+                        string attachmentFileName = string.Empty;
                         try
                         {
-                            if (citaMapiOriginalHtmlAttachmentMimeTypes[i].LastIndexOf('.') != -1)
+                            if (attachmentFileNames[i].LastIndexOf('.') != -1)
                             {
-                                attachmentContentId = citaMapiOriginalHtmlAttachmentMimeTypes[i].ToString();
+                                attachmentFileName = attachmentFileNames[i].ToString();
                             }
                         }
                         catch
                         {
-                            attachmentContentId = string.Empty;
+                            attachmentFileName = string.Empty;
                         }
-                        string attachmentLink = string.Empty;
+                        string attachmentHtmlReference = string.Empty;
                         try
                         {
-                            attachmentLink = citaMapiOriginalHtmlAttachmentFileNames[i];
+                            attachmentHtmlReference = attachmentHtmlReferences[i];
                         }
                         catch { }
-                        if (attachmentLink.Length > 0 && attachmentContentId.Length > 0)
+                        if (attachmentHtmlReference.Length > 0 && attachmentFileName.Length > 0)
                         {
-                            bodyText = bodyText.Replace(attachmentLink, attachmentContentId);
+                            bodyText = bodyText.Replace(attachmentHtmlReference, attachmentFileName);
                         }
                     }
                     catch
@@ -771,13 +771,13 @@ namespace XMLConverterWizard
 
                 try
                 {
-                    if (legitimateHyperlinks)
+                    if (isConversation)
                     {
                         try
                         {
                             temp = StringTable.Get(35104);
                             temp += StringTable.Get(33663);
-                            for (int i = 0; i < citaMapiOriginalHtmlReferenceValue.Count; i++)
+                            for (int i = 0; i < userLoginNames.Count; i++)
                             {
                                 try
                                 {
@@ -786,7 +786,7 @@ namespace XMLConverterWizard
                                     temp += StringTable.Get(33663);
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlReferenceValue[i] + quote + comma;
+                                        temp = temp + quote + userLoginNames[i] + quote + comma;
                                     }
                                     catch
                                     {
@@ -794,7 +794,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlReferenceSrcAttribute[i] + quote + comma;
+                                        temp = temp + quote + userFirstNames[i] + quote + comma;
                                     }
                                     catch
                                     {
@@ -802,7 +802,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlInlineHrefMimeTypes[i] + quote + comma;
+                                        temp = temp + quote + userLastNames[i] + quote + comma;
                                     }
                                     catch
                                     {
@@ -810,7 +810,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlInlineHrefGuid[i] + quote + comma;
+                                        temp = temp + quote + userCompanyNames[i] + quote + comma;
                                     }
                                     catch
                                     {
@@ -818,7 +818,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlAttachmentGuids[i] + quote + comma;
+                                        temp = temp + quote + userEmailAddresses[i] + quote + comma;
                                     }
                                     catch
                                     {
@@ -826,7 +826,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlDateValues[i] + quote + comma;
+                                        temp = temp + quote + eventDateTimes[i] + quote + comma;
                                     }
                                     catch
                                     {
@@ -834,7 +834,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlInlineHrefNames[i] + quote + comma;
+                                        temp = temp + quote + eventContents[i] + quote + comma;
                                     }
                                     catch
                                     {
@@ -842,7 +842,7 @@ namespace XMLConverterWizard
                                     }
                                     try
                                     {
-                                        temp = temp + quote + citaMapiOriginalHtmlHeaderValues[i] + quote;
+                                        temp = temp + quote + conversationIds[i] + quote;
                                     }
                                     catch
                                     {
@@ -865,18 +865,18 @@ namespace XMLConverterWizard
                         bodyText = bodyText.Substring(2);
                         mail.Body = bodyText;
                     }
-                    if (mailBody.Length > 0)
+                    if (disclaimerText.Length > 0)
                     {
-                        if (mailBody.IndexOf(StringTable.Get(33663), 0) == 0)
+                        if (disclaimerText.IndexOf(StringTable.Get(33663), 0) == 0)
                         {
-                            mailBody = mailBody.Substring(2);
+                            disclaimerText = disclaimerText.Substring(2);
                             mail.Body = mail.Body + StringTable.Get(35326) + StringTable.Get(35335);
-                            mail.Body = mail.Body + StringTable.Get(33663) + mailBody;
+                            mail.Body = mail.Body + StringTable.Get(33663) + disclaimerText;
                         }
                         else
                         {
                             mail.Body = mail.Body + StringTable.Get(35326) + StringTable.Get(35335);
-                            mail.Body = mail.Body + StringTable.Get(33663) + mailBody;
+                            mail.Body = mail.Body + StringTable.Get(33663) + disclaimerText;
                         }
                     }
                 }
@@ -895,18 +895,18 @@ namespace XMLConverterWizard
                 try
                 {
                     string dateValue = string.Empty;
-                    if (legitimateHyperlinks)
+                    if (isConversation)
                     {
-                        dateValue = citaMapiOriginalHtmlDateValues[0];
+                        dateValue = eventDateTimes[0];
                         mail.Date = Convert.ToDateTime(dateValue, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else
                     {
                         mailDate = mailDate.Replace(StringTable.Get(35363), "");
-                        string mapiLocalDate = mailDate.Substring(0, 10);
+                        string datePart = mailDate.Substring(0, 10);
                         dateValue = mailDate.Substring(11);
                         dateValue = dateValue.Replace(StringTable.Get(25759), StringTable.Get(33017));
-                        mail.Date = Convert.ToDateTime(mapiLocalDate + StringTable.Get(25105) + dateValue, System.Globalization.CultureInfo.InvariantCulture);
+                        mail.Date = Convert.ToDateTime(datePart + StringTable.Get(25105) + dateValue, System.Globalization.CultureInfo.InvariantCulture);
                     }
                 }
                 catch (Exception) { }
