@@ -32,10 +32,10 @@ namespace XMLConverterWizard
 						{
 							this.resetExportedMailboxCountState(-1);
 						}
-						int num = (int)ServicePointManager.SecurityProtocol;
+						int securityProtocol = (int)ServicePointManager.SecurityProtocol;
 						try
 						{
-							if (num != 0)
+							if (securityProtocol != 0)
 							{
 								ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 							}
@@ -43,32 +43,32 @@ namespace XMLConverterWizard
 						catch
 						{
 						}
-						string username = "https://" + this.serverTextBox.Text + "/ews/Exchange.asmx";
-						int num2 = this.userNameTextBox.Text.IndexOf("\\");
-						if (num2 == -1)
+						string mailboxUri = "https://" + this.serverTextBox.Text + "/ews/Exchange.asmx";
+						int separatorIndex = this.userNameTextBox.Text.IndexOf("\\");
+						if (separatorIndex == -1)
 						{
-							num2 = this.userNameTextBox.Text.IndexOf("/");
+							separatorIndex = this.userNameTextBox.Text.IndexOf("/");
 						}
-						string text2 = string.Empty;
-						string password = string.Empty;
-						if (num2 != -1)
+						string domain = string.Empty;
+						string userName = string.Empty;
+						if (separatorIndex != -1)
 						{
-							text2 = this.userNameTextBox.Text.Substring(0, num2);
-							password = this.userNameTextBox.Text.Substring(num2 + 1);
+							domain = this.userNameTextBox.Text.Substring(0, separatorIndex);
+							userName = this.userNameTextBox.Text.Substring(separatorIndex + 1);
 						}
 						else
 						{
-							password = this.userNameTextBox.Text;
+							userName = this.userNameTextBox.Text;
 						}
 						try
 						{
-							text2 = text2.Trim();
-							password = password.Trim();
+							domain = domain.Trim();
+							userName = userName.Trim();
 						}
 						catch
 						{
 						}
-						this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(username, password, this.passwordTextBox.Text, text2);
+						this.Client = Aspose.Email.Clients.Exchange.WebService.EWSClient.GetEWSClient(mailboxUri, userName, this.passwordTextBox.Text, domain);
 						this.Client.UseSlashAsFolderSeparator = true;
 						this.connectedMailboxInfo = this.Client.GetMailboxInfo();
 						if (this.Client == null)

@@ -454,8 +454,8 @@ namespace XMLConverterWizard
 
                         NetworkCredential cred = null;
 
-                        int stop = (int)ServicePointManager.SecurityProtocol;
-                        if (stop != 0)
+                        int securityProtocol = (int)ServicePointManager.SecurityProtocol;
+                        if (securityProtocol != 0)
                         {
                             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                         }
@@ -489,27 +489,27 @@ namespace XMLConverterWizard
                         }
 
 
-                        List<string> list = new List<string>();
-                        list.Add(StringTable.Get(42483));
-                        list.Add(StringTable.Get(47622));
-                        list.Add(StringTable.Get(47709));
-                        list.Add(StringTable.Get(47798));
-                        list.Add(StringTable.Get(47899));
-                        list.Add(StringTable.Get(47992));
-                        for (int i1 = 0; i1 < list.Count; i1++)
+                        List<string> serviceUrls = new List<string>();
+                        serviceUrls.Add(StringTable.Get(42483));
+                        serviceUrls.Add(StringTable.Get(47622));
+                        serviceUrls.Add(StringTable.Get(47709));
+                        serviceUrls.Add(StringTable.Get(47798));
+                        serviceUrls.Add(StringTable.Get(47899));
+                        serviceUrls.Add(StringTable.Get(47992));
+                        for (int i1 = 0; i1 < serviceUrls.Count; i1++)
                         {
                             try
                             {
                                 if (selected_choice == 31)
                                 {
-                                    Client = EWSClient.GetEWSClient(list[i1], oauthCredential);
+                                    Client = EWSClient.GetEWSClient(serviceUrls[i1], oauthCredential);
                                 }
                                 else
                                 {
-                                    Client = EWSClient.GetEWSClient(list[i1], cred);
+                                    Client = EWSClient.GetEWSClient(serviceUrls[i1], cred);
                                 }
 
-                                serverInEmailList = list[i1];
+                                serverInEmailList = serviceUrls[i1];
                                 break;
                             }
                             catch

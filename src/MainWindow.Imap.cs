@@ -49,31 +49,31 @@ namespace XMLConverterWizard
                     try
                     {
                         resetExportedMailboxCountState(-1);
-                        string subpath = string.Empty;
+                        string loginDomain = string.Empty;
                         if ((selected_choice == 14) || (selected_choice == 34))
                         {
-                            subpath = StringTable.Get(22917);
+                            loginDomain = StringTable.Get(22917);
                             imapHost = StringTable.Get(22938);
                             imapPort =993;
                         }
                         else
                             if (selected_choice == 15)
                             {
-                                subpath = StringTable.Get(22967);
+                                loginDomain = StringTable.Get(22967);
                                 imapHost = StringTable.Get(22988);
                                 imapPort = 993;
                             }
                             else
                                 if (selected_choice == 35)
                                 {
-                                    subpath = "";
+                                    loginDomain = "";
                                     imapHost = StringTable.Get(23027);
                                     imapPort = 993;
                                 }
                                 else
                                     if (selected_choice == 36)
                                     {
-                                        subpath = "";
+                                        loginDomain = "";
                                         imapHost = StringTable.Get(23084);
                                         imapPort = 993;
                                     }
@@ -91,19 +91,19 @@ namespace XMLConverterWizard
                                             ResetControls();
                                             return;
                                         }
-                                        subpath = "";
+                                        loginDomain = "";
                                         imapHost = serverTextBox.Text;
                                         bool bl = int.TryParse(portTextBox.Text, out imapPort);
                                     }
                         imapLogin = userNameTextBox.Text;
                         imapPassword = passwordTextBox.Text;
                         string loginid = imapLogin;
-                        if (imapLogin.ToLower().Trim().Contains(subpath))
+                        if (imapLogin.ToLower().Trim().Contains(loginDomain))
                         { imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, loginid, imapPassword); }
                         else
                         {
-                            imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, loginid + subpath, imapPassword);
-                            loginid = loginid + subpath;
+                            imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, loginid + loginDomain, imapPassword);
+                            loginid = loginid + loginDomain;
                         }
                         imapclient.Timeout = 40000;
                         imapclient.GetFolderInfo(StringTable.Get(25061));
@@ -315,8 +315,8 @@ namespace XMLConverterWizard
         {
             try
             {
-                bool thunderbirdfileselect = (selected_choice != 14) && (selected_choice != 15) && (selected_choice != 34) && (selected_choice != 35) && (selected_choice != 36) && (selected_choice != 37);
-                if (!thunderbirdfileselect)
+                bool notImapOutput = (selected_choice != 14) && (selected_choice != 15) && (selected_choice != 34) && (selected_choice != 35) && (selected_choice != 36) && (selected_choice != 37);
+                if (!notImapOutput)
                 {
                     if (!c7692e9db318b138f8c0d7755c25ee615.Checked) { ImapOption(); }
                     else ImapOption();
