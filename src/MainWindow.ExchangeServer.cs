@@ -17,7 +17,7 @@ namespace XMLConverterWizard
 				{
 					text = "Inputs not provided as expected!";
 					buttons = MessageBoxButtons.OK;
-					var _ = MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
+					MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
 					this.ResetControls();
 				}
 				else
@@ -75,7 +75,7 @@ namespace XMLConverterWizard
 						{
 							text = "Unable to connect to server, please make sure entered Password is correct!";
 							buttons = MessageBoxButtons.OK;
-							var _ = MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
+							MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
 							this.ResetControls();
 							return;
 						}
@@ -103,7 +103,7 @@ namespace XMLConverterWizard
 					{
 						text = "Unable to connect to server, please make sure entered Password is correct!";
 						buttons = MessageBoxButtons.OK;
-						var _ = MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
+						MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
 						this.ResetControls();
 						return;
 					}
@@ -114,7 +114,7 @@ namespace XMLConverterWizard
 			{
 				text = "Error while connecting to server, Password should be encrypted for exchange server version 2007 or below, please go to File -> Export ->Data -> Encrypt Password to encrypt Password using this wizard.";
 				buttons = MessageBoxButtons.OK;
-				var _ = MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
+				MessageBox.Show(text, this.messageTitle, buttons, MessageBoxIcon.Exclamation);
 				this.ResetControls();
 			}
 		}
@@ -123,8 +123,7 @@ namespace XMLConverterWizard
 		{
 			try
 			{
-				bool invokeRequired = this.mailboxPanel.InvokeRequired;
-				if (invokeRequired)
+				if (this.mailboxPanel.InvokeRequired)
 				{
 					this.Invoke(new MainWindow.ResetControlsDelegate(this.ResetControls), new object[0]);
 				}
@@ -162,7 +161,7 @@ namespace XMLConverterWizard
 					{
 						try
 						{
-							((IDisposable)this.Client).Dispose();
+							this.Client.Dispose();
 						}
 						catch
 						{
@@ -222,8 +221,7 @@ namespace XMLConverterWizard
 		{
 			try
 			{
-				bool invokeRequired = this.mailboxPanel.InvokeRequired;
-				if (invokeRequired)
+				if (this.mailboxPanel.InvokeRequired)
 				{
 					this.Invoke(new MainWindow.StartProcessingThreadDelegate(this.StartProcessingThread), new object[0]);
 				}
@@ -252,8 +250,7 @@ namespace XMLConverterWizard
 		{
 			try
 			{
-				bool invokeRequired = this.mailboxPanel.InvokeRequired;
-				if (invokeRequired)
+				if (this.mailboxPanel.InvokeRequired)
 				{
 					this.Invoke(new MainWindow.StartExchangeThreadDelegate(this.StartExchangeThread), new object[0]);
 				}

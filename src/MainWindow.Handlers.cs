@@ -78,8 +78,7 @@ namespace XMLConverterWizard
                             dataToWrite += StringTable.Get(42163);
                             dataToWrite += StringTable.Get(33663);
 
-                            string fromContent = from.Text.ToString();
-                            dataToWrite += fromContent.ToString();
+                            dataToWrite += from.Text;
                             dataToWrite += StringTable.Get(33663);
 
                         }
@@ -102,8 +101,7 @@ namespace XMLConverterWizard
                             dataToWrite += StringTable.Get(42163);
                             dataToWrite += StringTable.Get(33663);
 
-                            string toContent = to.Text.ToString();
-                            dataToWrite += toContent.ToString();
+                            dataToWrite += to.Text;
                             dataToWrite += StringTable.Get(33663);
 
                         }
@@ -126,8 +124,7 @@ namespace XMLConverterWizard
                             dataToWrite += StringTable.Get(42163);
                             dataToWrite += StringTable.Get(33663);
 
-                            string ccContent = cc.Text.ToString();
-                            dataToWrite += ccContent.ToString();
+                            dataToWrite += cc.Text;
                             dataToWrite += StringTable.Get(33663);
 
                         }
@@ -150,8 +147,7 @@ namespace XMLConverterWizard
                             dataToWrite += StringTable.Get(42163);
                             dataToWrite += StringTable.Get(33663);
 
-                            string bccContent = bcc.Text.ToString();
-                            dataToWrite += bccContent.ToString();
+                            dataToWrite += bcc.Text;
                             dataToWrite += StringTable.Get(33663);
 
                         }
@@ -174,8 +170,7 @@ namespace XMLConverterWizard
                             dataToWrite += StringTable.Get(42163);
                             dataToWrite += StringTable.Get(33663);
 
-                            string subcontent = subTextbox.Text.ToString();
-                            dataToWrite += subcontent.ToString();
+                            dataToWrite += subTextbox.Text;
                             dataToWrite += StringTable.Get(33663);
 
                         }
@@ -198,8 +193,7 @@ namespace XMLConverterWizard
                             dataToWrite += StringTable.Get(42163);
                             dataToWrite += StringTable.Get(33663);
 
-                            string bodycontent = bodyTextbox.Text.ToString();
-                            dataToWrite += bodycontent.ToString();
+                            dataToWrite += bodyTextbox.Text;
                             dataToWrite += StringTable.Get(33663);
 
                         }
@@ -250,7 +244,7 @@ namespace XMLConverterWizard
 
 
                     String msgContent = StringTable.Get(42305);
-                    DialogResult result1 = MessageBox.Show(msgContent, messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(msgContent, messageTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 }
             }
@@ -314,7 +308,7 @@ namespace XMLConverterWizard
         private void loginButton_Click(object sender, EventArgs e)
         {
 
-            bool b1 = StartLoginWorker();
+            StartLoginWorker();
 
         }
 
@@ -329,13 +323,13 @@ namespace XMLConverterWizard
             else if (selected_choice == 14||selected_choice==34)
             {
                 // Start the child process.
-                Process p = Process.Start(new ProcessStartInfo(StringTable.Get(23861)));
+                Process.Start(new ProcessStartInfo(StringTable.Get(23861)));
 
             }
             else
             {
                 // Start the child process.
-                Process p = Process.Start(new ProcessStartInfo(StringTable.Get(42398)));
+                Process.Start(new ProcessStartInfo(StringTable.Get(42398)));
 
             }
 
@@ -369,7 +363,7 @@ namespace XMLConverterWizard
 
         private void addMailboxNode()
         {
-            int mailboxNode =mailboxTreeView.Nodes.Add(serverNode);
+            mailboxTreeView.Nodes.Add(serverNode);
             mailboxTreeView.Nodes[0].Expand();
             mailboxTreeView.Nodes[0].Nodes[0].Expand();
         }
@@ -421,7 +415,7 @@ namespace XMLConverterWizard
                 {
                     String msgContent_credentials = StringTable.Get(47442);
                     MessageBoxButtons buttons_credentials = MessageBoxButtons.OK;
-                    DialogResult result_credentials = MessageBox.Show(msgContent_credentials, messageTitle, buttons_credentials, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(msgContent_credentials, messageTitle, buttons_credentials, MessageBoxIcon.Exclamation);
                     //close the window
                     ResetControls();
                     //////
@@ -525,7 +519,7 @@ namespace XMLConverterWizard
                             String msgContent13 = StringTable.Get(48077);
 
                             MessageBoxButtons buttons13 = MessageBoxButtons.OK;
-                            DialogResult result13 = MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
                             //close the window
                             ResetControls();
                             //////
@@ -578,7 +572,7 @@ namespace XMLConverterWizard
                 String msgContent13 = StringTable.Get(22100);
 
                 MessageBoxButtons buttons13 = MessageBoxButtons.OK;
-                DialogResult result13 = MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
                 //close the window
                 ResetControls();
                 //////

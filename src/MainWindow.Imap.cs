@@ -41,7 +41,7 @@ namespace XMLConverterWizard
                                             if (selected_choice == 37)
                                                 allowmessage = StringTable.Get(22680);
                         System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                        System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         ResetControls();
                         return;
                     }
@@ -87,13 +87,13 @@ namespace XMLConverterWizard
                                             else
                                                 allowmessage = StringTable.Get(23204);
                                             System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                                            System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                            System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                             ResetControls();
                                             return;
                                         }
                                         loginDomain = "";
                                         imapHost = serverTextBox.Text;
-                                        bool bl = int.TryParse(portTextBox.Text, out imapPort);
+                                        int.TryParse(portTextBox.Text, out imapPort);
                                     }
                         imapLogin = userNameTextBox.Text;
                         imapPassword = passwordTextBox.Text;
@@ -143,7 +143,7 @@ namespace XMLConverterWizard
                             imapclient?.Dispose();
                             imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, imapLogin, imapPassword);
                             imapclient.Timeout = 15000;
-                            Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
+                            imapclient.GetFolderInfo(StringTable.Get(25061));
                             if (imapclient.ExistFolder(inbox) == false)
                             {
                                 try
@@ -170,19 +170,19 @@ namespace XMLConverterWizard
                                 if ((selected_choice == 14) || (selected_choice == 34))
                                 {
                                     errormessage = StringTable.Get(23395);
-                                    System.Windows.Forms.DialogResult drr = System.Windows.Forms.MessageBox.Show(errormessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                    System.Windows.Forms.MessageBox.Show(errormessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.Get(23861)));
                                 }
                                 else
                                     if (selected_choice == 15)
                                     {
-                                        System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(23960), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                        System.Windows.Forms.MessageBox.Show(StringTable.Get(23960), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                         System.Diagnostics.Process.Start(StringTable.Get(24466));
                                     }
                                     else
                                         if (selected_choice == 35 || selected_choice == 36 || selected_choice == 37)
                                         {
-                                            System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(24587), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                            System.Windows.Forms.MessageBox.Show(StringTable.Get(24587), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                         }
                                 ResetControls();
                                 return;
@@ -195,7 +195,7 @@ namespace XMLConverterWizard
                                 imapclient?.Dispose();
                                 imapclient = new Aspose.Email.Clients.Imap.ImapClient(imapHost, imapPort, imapLogin, imapPassword);
                                 imapclient.Timeout = 15000;
-                                Aspose.Email.Clients.Imap.ImapFolderInfo folderInfo = imapclient.GetFolderInfo(StringTable.Get(25061));
+                                imapclient.GetFolderInfo(StringTable.Get(25061));
                                 if (imapclient.ExistFolder(inbox) == false)
                                 {
                                     try
@@ -220,19 +220,19 @@ namespace XMLConverterWizard
                                 if ((selected_choice == 14) || (selected_choice == 34))
                                 {
                                     errormessage = StringTable.Get(23395);
-                                    System.Windows.Forms.DialogResult dr = System.Windows.Forms.MessageBox.Show(errormessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                    System.Windows.Forms.MessageBox.Show(errormessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(StringTable.Get(23861)));
                                 }
                                 else
                                     if (selected_choice == 15)
                                     {
-                                        System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(23960), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                        System.Windows.Forms.MessageBox.Show(StringTable.Get(23960), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                         System.Diagnostics.Process.Start(StringTable.Get(24466));
                                     }
                                     else
                                         if (selected_choice == 35 || selected_choice == 36 || selected_choice == 37)
                                         {
-                                            System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(StringTable.Get(24587), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                            System.Windows.Forms.MessageBox.Show(StringTable.Get(24587), messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                         }
                                 ResetControls();
                                 return;
@@ -245,7 +245,7 @@ namespace XMLConverterWizard
                 {
                     string allowmessage = StringTable.Get(22100);
                     System.Windows.Forms.MessageBoxButtons buttons = System.Windows.Forms.MessageBoxButtons.OK;
-                    System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                    System.Windows.Forms.MessageBox.Show(allowmessage, messageTitle, buttons, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     ResetControls();
                 }
             }
@@ -257,7 +257,7 @@ namespace XMLConverterWizard
         {
             try
             {
-                if (mailboxPanel.InvokeRequired == true) { StartConversionThreadDelegate startDelegate = new StartConversionThreadDelegate(StartConversionThread); object invokeResult = this.Invoke(startDelegate, new object[] { }); }
+                if (mailboxPanel.InvokeRequired == true) { StartConversionThreadDelegate startDelegate = new StartConversionThreadDelegate(StartConversionThread); this.Invoke(startDelegate, new object[] { }); }
                 else
                 {
                     startButton.Enabled = true;
@@ -351,7 +351,7 @@ namespace XMLConverterWizard
                     }
                     else
                     {
-                        System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(path);
+                        System.IO.Directory.CreateDirectory(path);
                         outputFolderTextBox.Text = path;
                     }
                     outputMode = StringTable.Get(5685);

@@ -384,7 +384,7 @@ namespace XMLConverterWizard
                     {
                         string message = StringTable.Get(17472);
                         MessageBoxButtons buttons24 = MessageBoxButtons.OK;
-                        DialogResult result24 = MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
                         return;
                     }
 
@@ -398,7 +398,7 @@ namespace XMLConverterWizard
 
                         using (StreamReader notesIni = new StreamReader(strNotesIniFilePath))
                         {
-                            string strNotesIni = notesIni.ReadLine();
+                            notesIni.ReadLine();
                             strInstallPath = notesIni.ReadLine();
                             strInstallPath = strInstallPath.Replace(StringTable.Get(17663), "");
                         }
@@ -443,7 +443,7 @@ namespace XMLConverterWizard
                     {
                         string message = StringTable.Get(17754);
                         MessageBoxButtons buttons24 = MessageBoxButtons.OK;
-                        DialogResult result24 = MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
                     }
                     #endregion
                 }

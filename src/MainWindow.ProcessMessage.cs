@@ -747,7 +747,7 @@ namespace XMLConverterWizard
                         {
                             if (attachmentFileNames[i].LastIndexOf('.') != -1)
                             {
-                                attachmentFileName = attachmentFileNames[i].ToString();
+                                attachmentFileName = attachmentFileNames[i];
                             }
                         }
                         catch

@@ -87,7 +87,7 @@ namespace XMLConverterWizard
                 {
                     MainWindow.SharedDel objDelegate = new MainWindow.SharedDel(SwitchUI);
                     object[] args = new object[]{platform};
-                    object objResult = this.Invoke((Delegate)objDelegate, args);
+                    this.Invoke(objDelegate, args);
                 }
 
             }
