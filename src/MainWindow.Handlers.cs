@@ -490,20 +490,20 @@ namespace XMLConverterWizard
                         serviceUrls.Add(StringTable.Get(47798));
                         serviceUrls.Add(StringTable.Get(47899));
                         serviceUrls.Add(StringTable.Get(47992));
-                        for (int i1 = 0; i1 < serviceUrls.Count; i1++)
+                        for (int i = 0; i < serviceUrls.Count; i++)
                         {
                             try
                             {
                                 if (selected_choice == 31)
                                 {
-                                    Client = EWSClient.GetEWSClient(serviceUrls[i1], oauthCredential);
+                                    Client = EWSClient.GetEWSClient(serviceUrls[i], oauthCredential);
                                 }
                                 else
                                 {
-                                    Client = EWSClient.GetEWSClient(serviceUrls[i1], cred);
+                                    Client = EWSClient.GetEWSClient(serviceUrls[i], cred);
                                 }
 
-                                serverInEmailList = serviceUrls[i1];
+                                serverInEmailList = serviceUrls[i];
                                 break;
                             }
                             catch
@@ -516,10 +516,10 @@ namespace XMLConverterWizard
                         if (Client == null)
                         {
 
-                            String msgContent13 = StringTable.Get(48077);
+                            String msgContent = StringTable.Get(48077);
 
-                            MessageBoxButtons buttons13 = MessageBoxButtons.OK;
-                            MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                            MessageBoxButtons buttons = MessageBoxButtons.OK;
+                            MessageBox.Show(msgContent, messageTitle, buttons, MessageBoxIcon.Exclamation);
                             //close the window
                             ResetControls();
                             //////
@@ -552,10 +552,10 @@ namespace XMLConverterWizard
                     }
                     catch
                     {
-                        String msgContent13 = StringTable.Get(48077);
+                        String msgContent = StringTable.Get(48077);
 
-                        MessageBoxButtons buttons13 = MessageBoxButtons.OK;
-                        MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                        MessageBoxButtons buttons = MessageBoxButtons.OK;
+                        MessageBox.Show(msgContent, messageTitle, buttons, MessageBoxIcon.Exclamation);
                         //close the window
                         ResetControls();
                         //////
@@ -569,10 +569,10 @@ namespace XMLConverterWizard
             }
             catch (Exception)
             {
-                String msgContent13 = StringTable.Get(22100);
+                String msgContent = StringTable.Get(22100);
 
-                MessageBoxButtons buttons13 = MessageBoxButtons.OK;
-                MessageBox.Show(msgContent13, messageTitle, buttons13, MessageBoxIcon.Exclamation);
+                MessageBoxButtons buttons = MessageBoxButtons.OK;
+                MessageBox.Show(msgContent, messageTitle, buttons, MessageBoxIcon.Exclamation);
                 //close the window
                 ResetControls();
                 //////

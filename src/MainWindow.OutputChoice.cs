@@ -92,7 +92,7 @@ namespace XMLConverterWizard
                 outputMode = StringTable.Get(5775);
 
                 DateTime d = DateTime.Now;
-                string fileTime2 = d.ToString(StringTable.Get(3726));
+                string fileTime = d.ToString(StringTable.Get(3726));
 
                 string strDB = String.Empty;
 
@@ -100,7 +100,7 @@ namespace XMLConverterWizard
                 {
                     strDB = strConversionType;
                 }
-                else strDB = strConversionType + StringTable.Get(5673) + fileTime2;
+                else strDB = strConversionType + StringTable.Get(5673) + fileTime;
 
                 saveFileDialog.FileName = strDB;
 
@@ -295,7 +295,7 @@ namespace XMLConverterWizard
                 outputMode = StringTable.Get(5775);
 
                 DateTime d = DateTime.Now;
-                string fileTime23 = d.ToString(StringTable.Get(3726));
+                string fileTime = d.ToString(StringTable.Get(3726));
 
                 string strDB = String.Empty;
 
@@ -303,7 +303,7 @@ namespace XMLConverterWizard
                 {
                     strDB = strConversionType;
                 }
-                else strDB = strConversionType + StringTable.Get(5673) + fileTime23;
+                else strDB = strConversionType + StringTable.Get(5673) + fileTime;
 
                 saveFileDialog.FileName = strDB;
 
@@ -352,8 +352,8 @@ namespace XMLConverterWizard
                     gbAWSUpload.Visible = false;
                     cbAWSUpload.Visible = false;
 
-                    DateTime dateTime21 = DateTime.Now;
-                    string fileTime21 = dateTime21.ToString(StringTable.Get(3726));
+                    DateTime dateTime = DateTime.Now;
+                    string fileTime = dateTime.ToString(StringTable.Get(3726));
 
                     string strOutputDatabase = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
@@ -361,7 +361,7 @@ namespace XMLConverterWizard
                     {
                         strOutputDatabase += StringTable.Get(5670) + strConversionType;
                     }
-                    else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime21;
+                    else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime;
 
                     outputFolderTextBox.Text = strOutputDatabase;
 
@@ -383,8 +383,8 @@ namespace XMLConverterWizard
                     if (!Directory.Exists(strDominoDataPath))
                     {
                         string message = StringTable.Get(17472);
-                        MessageBoxButtons buttons24 = MessageBoxButtons.OK;
-                        MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
+                        MessageBoxButtons buttons = MessageBoxButtons.OK;
+                        MessageBox.Show(message, messageTitle, buttons, MessageBoxIcon.Exclamation);
                         return;
                     }
 
@@ -442,8 +442,8 @@ namespace XMLConverterWizard
                     else
                     {
                         string message = StringTable.Get(17754);
-                        MessageBoxButtons buttons24 = MessageBoxButtons.OK;
-                        MessageBox.Show(message, messageTitle, buttons24, MessageBoxIcon.Exclamation);
+                        MessageBoxButtons buttons = MessageBoxButtons.OK;
+                        MessageBox.Show(message, messageTitle, buttons, MessageBoxIcon.Exclamation);
                     }
                     #endregion
                 }
@@ -455,19 +455,19 @@ namespace XMLConverterWizard
                     cbAWSUpload.Visible = false;
                     gbAWSUpload.Visible = false;
 
-                    string strExecutionTimeWithDominoData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                    string strLocalDominoDataPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 
-                    strExecutionTimeWithDominoData += StringTable.Get(17922);
+                    strLocalDominoDataPath += StringTable.Get(17922);
 
-                    if (Directory.Exists(strExecutionTimeWithDominoData))
+                    if (Directory.Exists(strLocalDominoDataPath))
                     {
                         outputMode = StringTable.Get(5685);
-                        strExecutionTimeWithDominoData += StringTable.Get(17715);
+                        strLocalDominoDataPath += StringTable.Get(17715);
 
-                        if (Directory.Exists(strExecutionTimeWithDominoData))
+                        if (Directory.Exists(strLocalDominoDataPath))
                         {
                             bClickOutputFlag = true;
-                            sNotesDBPath = strExecutionTimeWithDominoData;
+                            sNotesDBPath = strLocalDominoDataPath;
                             outputFolderTextBox.Text = sNotesDBPath;
                         }
                     }
@@ -528,8 +528,8 @@ namespace XMLConverterWizard
                     }
                     else
                     {
-                        DateTime dateTime25 = DateTime.Now;
-                        string fileTime25 = dateTime25.ToString(StringTable.Get(3726));
+                        DateTime dateTime = DateTime.Now;
+                        string fileTime = dateTime.ToString(StringTable.Get(3726));
 
                         string strOutputDatabase = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 
@@ -539,7 +539,7 @@ namespace XMLConverterWizard
                             {
                                 strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(17972);
                             }
-                            else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(17981) + fileTime25 + StringTable.Get(17972);
+                            else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(17981) + fileTime + StringTable.Get(17972);
                         }
                         else
                         {
@@ -547,7 +547,7 @@ namespace XMLConverterWizard
                             {
                                 strOutputDatabase += StringTable.Get(5670) + strConversionType;
                             }
-                            else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime25;
+                            else strOutputDatabase += StringTable.Get(5670) + strConversionType + StringTable.Get(5673) + fileTime;
                         }
 
                         outputFolderTextBox.Text = strOutputDatabase;
